@@ -22,16 +22,16 @@ namespace TerminalRenkBeden
 
         static Dal()
         {
-            // CodeBase gives the executable's folder, so the database files are expected next to
+            // Location gives the executable's folder, so the database files are expected next to
             // it.
-            string userDir = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string userDir = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-            LocalConnString = "Data Source=" + userDir + @"\terminal.db;Version=3;";
+            LocalConnString = "Data Source=" + Path.Combine(userDir, "terminal.db") + ";Version=3;";
 
             // Under a debugger a separate database file is used, so test runs leave terminal.db
             // untouched.
             if (Debugger.IsAttached)
-                LocalConnString = "Data Source=" + userDir + @"\terminaltest.db;Version=3;";
+                LocalConnString = "Data Source=" + Path.Combine(userDir, "terminaltest.db") + ";Version=3;";
 
             // This can be null if the config file is missing or malformed. The user has already
             // seen the error by then.
@@ -61,13 +61,13 @@ namespace TerminalRenkBeden
 
             try
             {
-                string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string file = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "jbibaglanti.xml");
 
-                if (!File.Exists(dir + @"\jbibaglanti.xml"))
-                    throw new Exception("Hata Kodu - 016: Dosya Okunamadı!", new FileNotFoundException(dir + @"\jbibaglanti.xml"));
+                if (!File.Exists(file))
+                    throw new Exception("Hata Kodu - 016: Dosya Okunamadı!", new FileNotFoundException(file));
 
                 XmlDocument doc = new XmlDocument();
-                doc.Load(dir + @"\jbibaglanti.xml");
+                doc.Load(file);
 
                 XmlElement root = doc.DocumentElement;
                 // Settings are read by position. The first child of the root holds server, user,

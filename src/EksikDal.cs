@@ -6,6 +6,7 @@ using TerminalRenkBeden.Helpers;
 
 namespace TerminalRenkBeden
 {
+    using MySql = TerminalRenkBeden.Helpers.MySql;
     public static class EksikDal
     {
         #region BarkoddanSatirOlustur

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 namespace TerminalRenkBeden
 {
+    using MySql = TerminalRenkBeden.Helpers.MySql;
     /// <summary>
     /// Static data-access helpers for the sync. Each ...Al method reads from the central MySQL
     /// database through Dal.DrarizaConnString. Each ...Aktar method writes into the local SQLite

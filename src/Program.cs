@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TerminalRenkBeden.Mobil;
 using System.Data;
 using System.Data.SQLite;
 using TerminalRenkBeden.Helpers;

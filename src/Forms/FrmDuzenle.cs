@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using TerminalRenkBeden.Data;
 using TerminalRenkBeden.Entities;
 using TerminalRenkBeden.Helpers;
 

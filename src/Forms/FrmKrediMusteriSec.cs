@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using TerminalRenkBeden.Common;
 using TerminalRenkBeden.Entities;
 
 namespace TerminalRenkBeden.Forms

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TerminalRenkBeden.Classes;
 using TerminalRenkBeden.Forms;
 using TerminalRenkBeden.Entities;
 

@@ -6,14 +6,8 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using System.Data.SQLite;
 
-using TerminalRenkBeden.BusinessLogicLayer;
-using TerminalRenkBeden.DataAccessLayer;
-using TerminalRenkBeden.DataAccessLayer.LocalDb;
 using TerminalRenkBeden.Entities;
 using TerminalRenkBeden.Helpers;
-using TerminalRenkBeden.Objects;
-using TerminalRenkBeden.IslemTipleri;
-using TerminalRenkBeden.Services;
 
 namespace TerminalRenkBeden.Forms
 {

@@ -4,9 +4,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using TerminalRenkBeden.Entities;
 using System.Threading;
-using TerminalRenkBeden.DataAccessLayer.Cari;
-using TerminalRenkBeden.DataAccessLayer.Stok;
-using TerminalRenkBeden.DataAccessLayer.Ortak;
 
 namespace TerminalRenkBeden.Forms
 {

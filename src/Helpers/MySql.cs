@@ -107,25 +107,25 @@ namespace TerminalRenkBeden.Helpers
         /// With isNullable false, a DBNull value makes Convert throw, so pass true for columns that
         /// can be null.
         /// </summary>
-        public static decimal ReadDecimal(this IDataReader reader, string columnName, bool isNullable, decimal nullValue)
+        public static decimal ReadDecimal(this IDataReader reader, string columnName, bool isNullable = false, decimal nullValue = 0)
         {
             return isNullable ? ((reader[columnName] == DBNull.Value) ? nullValue : Convert.ToDecimal(reader[columnName]))
                 : (Convert.ToDecimal(reader[columnName]));
         }
 
-        public static double ReadDouble(this IDataReader reader, string columnName, bool isNullable, double nullValue)
+        public static double ReadDouble(this IDataReader reader, string columnName, bool isNullable = false, double nullValue = 0)
         {
             return isNullable ? ((reader[columnName] == DBNull.Value) ? nullValue : Convert.ToDouble(reader[columnName]))
                 : (Convert.ToDouble(reader[columnName]));
         }
 
-        public static int ReadInt(this IDataReader reader, string columnName, bool isNullable, int nullValue)
+        public static int ReadInt(this IDataReader reader, string columnName, bool isNullable = false, int nullValue = 0)
         {
             return isNullable ? ((reader[columnName] == DBNull.Value) ? nullValue : Convert.ToInt32(reader[columnName]))
                 : (Convert.ToInt32(reader[columnName]));
         }
 
-        public static long ReadLong(this IDataReader reader, string columnName, bool isNullable, long nullValue)
+        public static long ReadLong(this IDataReader reader, string columnName, bool isNullable = false, long nullValue = 0)
         {
             return isNullable ? ((reader[columnName] == DBNull.Value) ? nullValue : Convert.ToInt64(reader[columnName]))
                 : (Convert.ToInt64(reader[columnName]));
@@ -137,7 +137,7 @@ namespace TerminalRenkBeden.Helpers
         /// <param name="reader">IDataReader</param>
         /// <param name="columnName">Source column name</param>
         /// <returns>String fetched</returns>
-        public static string ReadString(this IDataReader reader, string columnName, bool returnNullIfNull)
+        public static string ReadString(this IDataReader reader, string columnName, bool returnNullIfNull = false)
         {
             // A DBNull value with returnNullIfNull false falls through and yields an empty string,
             // because DBNull.ToString() is empty. Only MySQL results are converted back with Utf,

@@ -1,0 +1,8 @@
+namespace TerminalRenkBeden.Entities
+{
+    public class Doviz
+    {
+        public string DovizKodu { get; set; }
+        public decimal Kur { get; set; }
+    }
+}

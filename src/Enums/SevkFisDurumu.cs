@@ -1,0 +1,7 @@
+namespace TerminalRenkBeden.Enums
+{
+    public enum SevkFisDurumu
+    {
+        IRSALIYE
+    }
+}
