@@ -103,7 +103,7 @@ namespace TerminalRenkBeden
                     {
                         MySql.AddParameter(cmdFiyat, "alissatis", alissatis.ToString());
                         MySql.AddParameter(cmdFiyat, "stokid", dokumanRow.StokId);
-                        if (!string.IsNullOrEmpty(fiyatCinsi)) MySql.AddParameter(cmdFiyat, "fiyatCinsi", fiyatCinsi);
+                        if (!string.IsNullOrEmpty(fiyatCinsi)) MySql.AddParameter(cmdFiyat, "fiyatcinsi", fiyatCinsi);
                         var dr = cmdFiyat.ExecuteReader();
                         while (dr.Read())
                         {
@@ -289,7 +289,7 @@ namespace TerminalRenkBeden
                             MySql.AddParameter(cmd, "Kur", row.Kur);
                             MySql.AddParameter(cmd, "barkod", row.Barkod);
                             MySql.AddParameter(cmd, "DepoKodu", row.DepoKodu);
-                            MySql.AddParameter(cmd, "RenkId", row.RenkId);
+                            MySql.AddParameter(cmd, "renkid", row.RenkId);
                             MySql.AddParameter(cmd, "taksitsayisi", row.TaksitSayisi);
 
                             cmd.ExecuteNonQuery();
@@ -373,13 +373,13 @@ namespace TerminalRenkBeden
                         MySql.AddParameter(cmd, "satisfisitip", d.SatisFisiTip);
                         if (d.Cari != null)
                         {
-                            MySql.AddParameter(cmd, "Cariid", d.Cari.Id);
+                            MySql.AddParameter(cmd, "cariid", d.Cari.Id);
                             MySql.AddParameter(cmd, "HesapKodu", d.Cari.HesapKodu);
                             MySql.AddParameter(cmd, "Unvan", d.Cari.Unvan);
                         }
                         else
                         {
-                            MySql.AddParameter(cmd, "Cariid", DBNull.Value);
+                            MySql.AddParameter(cmd, "cariid", DBNull.Value);
                             MySql.AddParameter(cmd, "HesapKodu", DBNull.Value);
                             MySql.AddParameter(cmd, "Unvan", DBNull.Value);
                         }
@@ -455,7 +455,7 @@ namespace TerminalRenkBeden
                             MySql.AddParameter(cmd, "DovizKodu", row.DovizKodu);
                             MySql.AddParameter(cmd, "Kur", row.Kur);
                             MySql.AddParameter(cmd, "DepoKodu", row.DepoKodu);
-                            MySql.AddParameter(cmd, "RenkId", row.RenkId);
+                            MySql.AddParameter(cmd, "renkid", row.RenkId);
                             MySql.AddParameter(cmd, "taksitsayisi", row.TaksitSayisi);
                             cmd.ExecuteNonQuery();
                         }
@@ -698,7 +698,7 @@ order by fiyatcinsi", con))
                     {
                         MySql.AddParameter(cmdFiyat, "alissatis", alissatis.ToString());
                         MySql.AddParameter(cmdFiyat, "stokid", dokumanRow.StokId);
-                        if (!string.IsNullOrEmpty(fiyatCinsi)) MySql.AddParameter(cmdFiyat, "fiyatCinsi", fiyatCinsi);
+                        if (!string.IsNullOrEmpty(fiyatCinsi)) MySql.AddParameter(cmdFiyat, "fiyatcinsi", fiyatCinsi);
                         var dr = cmdFiyat.ExecuteReader();
                         while (dr.Read())
                         {

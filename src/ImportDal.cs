@@ -1513,13 +1513,13 @@ values (@kdv1,@kdv2,@kdv3,@kdv4,@kdv5,@kdvdahil,@dovizkodu,@dovizkuru,@urunbazli
                         cmd.AddParameter("kdv3", double.Parse(tanimlar["Kdv3"]));
                         cmd.AddParameter("kdv4", double.Parse(tanimlar["Kdv4"]));
                         cmd.AddParameter("kdv5", double.Parse(tanimlar["Kdv5"]));
-                        cmd.AddParameter("YuvarlamaSayisi", double.Parse(tanimlar["YuvarlamaSayisi"]));
-                        cmd.AddParameter("KdvDahil", tanimlar["KdvDahil"]);
-                        cmd.AddParameter("DovizKodu", tanimlar["DovizKodu"]);
-                        cmd.AddParameter("DovizKuru", double.Parse(tanimlar["DovizKuru"]));
+                        cmd.AddParameter("yuvarlamasayisi", double.Parse(tanimlar["YuvarlamaSayisi"]));
+                        cmd.AddParameter("kdvdahil", tanimlar["KdvDahil"]);
+                        cmd.AddParameter("dovizkodu", tanimlar["DovizKodu"]);
+                        cmd.AddParameter("dovizkuru", double.Parse(tanimlar["DovizKuru"]));
                         // bool.Parse only accepts "True" or "False". TanimlariAl guarantees one of
                         // the two.
-                        cmd.AddParameter("UrunBazliVade", bool.Parse(tanimlar["UrunBazliVade"]));
+                        cmd.AddParameter("urunbazlivade", bool.Parse(tanimlar["UrunBazliVade"]));
                         cmd.ExecuteNonQuery();
                     }
                     Program.StatusMessage = "Tanımlar aktarıldı.";
