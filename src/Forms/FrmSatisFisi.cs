@@ -17,8 +17,17 @@ namespace TerminalRenkBeden.Forms
     public partial class FrmSatisFisi : TerminalRenkBeden.Forms.FrmBase
     {
         private readonly List<Doviz> _dovizler;
-        private readonly Dokuman _toUpdate;
+        protected readonly Dokuman _toUpdate;
         private DokumanRow _currentRow;
+
+        /// <summary>
+        /// What FrmFlexi changes for invoices and waybills: the price and KDV direction ('A'
+        /// purchase, 'S' sales), the document's name in the closing prompt, and whether prices
+        /// include KDV. A sales slip is always 'S' and KDV excluded.
+        /// </summary>
+        protected char AlisSatis = 'S';
+        protected string BelgeAdi = "Satış fişi";
+        protected virtual bool BelgeKdvDahil { get { return false; } }
 
         public FrmSatisFisi()
         {
@@ -44,6 +53,8 @@ namespace TerminalRenkBeden.Forms
                 IsUpdate = true;
                 Kaydedildi = false;
                 bsDokumanRow.DataSource = DokumanDal.KalemleriGetir(_toUpdate.Id);
+                // Saved lines keep only their rate, so repricing an edited line reads it from here.
+                foreach (DokumanRow kalem in bsDokumanRow) kalem.AlisKdv = kalem.SatisKdv = kalem.KdvOrani;
             }
             catch (Exception ex)
             {
@@ -51,7 +62,7 @@ namespace TerminalRenkBeden.Forms
             }
         }
 
-        private Cari SecilenCari { get; set; }
+        protected Cari SecilenCari { get; set; }
         readonly string _decimalSeperator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
         protected override void Dispose(bool disposing)
@@ -96,19 +107,20 @@ namespace TerminalRenkBeden.Forms
         }
 
         /// <summary>
-        /// Fills the row's discount, net, VAT and gross from Tutar, IskontoYuzde and SatisKdv. With
-        /// VAT excluded: Tutar 100, discount 10%, KDV 20 gives IskontoTutar 10, AraTop 90, KdvTutar
-        /// 18, GenelToplam 108. KdvOrani is copied from SatisKdv so the document totals can bucket
-        /// the row.
+        /// Fills the row's discount, net, VAT and gross from Tutar, IskontoYuzde and the row's KDV
+        /// rate for the form's direction (SatisKdv, or AlisKdv for purchases). With VAT excluded:
+        /// Tutar 100, discount 10%, KDV 20 gives IskontoTutar 10, AraTop 90, KdvTutar 18,
+        /// GenelToplam 108. KdvOrani is set to that rate so the document totals can bucket the row.
         /// </summary>
         public void FiyatHesapla(DokumanRow dk, bool kdvDahil)
         {
+            double kdv = AlisSatis == 'A' ? dk.AlisKdv : dk.SatisKdv;
             if (!kdvDahil)
             {
                 dk.IskontoTutar = Yuvarla(dk.Tutar * dk.IskontoYuzde / 100);
                 dk.AraTop = dk.Tutar - dk.IskontoTutar;
-                dk.KdvTutar = Yuvarla(dk.AraTop * dk.SatisKdv / 100);
-                dk.KdvOrani = dk.SatisKdv;
+                dk.KdvTutar = Yuvarla(dk.AraTop * kdv / 100);
+                dk.KdvOrani = kdv;
                 dk.GenelToplam = dk.AraTop + dk.KdvTutar;
             }
             else
@@ -116,16 +128,16 @@ namespace TerminalRenkBeden.Forms
                 // With VAT included, the net is taken out first. Tutar 120 at KDV 20 gives 100,
                 // then 10% discount gives AraTop 90 and KdvTutar 18. In this branch KdvTutar is
                 // not passed through Yuvarla.
-                double tutarKdvli = Yuvarla(dk.Tutar / (1 + dk.SatisKdv / 100));
+                double tutarKdvli = Yuvarla(dk.Tutar / (1 + kdv / 100));
                 dk.IskontoTutar = Yuvarla(tutarKdvli * dk.IskontoYuzde / 100);
                 dk.AraTop = tutarKdvli - dk.IskontoTutar;
-                dk.KdvTutar = dk.AraTop * dk.SatisKdv / 100;
-                dk.KdvOrani = dk.SatisKdv;
+                dk.KdvTutar = dk.AraTop * kdv / 100;
+                dk.KdvOrani = kdv;
                 dk.GenelToplam = dk.AraTop + dk.KdvTutar;
             }
         }
 
-        private string BosElemanlariKontrolEt()
+        protected virtual string BosElemanlariKontrolEt()
         {
             if (this.bsDokumanRow.Count == 0)
                 return "Lütfen kalem ekleyiniz.";
@@ -166,11 +178,44 @@ namespace TerminalRenkBeden.Forms
         }
 
         /// <summary>
-        /// Saves a new receipt or overwrites the one being edited. KdvDahil is always stored as
-        /// false, which matches the rows being priced with FiyatHesapla(..., false). Returns false
-        /// only when there are no rows. Data errors are rethrown to the caller.
+        /// Sets what the document type decides: for a sales slip Tip "SATISFISI", its slip type,
+        /// and KdvDahil false, which matches the rows being priced with FiyatHesapla(..., false).
         /// </summary>
-        private bool Save()
+        protected virtual void BaslikDoldur(Dokuman d)
+        {
+            d.KdvDahil = false;
+            d.Tip = "SATISFISI";
+            d.SatisFisiTip = cmb_FisTipi.Text;
+        }
+
+        /// <summary>
+        /// A new document from the header fields and the given rows, with its totals.
+        /// </summary>
+        protected Dokuman YeniDokuman(List<DokumanRow> kalemler)
+        {
+            Dokuman dokuman = new Entities.Dokuman
+            {
+                Cari = SecilenCari,
+                DovizKodu = Program.Tanimlar["DovizKodu"],
+                Kur = double.Parse(Program.Tanimlar["DovizKuru"]),
+                DepoKodu = string.IsNullOrEmpty((string)cmbDepo.SelectedItem) ? "" : (string)cmbDepo.SelectedItem,
+                SubeKodu = string.IsNullOrEmpty((string)cmbSube.SelectedItem) ? "" : (string)cmbSube.SelectedItem,
+                Tarih = tarihPicker.Value
+            };
+            BaslikDoldur(dokuman);
+
+            dokuman.Kalemler = new List<DokumanRow>();
+            dokuman.Kalemler.AddRange(kalemler);
+
+            DokumanTutarHesapla(dokuman);
+            return dokuman;
+        }
+
+        /// <summary>
+        /// Saves a new receipt or overwrites the one being edited. Returns false when the form is
+        /// not complete (BosElemanlariKontrolEt). Data errors are rethrown to the caller.
+        /// </summary>
+        protected bool Save()
         {
             var kalemler = bsDokumanRow.List.Cast<DokumanRow>().ToList();
 
@@ -189,9 +234,7 @@ namespace TerminalRenkBeden.Forms
                     _toUpdate.DepoKodu = string.IsNullOrEmpty((string)cmbDepo.SelectedItem) ? "" : (string)cmbDepo.SelectedItem;
                     _toUpdate.SubeKodu = string.IsNullOrEmpty((string)cmbSube.SelectedItem) ? "" : (string)cmbSube.SelectedItem;
                     _toUpdate.Tarih = tarihPicker.Value;
-                    _toUpdate.KdvDahil = false;
-                    _toUpdate.Tip = "SATISFISI";
-                    _toUpdate.SatisFisiTip = cmb_FisTipi.Text;
+                    BaslikDoldur(_toUpdate);
                     // The edited document's rows are replaced in full by what the grid holds, so
                     // removed rows disappear from it.
                     _toUpdate.Kalemler = new List<DokumanRow>();
@@ -202,24 +245,7 @@ namespace TerminalRenkBeden.Forms
                 }
                 else
                 {
-                    Dokuman dokuman = new Entities.Dokuman
-                    {
-                        Cari = SecilenCari,
-                        DovizKodu = Program.Tanimlar["DovizKodu"],
-                        Kur = double.Parse(Program.Tanimlar["DovizKuru"]),
-                        DepoKodu = string.IsNullOrEmpty((string)cmbDepo.SelectedItem) ? "" : (string)cmbDepo.SelectedItem,
-                        SubeKodu = string.IsNullOrEmpty((string)cmbSube.SelectedItem) ? "" : (string)cmbSube.SelectedItem,
-                        Tarih = tarihPicker.Value,
-                        KdvDahil = false,
-                        Tip = "SATISFISI",
-                        SatisFisiTip = cmb_FisTipi.Text
-                    };
-
-                    dokuman.Kalemler = new List<DokumanRow>();
-                    dokuman.Kalemler.AddRange(kalemler);
-
-                    DokumanTutarHesapla(dokuman);
-                    DokumanDal.DokumaniKaydet(dokuman);
+                    DokumanDal.DokumaniKaydet(YeniDokuman(kalemler));
                     Kaydedildi = true;
                 }
                 return true;
@@ -246,7 +272,7 @@ namespace TerminalRenkBeden.Forms
             _currentRow.Miktar = double.Parse(txtMiktar.Text);
             _currentRow.IskontoYuzde = string.IsNullOrEmpty(txtIskonto.Text) ? 0 : Yuvarla(double.Parse(txtIskonto.Text));
             _currentRow.Tutar = _currentRow.Fiyat * _currentRow.Miktar;
-            FiyatHesapla(_currentRow, false);
+            FiyatHesapla(_currentRow, BelgeKdvDahil);
         }
 
         private void StandardMode()
@@ -368,7 +394,7 @@ namespace TerminalRenkBeden.Forms
         {
             if (_currentRow == null) return;
 
-            using (FrmFiyatSec _FrmFiyatSec = new FrmFiyatSec(_currentRow.StokId, _currentRow.Barkod, _currentRow.Birim, "S", false, _currentRow.KdvOrani))
+            using (FrmFiyatSec _FrmFiyatSec = new FrmFiyatSec(_currentRow.StokId, _currentRow.Barkod, _currentRow.Birim, AlisSatis.ToString(), BelgeKdvDahil, _currentRow.KdvOrani))
             {
                 _FrmFiyatSec.ShowDialog();
                 var secilenFiyat = _FrmFiyatSec.Fiyat;
@@ -482,7 +508,7 @@ namespace TerminalRenkBeden.Forms
                 {
                     var doviz = _dovizler.FirstOrDefault(m => m.DovizKodu == kalem.DovizKodu);
                     kalem.Kur = Convert.ToDouble(doviz == null ? 1m : doviz.Kur);
-                    FiyatHesapla(kalem, false);
+                    FiyatHesapla(kalem, BelgeKdvDahil);
                 }
 
                 MessageBox.Show("İşlem başarılı.");
@@ -511,7 +537,7 @@ namespace TerminalRenkBeden.Forms
                         // used, otherwise none.
                         if (SecilenCari == null || string.IsNullOrEmpty(SecilenCari.StokFiyatKodu))
                         {
-                            if (!string.IsNullOrEmpty(Program.Kullanici.StokSatisFiyatKodu))
+                            if (AlisSatis == 'S' && !string.IsNullOrEmpty(Program.Kullanici.StokSatisFiyatKodu))
                             {
                                 fKodu = Program.Kullanici.StokSatisFiyatKodu;
                             }
@@ -521,7 +547,7 @@ namespace TerminalRenkBeden.Forms
                             fKodu = SecilenCari.StokFiyatKodu;
                         }
 
-                        _currentRow = DokumanDal.IddenSatirOlustur(secilenStok.Id, 'S', fKodu, SecilenCari == null ? 0 : SecilenCari.Muafiyet, false);
+                        _currentRow = DokumanDal.IddenSatirOlustur(secilenStok.Id, AlisSatis, fKodu, SecilenCari == null ? 0 : SecilenCari.Muafiyet, BelgeKdvDahil);
                         if (_currentRow.SeriNoTakibi)
                         {
                             using (FrmSeriNo _FrmSeriNo = new FrmSeriNo(_currentRow))
@@ -721,7 +747,7 @@ namespace TerminalRenkBeden.Forms
         {
             if (!Kaydedildi && !CloseOverride)
             {
-                var q = MessageBox.Show("Satış fişi kaydedilmedi. Çıkmak istediğinize emin misiniz?", "Kaydedilmedi?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                var q = MessageBox.Show(BelgeAdi + " kaydedilmedi. Çıkmak istediğinize emin misiniz?", "Kaydedilmedi?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
                 if (q == DialogResult.Yes)
                 {
                     this.Close();
@@ -753,6 +779,7 @@ namespace TerminalRenkBeden.Forms
                 if (cmbSube.Items.Contains(_toUpdate.SubeKodu)) cmbSube.SelectedItem = _toUpdate.SubeKodu;
                 if (cmbDepo.Items.Contains(_toUpdate.DepoKodu)) cmbDepo.SelectedItem = _toUpdate.DepoKodu;
 
+                SecilenCari = _toUpdate.Cari;
                 txtCari.Text = _toUpdate.Cari == null ? "" : _toUpdate.Cari.Unvan;
                 tarihPicker.Value = _toUpdate.Tarih;
                 cmb_FisTipi.SelectedItem = _toUpdate.SatisFisiTip;
@@ -793,7 +820,7 @@ namespace TerminalRenkBeden.Forms
         /// <summary>
         /// The risk limit check comes before saving, so a refused sale is never written locally.
         /// </summary>
-        void menuKaydet_Click(object sender, System.EventArgs e)
+        protected virtual void menuKaydet_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -821,10 +848,10 @@ namespace TerminalRenkBeden.Forms
                             throw new Exception("MySql bağlantısı kurulamadı");
                         }
 
-                        // The document to send is taken as the last unsent sales receipt, on the
-                        // expectation that the one just saved comes last in this list.
+                        // The document to send is the one edited, or else the last unsent sales
+                        // receipt: ids only grow, so the one just saved comes last in this list.
                         var dokumanlar = DokumanDal.TumGonderilmemisDokumanlariGetir(TerminalRenkBeden.Helpers.DokumanTipiListeleme.SadeceSatisFisi);
-                        var dokuman = dokumanlar.Last<Entities.Dokuman>();
+                        var dokuman = dokumanlar.Last(m => !IsUpdate || m.Id == _toUpdate.Id);
                         // dokumanin kalemlerini çekiyoruz
                         dokuman.Kalemler = DokumanDal.KalemleriGetir(dokuman.Id).ToList();
                         var sonuc = ExportDal.SatisFisiGonder(dokuman);
@@ -994,7 +1021,7 @@ namespace TerminalRenkBeden.Forms
 
                     if (SecilenCari == null || string.IsNullOrEmpty(SecilenCari.StokFiyatKodu))
                     {
-                        if (!string.IsNullOrEmpty(Program.Kullanici.StokSatisFiyatKodu))
+                        if (AlisSatis == 'S' && !string.IsNullOrEmpty(Program.Kullanici.StokSatisFiyatKodu))
                         {
                             fKodu = Program.Kullanici.StokSatisFiyatKodu;
                         }
@@ -1005,7 +1032,7 @@ namespace TerminalRenkBeden.Forms
                     }
 
                     // Same price code order as the stock search, customer first and then the user.
-                    _currentRow = DokumanDal.BarkoddanSatirOlustur(txtBarkod.Text, 'S', fKodu, SecilenCari == null ? 0 : SecilenCari.Muafiyet, false);
+                    _currentRow = DokumanDal.BarkoddanSatirOlustur(txtBarkod.Text, AlisSatis, fKodu, SecilenCari == null ? 0 : SecilenCari.Muafiyet, BelgeKdvDahil);
                     // No stock for this barcode. The user may open a new stock, but no row is
                     // created either way.
                     if (_currentRow == null)
