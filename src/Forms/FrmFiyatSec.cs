@@ -97,6 +97,7 @@ namespace TerminalRenkBeden.Forms
             this.gridFiyat.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridFiyat.Location = new System.Drawing.Point(0, 0);
             this.gridFiyat.Name = "gridFiyat";
+            this.gridFiyat.ReadOnly = true;
             this.gridFiyat.Size = new System.Drawing.Size(238, 240);
             this.gridFiyat.TabIndex = 0;
             this.gridFiyat.TableStyles.Add(this.dataGridTableStyle1);

@@ -1063,6 +1063,7 @@ namespace TerminalRenkBeden.Forms
                             txtMiktar.ReadOnly = true;
                             _currentRow.Miktar = _FrmSeriNo.SeriNoList.Count;
                             _currentRow.SeriNoListe = _FrmSeriNo.SeriNoList.ToList();
+                            txtMiktar.Text = _currentRow.Miktar.ToString();
                         }
                     }
 
