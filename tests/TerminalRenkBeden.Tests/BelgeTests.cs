@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using MySql.Data.MySqlClient;
+using TerminalRenkBeden.Entities;
+using TerminalRenkBeden.Forms;
+using TerminalRenkBeden.Helpers;
+using Xunit;
+
+namespace TerminalRenkBeden.Tests
+{
+    /// <summary>
+    /// Documents: invoices and waybills (FrmFlexi), the sales slip (FrmSatisFisi), sending them
+    /// (Veri Gönder, the slip's "send now"), and the pricing, numbering and failure rules.
+    /// </summary>
+    public class BelgeTests
+    {
+        /// <summary>
+        /// Logged in, with branches, depots, currencies, accounting groups and stocks taken from
+        /// the ERP as Veri Al does, and one sales and one purchase price per stock.
+        /// </summary>
+        private static void VeriAlinmis()
+        {
+            TestDb.GirisYapilmis();
+            ImportDal.SubeleriAktar(ImportDal.SubeleriAl());
+            ImportDal.DepolariAktar(ImportDal.DepolariAl());
+            ImportDal.DovizleriAktar(ImportDal.DovizleriAl());
+            ImportDal.MuhasebeGruplariniAktar(ImportDal.MuhasebeGruplariniAl());
+            var stoklar = ImportDal.StoklariAl(0, 5000, true);
+            ImportDal.StoklariSilmedenAktar(stoklar, 0, stoklar.Count);
+            // Sales price 120 with KDV, purchase price 100 without, in TL.
+            TestDb.Scalar(@"INSERT INTO fiyatlar (StokId, FiyatCinsi, DovizKodu, AlisSatis, Tarih, Fiyat, KdvDahil)
+                SELECT DISTINCT Id, 'P1', 'TL', 'S', date('now'), 120, 'D' FROM stoklar UNION ALL
+                SELECT DISTINCT Id, 'A1', 'TL', 'A', date('now'), 100, 'H' FROM stoklar");
+        }
+
+        private static object Erp(string sql, params object[] degerler)
+        {
+            using (var conn = new MySqlConnection(Dal.DrarizaConnString))
+            {
+                conn.Open();
+                using (var cmd = new MySqlCommand(sql, conn))
+                {
+                    for (int i = 0; i < degerler.Length; i++)
+                        cmd.Parameters.AddWithValue("@p" + i, degerler[i]);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        private static string Barkod(int stokId)
+        {
+            return (string)TestDb.Scalar("SELECT BarkodKodu FROM stoklar WHERE Id = " + stokId + " ORDER BY BarkodKodu LIMIT 1");
+        }
+
+        /// <summary>
+        /// A line as the form builds it from a scanned barcode, with the quantity typed and the
+        /// rate of its currency (Ekle).
+        /// </summary>
+        private static DokumanRow Satir(FrmSatisFisi form, string barkod, char alisSatis, bool kdvDahil, double miktar)
+        {
+            var row = DokumanDal.BarkoddanSatirOlustur(barkod, alisSatis, "", 0, kdvDahil);
+            var doviz = LocalDal.DovizListesi().FirstOrDefault(m => m.DovizKodu == row.DovizKodu);
+            row.Kur = doviz == null ? 1 : Convert.ToDouble(doviz.Kur);
+            row.DepoKodu = Program.Kullanici.Depo;
+            row.Miktar = miktar;
+            row.Tutar = row.Fiyat * miktar;
+            form.FiyatHesapla(row, kdvDahil);
+            return row;
+        }
+
+        /// <summary>
+        /// The document Kaydet stores: header, lines and totals from the form.
+        /// </summary>
+        private static Dokuman Kaydet(FrmSatisFisi form, string tip, Cari cari, params DokumanRow[] kalemler)
+        {
+            var d = new Dokuman
+            {
+                Tip = tip, Cari = cari, Tarih = DateTime.Now, VadeTarihi = DateTime.Today,
+                DovizKodu = Program.Tanimlar["DovizKodu"], Kur = 1, SatisFisiTip = tip == "SATISFISI" ? "SATIS" : null,
+                SubeKodu = Program.Kullanici.Sube, DepoKodu = Program.Kullanici.Depo, Kalemler = kalemler.ToList()
+            };
+            form.DokumanTutarHesapla(d);
+            DokumanDal.DokumaniKaydet(d);
+            return d;
+        }
+
+        private static List<Dokuman> Gonderilmemis()
+        {
+            return DokumanDal.TumGonderilmemisDokumanlariGetir(DokumanTipiListeleme.Tumu).ToList();
+        }
+
+        [Fact]
+        public void FaturaVeIrsaliye_CihazdaAcilanStokOnceGider()
+        {
+            VeriAlinmis();
+            string barkod = "869" + (DateTime.Now.Ticks % 10000000000).ToString("D10");
+            using (var stokAc = new FrmStokAc())
+                Assert.NotNull(stokAc.YeniStokAc(new Stok { Kodu = "Y" + barkod, Cinsi = "Cihazda Açılan", Barkodu = barkod, BarkodTipi = "EAN13", Birim = "ADET", Carpan = 1, MuhGrupId = 1 }));
+
+            Cari tedarikci = DrarizaDal.CariAra("320.01.001", true).Single();
+            Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
+            using (var alis = new FrmFlexi("AF"))
+                Kaydet(alis, "AF", tedarikci, Satir(alis, barkod, 'A', false, 2));
+            using (var sevk = new FrmFlexi("SI"))
+                Kaydet(sevk, "SI", musteri, Satir(sevk, Barkod(3), 'S', false, 4));
+            int irsaliyeNo = Convert.ToInt32(Erp("SELECT GETRUMUZVARFUNC('IRSALIYE','SonIrsaliyeNo',@p0)", Program.Kullanici.Kodu));
+
+            // Veri Gönder as the user runs it.
+            using (var gonder = new FrmVeriGonder())
+                typeof(FrmVeriGonder).GetMethod("btnVeriGonder_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gonder, new object[] { null, EventArgs.Empty });
+
+            Assert.Empty(Gonderilmemis());
+            // The stock now has its ERP id locally, and the invoice line carries that id.
+            int erpStokId = Convert.ToInt32(Erp("SELECT StokId FROM stokbarkodlari WHERE BarkodKodu = @p0", barkod));
+            Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT YeniMi FROM stoklar WHERE BarkodKodu = '" + barkod + "'")));
+            int faturaId = Convert.ToInt32(Erp("SELECT MAX(Id) FROM fatura WHERE FaturaNo = '' AND Tip = 'A' AND CariId = @p0", tedarikci.Id));
+            Assert.Equal(erpStokId, Convert.ToInt32(Erp("SELECT StokId FROM stokhareket WHERE FaturaID = @p0", faturaId)));
+            Assert.Equal(2m, Convert.ToDecimal(Erp("SELECT GirenMiktar FROM stokhareket WHERE FaturaID = @p0", faturaId)));
+            // The sales waybill took the user's next number.
+            Assert.Equal(4m, Convert.ToDecimal(Erp(@"SELECT SUM(k.CikanMiktar) FROM irsaliye i JOIN irsaliyekalemleri k ON k.IrsaliyeID = i.Id
+                WHERE i.IrsaliyeNo = @p0 AND i.CariId = @p1", (irsaliyeNo + 1).ToString(), musteri.Id)));
+        }
+
+        [Fact]
+        public void SatisFisi_KaydedilipHemenGonderilir()
+        {
+            VeriAlinmis();
+            using (var fis = new FrmSatisFisi())
+                Kaydet(fis, "SATISFISI", null, Satir(fis, Barkod(3), 'S', false, 3));
+
+            // "Send now" of Kaydet: the slip just saved is the last unsent one.
+            var dokuman = DokumanDal.TumGonderilmemisDokumanlariGetir(DokumanTipiListeleme.SadeceSatisFisi).Last();
+            dokuman.Kalemler = DokumanDal.KalemleriGetir(dokuman.Id).ToList();
+            Assert.Null(ExportDal.SatisFisiGonder(dokuman));
+            DeleteDal.ClearDokumanlar();
+
+            Assert.Empty(Gonderilmemis());
+            Assert.Equal(0L, TestDb.Scalar("SELECT COUNT(*) FROM dokumanlar"));
+            // No customer: the user's default customer; 3 x 100 without KDV.
+            int id = Convert.ToInt32(Erp("SELECT MAX(id) FROM terminal_satisfisi"));
+            Assert.Equal(Program.Kullanici.DefaultCariId, Convert.ToInt32(Erp("SELECT cariid FROM terminal_satisfisi WHERE id = @p0", id)));
+            Assert.Equal(300m, Convert.ToDecimal(Erp("SELECT geneltoplam FROM terminal_satisfisi WHERE id = @p0", id)));
+            Assert.Equal(3m, Convert.ToDecimal(Erp("SELECT SUM(CikanMiktar) FROM terminal_satisfiskalem WHERE satisfisid = @p0", id)));
+        }
+
+        [Fact]
+        public void CariRisk_LimitiAsanMusteriSorulur()
+        {
+            TestDb.GirisYapilmis();
+            // Limit 10000 with 8000 owed passes; limit 500 with 750 owed does not.
+            Assert.True(DrarizaDal.CariRiskLimitKontrol(DrarizaDal.CariAra("120.01.002", true).Single()));
+            Assert.False(DrarizaDal.CariRiskLimitKontrol(DrarizaDal.CariAra("320.01.002", true).Single()));
+        }
+
+        [Fact]
+        public void Fiyat_KdvDahilHaricVeAlisSatisYonu()
+        {
+            VeriAlinmis();
+            string barkod = Barkod(1);
+            double satisKdv = Convert.ToDouble(TestDb.Scalar("SELECT SatisKdv FROM stoklar WHERE Id = 1"));
+
+            // A price with KDV goes without it into a KDV-excluded document, and stays as it is
+            // in a KDV-included one; a price without KDV gets it added.
+            Assert.Equal(Math.Round(120 / (1 + satisKdv / 100), 2), DokumanDal.BarkoddanSatirOlustur(barkod, 'S', "", 0, false).Fiyat);
+            Assert.Equal(120, DokumanDal.BarkoddanSatirOlustur(barkod, 'S', "", 0, true).Fiyat);
+            Assert.Equal(Math.Round(100 * (1 + satisKdv / 100), 2), DokumanDal.BarkoddanSatirOlustur(barkod, 'A', "", 0, true).Fiyat);
+
+            // Purchases take the purchase rate, sales the sales rate; KDV dahil takes it out of
+            // the amount: 118 at 18% is 100 net and 18 KDV.
+            var row = new DokumanRow { Tutar = 118, AlisKdv = 8, SatisKdv = 18 };
+            using (var fis = new FrmSatisFisi())
+            {
+                fis.FiyatHesapla(row, true);
+                Assert.Equal(new double[] { 18, 100, 18, 118 }, new[] { row.KdvOrani, row.AraTop, row.KdvTutar, row.GenelToplam });
+            }
+            using (var alis = new FrmFlexi("AIF"))
+            {
+                alis.FiyatHesapla(row, false);
+                Assert.Equal(new[] { 8, 118, 9.44, 127.44 }, new[] { row.KdvOrani, row.AraTop, row.KdvTutar, row.GenelToplam });
+            }
+        }
+
+        [Fact]
+        public void FaturaNumarasi_KullaniciVeyaSubeSayacindan()
+        {
+            VeriAlinmis();
+            Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
+            Func<string> sonFatura = () => (string)Erp("SELECT CONCAT(serino, '/', FaturaNo) FROM fatura ORDER BY Id DESC LIMIT 1");
+            Func<bool, int> sayac = kullanici => Convert.ToInt32(kullanici
+                ? Erp("SELECT GETRUMUZVARFUNC('FATURA','SONFATURANO',@p0)", Program.Kullanici.Kodu)
+                : Erp("SELECT GETSUBEVARFUNC(@p0,'FATURA','SonFaturaNo')", Program.Kullanici.Sube));
+            Assert.True(ExportDal.EvrakNoKullaniciBazindaMi());
+
+            using (var form = new FrmFlexi("SF"))
+            {
+                foreach (bool kullaniciBazinda in new[] { true, false })
+                {
+                    int once = sayac(kullaniciBazinda), digerOnce = sayac(!kullaniciBazinda);
+                    var d = Kaydet(form, "SF", musteri, Satir(form, Barkod(3), 'S', false, 1));
+                    d = Gonderilmemis().Single();
+                    d.Kalemler = DokumanDal.KalemleriGetir(d.Id).ToList();
+                    Assert.Null(ExportDal.FaturaGonder(d, kullaniciBazinda));
+                    Assert.Equal((kullaniciBazinda ? "T1F" : "MF") + "/" + (once + 1), sonFatura());
+                    Assert.Equal(once + 1, sayac(kullaniciBazinda));
+                    Assert.Equal(digerOnce, sayac(!kullaniciBazinda));
+                }
+
+                // A number typed on the document is kept and no counter moves.
+                int kullaniciSayaci = sayac(true);
+                var elle = Kaydet(form, "SF", musteri, Satir(form, Barkod(3), 'S', false, 1));
+                elle = Gonderilmemis().Single();
+                elle.EvrakSeriNo = "EL";
+                elle.EvrakNo = "77";
+                elle.Kalemler = DokumanDal.KalemleriGetir(elle.Id).ToList();
+                Assert.Null(ExportDal.FaturaGonder(elle, true));
+                Assert.Equal("EL/77", sonFatura());
+                Assert.Equal(kullaniciSayaci, sayac(true));
+            }
+        }
+
+        [Fact]
+        public void Gonderim_HataVerenBelgeGonderilmemisKalir()
+        {
+            VeriAlinmis();
+            Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
+            int faturaSayisi = Convert.ToInt32(Erp("SELECT COUNT(*) FROM fatura"));
+            using (var form = new FrmFlexi("SF"))
+                Kaydet(form, "SF", musteri, Satir(form, Barkod(3), 'S', false, 1));
+            var d = Gonderilmemis().Single();
+
+            // The ERP cannot be reached.
+            string erp = Dal.DrarizaConnString;
+            Dal.DrarizaConnString = new MySqlConnectionStringBuilder(erp) { Port = 1, ConnectionTimeout = 2 }.ConnectionString;
+            try
+            {
+                d.Kalemler = DokumanDal.KalemleriGetir(d.Id).ToList();
+                Assert.Contains("Id : " + d.Id, ExportDal.FaturaGonder(d, true));
+            }
+            finally
+            {
+                Dal.DrarizaConnString = erp;
+            }
+            Assert.Single(Gonderilmemis());
+
+            // The ERP refuses it part way (no lines): what was written is rolled back.
+            d.Kalemler = new List<DokumanRow>();
+            Assert.NotNull(ExportDal.FaturaGonder(d, true));
+            Assert.Single(Gonderilmemis());
+            Assert.Equal(faturaSayisi, Convert.ToInt32(Erp("SELECT COUNT(*) FROM fatura")));
+        }
+
+        [Fact]
+        public void SeriNo_BaskaKalemdeVeyaListedeOlanReddedilir()
+        {
+            using (var form = new FrmSeriNo(new List<string>()) { MevcutSeriNolar = new List<string> { "A1" } })
+            {
+                Assert.NotNull(form.SeriNoEkle("A1"));
+                Assert.Null(form.SeriNoEkle("B1"));
+                Assert.NotNull(form.SeriNoEkle("B1"));
+                Assert.NotNull(form.SeriNoEkle(" "));
+                // Not confirmed with Tamam: nothing is handed back.
+                Assert.Null(form.SeriNoList);
+            }
+        }
+
+        [Fact]
+        public void SiparisKapama_AcikKalemKalanMiktarIcinFiyatlanir()
+        {
+            TestDb.GirisYapilmis();
+            // Ordered 5 at 10 (Tutar 50, 20% discount), 2 still open; purchase rate 8, sales 18.
+            var kalem = new DokumanRow { SiparisKalemId = 7, Fiyat = 10, Miktar = 2, Tutar = 50, IskontoYuzde = 20, AlisKdv = 8, SatisKdv = 18, KdvOrani = 18 };
+            var siparis = new Siparis { Id = 3, Tip = "V", Cari = new Cari { Id = 3 }, KdvDahil = false, VadeGun = 45, Kalemler = new List<DokumanRow> { kalem } };
+            using (new FrmFlexi("AF", siparis))
+                Assert.Equal(new[] { 20, 4, 16, 8, 1.28 }, new[] { kalem.Tutar, kalem.IskontoTutar, kalem.AraTop, kalem.KdvOrani, kalem.KdvTutar });
+        }
+    }
+}
