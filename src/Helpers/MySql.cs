@@ -107,25 +107,25 @@ namespace TerminalRenkBeden.Helpers
         /// With isNullable false, a DBNull value makes Convert throw, so pass true for columns that
         /// can be null.
         /// </summary>
-        public static decimal ReadDecimal(this IDataReader reader, string columnName, bool isNullable = false, decimal nullValue = 0)
+        public static decimal ReadDecimal(this IDataReader reader, string columnName, bool isNullable = true, decimal nullValue = 0)
         {
             return isNullable ? ((reader[columnName] == DBNull.Value) ? nullValue : Convert.ToDecimal(reader[columnName]))
                 : (Convert.ToDecimal(reader[columnName]));
         }
 
-        public static double ReadDouble(this IDataReader reader, string columnName, bool isNullable = false, double nullValue = 0)
+        public static double ReadDouble(this IDataReader reader, string columnName, bool isNullable = true, double nullValue = 0)
         {
             return isNullable ? ((reader[columnName] == DBNull.Value) ? nullValue : Convert.ToDouble(reader[columnName]))
                 : (Convert.ToDouble(reader[columnName]));
         }
 
-        public static int ReadInt(this IDataReader reader, string columnName, bool isNullable = false, int nullValue = 0)
+        public static int ReadInt(this IDataReader reader, string columnName, bool isNullable = true, int nullValue = 0)
         {
             return isNullable ? ((reader[columnName] == DBNull.Value) ? nullValue : Convert.ToInt32(reader[columnName]))
                 : (Convert.ToInt32(reader[columnName]));
         }
 
-        public static long ReadLong(this IDataReader reader, string columnName, bool isNullable = false, long nullValue = 0)
+        public static long ReadLong(this IDataReader reader, string columnName, bool isNullable = true, long nullValue = 0)
         {
             return isNullable ? ((reader[columnName] == DBNull.Value) ? nullValue : Convert.ToInt64(reader[columnName]))
                 : (Convert.ToInt64(reader[columnName]));
