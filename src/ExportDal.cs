@@ -573,7 +573,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                 DOVIZIskontoTutari1, DOVIZToplamiskonto,
                 DOVIZAraToplam, DOVIZKdvTutari, DOVIZBrutGenelToplam, DOVIZGenelToplam,
                 TeslimTarihi, DepoKodu, FaturaID, KaynakModul,
-                CariId, KasaKodu, Tip, SubeKodu, SAAT, barkodkodu, renkid, taksitsayisi) VALUES
+                CariId, KasaKodu, Tip, SubeKodu, SAAT, barkodkodu, renkid, taksitsayisi, siparishareketid, siparisid, siparistipi) VALUES
                 (@StokId, @Kodu, @Cinsi,
                 @Tarih, @IslemTipi, @EvrakNo,
                 @BGirenMiktar, @BCikanMiktar,
@@ -587,7 +587,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                 @DovizKdvTutari, @DovizBrutGenelToplam, @DovizGenelToplam,
                 @TeslimTarihi, @DepoKodu, @FaturaID,
                 @KaynakModul, @CariId, @KasaKodu, @Tip,
-                @SubeKodu,CURTIME(),@barkodkodu, @renkid, @taksitsayisi);Select last_insert_id();"
+                @SubeKodu,CURTIME(),@barkodkodu, @renkid, @taksitsayisi, @siparishareketid, @siparisid, @siparistipi);Select last_insert_id();"
                 , conn))
             {
                 mc.Transaction = tr;
@@ -2202,7 +2202,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
         /// <summary>
         /// Recomputes one order line's delivered quantity (Teslim) and remaining quantity (Kalan)
         /// from the movements recorded so far. The full document type picks the formula, and
-        /// kalem.Id is used as the order line id.
+        /// kalem.SiparisKalemId is used as the order line id.
         /// </summary>
         public static void SiparisKapatKalemDuzenle(DokumanRow kalem, Dokuman d, int fatOrIrsId, string tip, MySqlTransaction tr, MySqlConnection conn)
         {
@@ -2228,7 +2228,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
     `sipariskalemleri`.`Id` = @sipkalemid;", conn))
                 {
                     mc.Transaction = tr;
-                    MySql.AddParameter(mc, "sipkalemid", kalem.Id);
+                    MySql.AddParameter(mc, "sipkalemid", kalem.SiparisKalemId);
                     mc.ExecuteNonQuery();
                 }
             }
@@ -2253,7 +2253,7 @@ update sipariskalemleri set
 where sipariskalemleri.id = @sipkalemid;", conn))
                     {
                         mc.Transaction = tr;
-                        MySql.AddParameter(mc, "sipkalemid", kalem.Id);
+                        MySql.AddParameter(mc, "sipkalemid", kalem.SiparisKalemId);
                         mc.ExecuteNonQuery();
                     }
             }
