@@ -175,11 +175,11 @@ namespace TerminalRenkBeden.Forms
             // dataGridTableStyle1
             // 
             this.dataGridTableStyle1.GridColumnStyles.Add(this.dataGridTextBoxColumn1);
-            this.dataGridTableStyle1.GridColumnStyles.Add(this.dataGridTextBoxColumn2);
             this.dataGridTableStyle1.GridColumnStyles.Add(this.dataGridTextBoxColumn3);
             this.dataGridTableStyle1.GridColumnStyles.Add(this.dataGridTextBoxColumn4);
             this.dataGridTableStyle1.GridColumnStyles.Add(this.dataGridTextBoxColumn5);
             this.dataGridTableStyle1.GridColumnStyles.Add(this.dataGridTextBoxColumn6);
+            this.dataGridTableStyle1.GridColumnStyles.Add(this.dataGridTextBoxColumn2);
             this.dataGridTableStyle1.GridColumnStyles.Add(this.dataGridTextBoxColumn7);
             this.dataGridTableStyle1.MappingName = "FaturaKontrolKalem";
             // 
@@ -189,7 +189,7 @@ namespace TerminalRenkBeden.Forms
             this.dataGridTextBoxColumn1.HeaderText = "Barkod";
             this.dataGridTextBoxColumn1.MappingName = "Barkod";
             this.dataGridTextBoxColumn1.NullText = "";
-            this.dataGridTextBoxColumn1.Width = 80;
+            this.dataGridTextBoxColumn1.Width = 65;
             // 
             // dataGridTextBoxColumn2
             // 
@@ -205,7 +205,7 @@ namespace TerminalRenkBeden.Forms
             this.dataGridTextBoxColumn3.HeaderText = "Fatura";
             this.dataGridTextBoxColumn3.MappingName = "Miktar";
             this.dataGridTextBoxColumn3.NullText = "";
-            this.dataGridTextBoxColumn3.Width = 40;
+            this.dataGridTextBoxColumn3.Width = 35;
             // 
             // dataGridTextBoxColumn4
             // 
@@ -221,7 +221,7 @@ namespace TerminalRenkBeden.Forms
             this.dataGridTextBoxColumn5.HeaderText = "Eksik";
             this.dataGridTextBoxColumn5.MappingName = "Eksik";
             this.dataGridTextBoxColumn5.NullText = "";
-            this.dataGridTextBoxColumn5.Width = 40;
+            this.dataGridTextBoxColumn5.Width = 35;
             // 
             // dataGridTextBoxColumn6
             // 
@@ -229,7 +229,7 @@ namespace TerminalRenkBeden.Forms
             this.dataGridTextBoxColumn6.HeaderText = "Fazla";
             this.dataGridTextBoxColumn6.MappingName = "Fazla";
             this.dataGridTextBoxColumn6.NullText = "";
-            this.dataGridTextBoxColumn6.Width = 40;
+            this.dataGridTextBoxColumn6.Width = 35;
             // 
             // dataGridTextBoxColumn7
             // 
@@ -334,7 +334,7 @@ namespace TerminalRenkBeden.Forms
                 if (kalem.Barkod != barkod) continue;
 
                 kalem.Okunan += miktar;
-                bsKalemler.ResetItem(i);
+                bsKalemler.ResetBindings(false);
                 bsKalemler.Position = i;
                 return kalem;
             }
