@@ -978,7 +978,7 @@ from sipariskalemleri
                                     KdvTutar = dataReader.ReadDouble("dovizkdvtutari"),
                                     Miktar = dataReader.ReadDouble("kalan"),
                                     Renk = dataReader.ReadString("renkadi"),
-                                    RenkId = dataReader.ReadInt("renkid"),
+                                    RenkId = dataReader.ReadInt("renkid", true),
                                     StokId = dataReader.ReadInt("stokid"),
                                     SatisKdv = dataReader.ReadDouble("kdv"),
                                     Tutar = dataReader.ReadDouble("doviztutar"),

@@ -31,8 +31,8 @@ namespace TerminalRenkBeden.Tests
         }
 
         /// <summary>
-        /// An open order of the first customer dated now, one line of the first stock per
-        /// quantity (sales orders give out, purchase orders take in); returns its number.
+        /// An open order of the first customer dated now, one line per quantity of a stock with a
+        /// single barcode (sales orders give out, purchase orders take in); returns its number.
         /// </summary>
         private static string SiparisAc(string tip, params double[] miktarlar)
         {
@@ -44,7 +44,8 @@ namespace TerminalRenkBeden.Tests
             foreach (double m in miktarlar)
                 Erp(@"INSERT INTO sipariskalemleri (siparisid, stokid, kodu, cinsi, birim, carpan, depokodu, dovizkodu, kur,
                         dovizfiyat, doviztutar, girenmiktar, cikanmiktar, teslim, kalan)
-                    SELECT @id, id, kodu, cinsi, 'ADET', 1, @depo, 'TL', 1, 10, 10 * @m, @giren, @cikan, 0, @m FROM stok ORDER BY id LIMIT 1",
+                    SELECT @id, id, kodu, cinsi, 'ADET', 1, @depo, 'TL', 1, 10, 10 * @m, @giren, @cikan, 0, @m FROM stok
+                    WHERE id = (SELECT stokid FROM stokbarkodlari GROUP BY stokid HAVING COUNT(*) = 1 ORDER BY stokid LIMIT 1)",
                     "id", id, "depo", Program.Kullanici.Depo, "m", m, "giren", tip == "V" ? m : 0, "cikan", tip == "A" ? m : 0);
             return no;
         }
