@@ -145,6 +145,7 @@ namespace TerminalRenkBeden.Forms
             this.panel1.Controls.Add(this.gridKalemler);
             this.panel1.Location = new System.Drawing.Point(3, 50);
             this.panel1.Name = "panel1";
+            this.panel1.TabIndex = 4;
             this.panel1.Size = new System.Drawing.Size(232, 187);
             // 
             // btnGridGorunum
@@ -169,7 +170,7 @@ namespace TerminalRenkBeden.Forms
             this.gridKalemler.Name = "gridKalemler";
             this.gridKalemler.ReadOnly = true;
             this.gridKalemler.Size = new System.Drawing.Size(232, 187);
-            this.gridKalemler.TabIndex = 4;
+            this.gridKalemler.TabIndex = 0;
             this.gridKalemler.TableStyles.Add(this.dataGridTableStyle1);
             // 
             // dataGridTableStyle1

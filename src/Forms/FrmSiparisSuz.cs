@@ -193,6 +193,7 @@ namespace TerminalRenkBeden.Forms
             this.panel1.Controls.Add(this.gridSiparis);
             this.panel1.Location = new System.Drawing.Point(3, 74);
             this.panel1.Name = "panel1";
+            this.panel1.TabIndex = 6;
             this.panel1.Size = new System.Drawing.Size(232, 144);
             // 
             // btnGridGorunum
@@ -216,9 +217,8 @@ namespace TerminalRenkBeden.Forms
             this.gridSiparis.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridSiparis.Location = new System.Drawing.Point(0, 0);
             this.gridSiparis.Name = "gridSiparis";
-            this.gridSiparis.ReadOnly = true;
             this.gridSiparis.Size = new System.Drawing.Size(232, 144);
-            this.gridSiparis.TabIndex = 6;
+            this.gridSiparis.TabIndex = 0;
             this.gridSiparis.TableStyles.Add(this.dataGridTableStyle1);
             this.gridSiparis.DoubleClick += new System.EventHandler(this.menuSec_Click);
             this.gridSiparis.KeyDown += new System.Windows.Forms.KeyEventHandler(this.gridSiparis_KeyDown);
@@ -341,7 +341,17 @@ namespace TerminalRenkBeden.Forms
         /// </summary>
         private void bsSiparis_PositionChanged(object sender, EventArgs e)
         {
-            lblUnvan.Text = bsSiparis.Current == null ? "" : ((Siparis)bsSiparis.Current).Cari.Unvan;
+            Siparis s = SeciliSiparis();
+            lblUnvan.Text = s == null ? "" : s.Cari.Unvan;
+        }
+
+        /// <summary>
+        /// The order on the grid's current row; null when the list is empty or being replaced.
+        /// </summary>
+        private Siparis SeciliSiparis()
+        {
+            int i = bsSiparis.Position;
+            return i >= 0 && i < bsSiparis.Count ? (Siparis)bsSiparis[i] : null;
         }
 
         private void gridSiparis_KeyDown(object sender, KeyEventArgs e)
@@ -355,7 +365,8 @@ namespace TerminalRenkBeden.Forms
         /// </summary>
         private void menuSec_Click(object sender, EventArgs e)
         {
-            if (bsSiparis.Current == null)
+            Siparis s = SeciliSiparis();
+            if (s == null)
             {
                 ShowMessageBoxForError("Lütfen bir sipariş seçiniz.");
                 return;
@@ -364,7 +375,7 @@ namespace TerminalRenkBeden.Forms
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                SecilenSiparis = DrarizaDal.SiparisKalemleri((Siparis)bsSiparis.Current);
+                SecilenSiparis = DrarizaDal.SiparisKalemleri(s);
                 this.Close();
             }
             catch (Exception ex)
