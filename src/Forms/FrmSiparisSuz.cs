@@ -236,6 +236,7 @@ namespace TerminalRenkBeden.Forms
             this.dataGridTextBoxColumn1.HeaderText = "Sipariş No";
             this.dataGridTextBoxColumn1.MappingName = "SiparisNo";
             this.dataGridTextBoxColumn1.NullText = "";
+            this.dataGridTextBoxColumn1.ReadOnly = true;
             this.dataGridTextBoxColumn1.Width = 80;
             // 
             // dataGridTextBoxColumn2
@@ -244,6 +245,7 @@ namespace TerminalRenkBeden.Forms
             this.dataGridTextBoxColumn2.HeaderText = "Tarih";
             this.dataGridTextBoxColumn2.MappingName = "Tarih";
             this.dataGridTextBoxColumn2.NullText = "";
+            this.dataGridTextBoxColumn2.ReadOnly = true;
             this.dataGridTextBoxColumn2.Width = 70;
             // 
             // dataGridTextBoxColumn3
@@ -252,6 +254,7 @@ namespace TerminalRenkBeden.Forms
             this.dataGridTextBoxColumn3.HeaderText = "Toplam";
             this.dataGridTextBoxColumn3.MappingName = "GenelToplam";
             this.dataGridTextBoxColumn3.NullText = "";
+            this.dataGridTextBoxColumn3.ReadOnly = true;
             this.dataGridTextBoxColumn3.Width = 70;
             // 
             // menuSec
@@ -322,6 +325,8 @@ namespace TerminalRenkBeden.Forms
             {
                 Cursor.Current = Cursors.WaitCursor;
                 bsSiparis.DataSource = DrarizaDal.SiparisListesi(dtBaslangic.Value, dtBitis.Value, _secilenCari, _siparisTipi);
+                // The list is only picked from: no blank row to add orders.
+                bsSiparis.AllowNew = false;
                 bsSiparis_PositionChanged(this, null);
                 if (bsSiparis.Count == 0)
                     ShowMessageBoxForError("Bu aralıkta açık sipariş yok.");
