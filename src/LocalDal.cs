@@ -556,7 +556,7 @@ namespace TerminalRenkBeden
                         barkod.StartsWith("28", StringComparison.CurrentCulture)
                         || barkod.StartsWith("29", StringComparison.CurrentCulture))
                     {
-                        using (var cnn = new SQLiteCommand("\r\n                select Id, Cinsi,Kod from stoklar" +
+                        using (var cnn = new SQLiteCommand("\r\n                select Id, Cinsi,Kodu from stoklar" +
                             "\r\n                WHERE BarkodKodu = @barkod", conn))
                         {
                             cnn.AddParameter("barkod", barkod.Substring(2, 5));
@@ -565,14 +565,14 @@ namespace TerminalRenkBeden
                             {
                                 stokId = reader.ReadInt("id", true);
                                 cinsi = reader.ReadString("cinsi");
-                                stokkodu = reader.ReadString("kod");
+                                stokkodu = reader.ReadString("kodu");
                             }
                             reader.Close();
                         }
                     }
                     else
                     {
-                        using (var cnn = new SQLiteCommand("\r\n                select Id, Cinsi,kod from stoklar" +
+                        using (var cnn = new SQLiteCommand("\r\n                select Id, Cinsi,kodu from stoklar" +
                             "\r\n                WHERE BarkodKodu = @barkod", conn))
                         {
                             cnn.AddParameter("barkod", barkod);
@@ -581,7 +581,7 @@ namespace TerminalRenkBeden
                             {
                                 stokId = reader.ReadInt("id", true);
                                 cinsi = reader.ReadString("cinsi");
-                                stokkodu = reader.ReadString("kod");
+                                stokkodu = reader.ReadString("kodu");
                             }
                             reader.Close();
                         }
