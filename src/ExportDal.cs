@@ -112,7 +112,7 @@ namespace TerminalRenkBeden
                         LocalDal.GonderildiIsaretle(fis, 0);
                         return "\n-Depo Fişi Aktarılamadı. \n Id : " + fis.Id + ".\n Nedeni :" + e.Message;
                     }
-                    catch (MySqlException)
+                    catch
                     {
                         return "\n-Depo Fişi Aktarılamadı. \n Id : " + fis.Id + ".\n Nedeni :" + e.Message;
                     }

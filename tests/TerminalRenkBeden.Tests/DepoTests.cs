@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using TerminalRenkBeden.Entities;
+using TerminalRenkBeden.Forms;
+using Xunit;
+
+namespace TerminalRenkBeden.Tests
+{
+    /// <summary>
+    /// Depo / Sayım tab: transfer slip, count file, shortage report, label queue, and the
+    /// barcode rules they rest on.
+    /// </summary>
+    public class DepoTests
+    {
+        /// <summary>
+        /// Logged in, with branches, depots and stocks taken from the ERP as Veri Al does.
+        /// </summary>
+        private static void VeriAlinmis()
+        {
+            TestDb.GirisYapilmis();
+            ImportDal.SubeleriAktar(ImportDal.SubeleriAl());
+            ImportDal.DepolariAktar(ImportDal.DepolariAl());
+            var stoklar = ImportDal.StoklariAl(0, 5000, true);
+            ImportDal.StoklariSilmedenAktar(stoklar, 0, stoklar.Count);
+        }
+
+        private static string Barkod(int sira = 0)
+        {
+            return (string)TestDb.Scalar("SELECT BarkodKodu FROM stoklar WHERE BarkodKodu NOT LIKE '2%' ORDER BY Id, BarkodKodu LIMIT 1 OFFSET " + sira);
+        }
+
+        private static object Erp(string sql, params object[] degerler)
+        {
+            using (var conn = new MySqlConnection(Dal.DrarizaConnString))
+            {
+                conn.Open();
+                using (var cmd = new MySqlCommand(sql, conn))
+                {
+                    for (int i = 0; i < degerler.Length; i++)
+                        cmd.Parameters.AddWithValue("@p" + i, degerler[i]);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        [Fact]
+        public void DepoTransferi_KaydedilirVeGonderilir()
+        {
+            VeriAlinmis();
+            var depolar = LocalDal.DepoKoduListesi(null);
+            var fisNo = "T" + DateTime.Now.Ticks % 100000000;
+            var kalem = DepoFisiDal.BarkoddanSatirOlustur(Barkod(), 'A');
+            kalem.Miktar = 2;
+            DepoFisiDal.DepoTransferFisiKaydet(new DepoTransferFisi
+            {
+                FisNo = fisNo, AmbarCikisNo = "A1", Tarih = DateTime.Today, Sube = LocalDal.SubeKoduListesi()[0],
+                CikanDepoKodu = depolar[0], GirenDepoKodu = depolar[1], TeslimAlan = LocalDal.RumuzListesi()[0],
+                Kalemler = new[] { kalem }.ToList()
+            });
+
+            // As Veri Gönder: unsent slips with their lines.
+            var fis = DepoFisiDal.TumGonderilmemisDepoFisleriniGetir().Single();
+            fis.Kalemler = DepoFisiDal.KalemleriGetir(fis.Id);
+            Assert.Null(ExportDal.DepoFisiGonder(fis));
+
+            Assert.Empty(DepoFisiDal.TumGonderilmemisDepoFisleriniGetir());
+            var fisId = Erp("SELECT Id FROM depofis WHERE FisNo = @p0 AND DepoKodu = @p1 AND KarsiDepoKodu = @p2", fisNo, depolar[1], depolar[0]);
+            Assert.NotNull(fisId);
+            Assert.Equal(2d, Convert.ToDouble(Erp("SELECT SUM(BGirenMiktar) FROM stokhareket WHERE DepoFisId = @p0 AND Kodu = @p1", fisId, kalem.StokKodu)));
+        }
+
+        [Fact]
+        public void Sayim_OkutulanlarDosyayaHemenYazilir()
+        {
+            VeriAlinmis();
+            Program.Kullanici.SayimdaElleAdet = false;
+            var dosya = Path.Combine(Path.GetTempPath(), "sayim-test.csv");
+            using (var sw = new StreamWriter(File.Create(dosya)))
+            using (var frm = new FrmSayim(sw, dosya))
+            {
+                var txtBarkod = frm.Controls.Find("txtBarkod", true)[0];
+                foreach (var barkod in new[] { Barkod(0), Barkod(1) })
+                {
+                    txtBarkod.Text = barkod;
+                    frm.BarkodOku();
+                }
+
+                // Each scan is on disk before the writer is closed.
+                using (var fs = new FileStream(dosya, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    Assert.Equal(new[] { Barkod(0) + ";1", Barkod(1) + ";1" },
+                        new StreamReader(fs).ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+            }
+        }
+
+        [Fact]
+        public void EksikBildirme_KaydedilirVeGonderilir()
+        {
+            VeriAlinmis();
+            var kalem = EksikDal.BarkoddanSatirOlustur(Barkod(), 'A');
+            kalem.Miktar = 3;
+            var depo = LocalDal.DepoKoduListesi(null)[0];
+            EksikDal.EksikBildir(new Eksik { SubeKodu = LocalDal.SubeKoduListesi()[0], DepoKodu = depo, Tarih = DateTime.Today, Kalemler = new[] { kalem }.ToList() });
+
+            var eksik = EksikDal.TumGonderilmemisEksikleriGetir().Single();
+            eksik.Kalemler = EksikDal.KalemleriGetir(eksik.Id).ToList();
+            var onceki = Convert.ToInt32(Erp("SELECT COALESCE(MAX(Id), 0) FROM eksikler"));
+            Assert.Null(ExportDal.EksikGonder(eksik));
+
+            Assert.Empty(EksikDal.TumGonderilmemisEksikleriGetir());
+            var eksikId = Erp("SELECT Id FROM eksikler WHERE Id > @p0 AND DepoKodu = @p1 AND RumuzKodu = @p2", onceki, depo, Program.Kullanici.Kodu);
+            Assert.Equal(3d, Convert.ToDouble(Erp("SELECT Miktar FROM eksikkalemleri WHERE DokumanId = @p0 AND StokKodu = @p1", eksikId, kalem.StokKodu)));
+        }
+
+        [Fact]
+        public void EtiketYazdir_KuyrugaYazilir()
+        {
+            TestDb.GirisYapilmis();
+            var barkod = (string)Erp("SELECT BarkodKodu FROM stokbarkodlari ORDER BY Id LIMIT 1");
+            var stok = DrarizaDal.StokGetirBarkodla(barkod);
+            stok.Carpan = 4;
+            var onceki = Convert.ToInt32(Erp("SELECT COUNT(*) FROM terminaletiketyazdirma"));
+            DrarizaDal.EtiketYazdir(new[] { stok }.ToList());
+
+            Assert.Equal(onceki + 1, Convert.ToInt32(Erp("SELECT COUNT(*) FROM terminaletiketyazdirma")));
+            Assert.Equal(4, Convert.ToInt32(Erp("SELECT adet FROM terminaletiketyazdirma WHERE stokid = @p0 AND barkod = @p1 AND kullanici = @p2 ORDER BY 1 DESC LIMIT 1", stok.Id, barkod, Program.Kullanici.Kodu)));
+            Assert.Null(DrarizaDal.StokGetirBarkodla("YOKBARKOD"));
+        }
+
+        /// <summary>
+        /// Weighed-item labels (27/28/29): digits 2-6 are the stock's barcode, digits 7-11 the
+        /// quantity in thousandths; other barcodes are one unit; unknown ones find nothing.
+        /// </summary>
+        [Fact]
+        public void Barkodlar_TeraziEtiketiDuzVeBilinmeyen()
+        {
+            TestDb.Yeni();
+            TestDb.Scalar("INSERT INTO stoklar (Id, Kodu, BarkodKodu, Cinsi, Birim, Carpan) VALUES (7, 'PEYNIR', '12345', 'Beyaz Peynir', 'KG', 1), (8, 'SU', '8690001', 'Su', 'AD', 1)");
+
+            var tartili = DepoFisiDal.BarkoddanSatirOlustur("2812345012504", 'A');
+            Assert.Equal(("PEYNIR", 1.25), (tartili.StokKodu, tartili.Miktar));
+            Assert.Equal(1d, DepoFisiDal.BarkoddanSatirOlustur("8690001", 'A').Miktar);
+            Assert.Null(DepoFisiDal.BarkoddanSatirOlustur("8690009", 'A'));
+
+            var sayim = LocalDal.SayimBarkodKontrol("2912345002000");
+            Assert.Equal(("PEYNIR", "Beyaz Peynir"), (sayim.String1, sayim.String2));
+            Assert.Equal("SU", LocalDal.SayimBarkodKontrol("8690001").String1);
+            Assert.Equal("", LocalDal.SayimBarkodKontrol("8690009").String1);
+        }
+
+        /// <summary>
+        /// Düzenle: the slip is rewritten with its new header and only the lines left on screen;
+        /// the outgoing depot stays the counter depot.
+        /// </summary>
+        [Fact]
+        public void DepoTransferi_GuncellemeKalemleriYenidenYazar()
+        {
+            TestDb.GirisYapilmis();
+            TestDb.Scalar("INSERT INTO depolar (Id, DepoKodu, DepoSube) VALUES (1, 'D1', 'S'), (2, 'D2', 'S'), (3, 'D3', 'S')");
+            TestDb.Scalar("INSERT INTO stoklar (Id, Kodu, BarkodKodu, Cinsi, Birim, Carpan) VALUES (8, 'SU', '8690001', 'Su', 'AD', 1), (9, 'CAY', '8690002', 'Çay', 'AD', 1)");
+            DepoFisiDal.DepoTransferFisiKaydet(new DepoTransferFisi
+            {
+                FisNo = "1", Tarih = DateTime.Today, CikanDepoKodu = "D1", GirenDepoKodu = "D2",
+                Kalemler = new[] { DepoFisiDal.BarkoddanSatirOlustur("8690001", 'A'), DepoFisiDal.BarkoddanSatirOlustur("8690002", 'A') }.ToList()
+            });
+
+            var fis = DepoFisiDal.TumGonderilmemisDepoFisleriniGetir().Single();
+            fis.GirenDepoKodu = "D3";
+            fis.Kalemler = DepoFisiDal.KalemleriGetir(fis.Id).Where(k => k.StokKodu == "CAY").ToList();
+            DepoFisiDal.DepoTransferFisiGuncelle(fis);
+
+            var yeni = DepoFisiDal.TumGonderilmemisDepoFisleriniGetir().Single();
+            Assert.Equal(("D1", 1, "D3", 3), (yeni.CikanDepoKodu, yeni.CikanDepoId, yeni.GirenDepoKodu, yeni.GirenDepoId));
+            Assert.Equal(new[] { "CAY" }, DepoFisiDal.KalemleriGetir(fis.Id).Select(k => k.StokKodu));
+        }
+
+        /// <summary>
+        /// With the ERP out of reach the sender returns its error text (Veri Gönder lists it and
+        /// goes on) and the slip stays unsent.
+        /// </summary>
+        [Fact]
+        public void DepoFisiGonder_ErpYoksaHataDonerFisGonderilmemisKalir()
+        {
+            TestDb.GirisYapilmis();
+            TestDb.Scalar("INSERT INTO depofisleri (FisNo, DepoKodu, KarsiDepoKodu) VALUES ('1', 'D2', 'D1')");
+            var fis = DepoFisiDal.TumGonderilmemisDepoFisleriniGetir().Single();
+            fis.Kalemler = DepoFisiDal.KalemleriGetir(fis.Id);
+            var asil = Dal.DrarizaConnString;
+            try
+            {
+                Dal.DrarizaConnString = new MySqlConnectionStringBuilder(asil) { Port = 1, ConnectionTimeout = 2 }.ToString();
+                Assert.Contains("Depo Fişi Aktarılamadı", ExportDal.DepoFisiGonder(fis));
+            }
+            finally
+            {
+                Dal.DrarizaConnString = asil;
+            }
+
+            Assert.Single(DepoFisiDal.TumGonderilmemisDepoFisleriniGetir());
+        }
+    }
+}
