@@ -124,6 +124,7 @@ namespace TerminalRenkBeden.Forms
             | System.Windows.Forms.AnchorStyles.Right)));
             this.gridEtiket.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(128)))));
             this.gridEtiket.DataSource = this.bsEtiket;
+            this.gridEtiket.ReadOnly = true;
             this.gridEtiket.Location = new System.Drawing.Point(3, 50);
             this.gridEtiket.Name = "gridEtiket";
             this.gridEtiket.Size = new System.Drawing.Size(232, 187);
