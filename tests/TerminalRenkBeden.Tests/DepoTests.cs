@@ -78,7 +78,10 @@ namespace TerminalRenkBeden.Tests
             VeriAlinmis();
             Program.Kullanici.SayimdaElleAdet = false;
             var dosya = Path.Combine(Path.GetTempPath(), "sayim-test.csv");
-            using (var sw = new StreamWriter(File.Create(dosya)))
+            File.WriteAllText(dosya, "eski;2" + Environment.NewLine);
+
+            // Eski sayıma devam: FrmSayimSec opens the file for appending.
+            using (var sw = File.AppendText(dosya))
             using (var frm = new FrmSayim(sw, dosya))
             {
                 var txtBarkod = frm.Controls.Find("txtBarkod", true)[0];
@@ -90,7 +93,7 @@ namespace TerminalRenkBeden.Tests
 
                 // Each scan is on disk before the writer is closed.
                 using (var fs = new FileStream(dosya, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                    Assert.Equal(new[] { Barkod(0) + ";1", Barkod(1) + ";1" },
+                    Assert.Equal(new[] { "eski;2", Barkod(0) + ";1", Barkod(1) + ";1" },
                         new StreamReader(fs).ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
             }
         }
