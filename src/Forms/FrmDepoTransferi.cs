@@ -320,7 +320,6 @@ namespace TerminalRenkBeden.Forms
             // 
             this.gridKalemler.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(128)))));
             this.gridKalemler.DataSource = this.bsKalemler;
-            this.gridKalemler.ReadOnly = true;
             this.gridKalemler.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridKalemler.Location = new System.Drawing.Point(0, 0);
             this.gridKalemler.Name = "gridKalemler";

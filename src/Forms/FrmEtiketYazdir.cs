@@ -89,7 +89,7 @@ namespace TerminalRenkBeden.Forms
             this.label1.Location = new System.Drawing.Point(118, 5);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(60, 17);
-            this.label1.Text = "Etiket Adet:";
+            this.label1.Text = "Adet:";
             // 
             // txtAdet
             // 
@@ -124,7 +124,6 @@ namespace TerminalRenkBeden.Forms
             | System.Windows.Forms.AnchorStyles.Right)));
             this.gridEtiket.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(128)))));
             this.gridEtiket.DataSource = this.bsEtiket;
-            this.gridEtiket.ReadOnly = true;
             this.gridEtiket.Location = new System.Drawing.Point(3, 50);
             this.gridEtiket.Name = "gridEtiket";
             this.gridEtiket.Size = new System.Drawing.Size(232, 187);

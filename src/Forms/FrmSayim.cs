@@ -131,7 +131,6 @@ namespace TerminalRenkBeden.Forms
             | System.Windows.Forms.AnchorStyles.Right)));
             this.gridSayim.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(128)))));
             this.gridSayim.DataSource = this.bsSayim;
-            this.gridSayim.ReadOnly = true;
             this.gridSayim.Location = new System.Drawing.Point(3, 61);
             this.gridSayim.Name = "gridSayim";
             this.gridSayim.Size = new System.Drawing.Size(232, 176);
