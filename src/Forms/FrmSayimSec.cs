@@ -127,7 +127,7 @@ namespace TerminalRenkBeden.Forms
 
                 openFileDialog1.Filter = "CSV Dosyası | *.csv";
                 // Starts the dialog in the application's own folder.
-                openFileDialog1.InitialDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                openFileDialog1.InitialDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
                 DialogResult res = openFileDialog1.ShowDialog();
 
@@ -164,7 +164,7 @@ namespace TerminalRenkBeden.Forms
             {
                 saveFileDialog1.Filter = "CSV Dosyası | *.csv";
                 saveFileDialog1.InitialDirectory =
-                    Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                    AppDomain.CurrentDomain.BaseDirectory;
                 // Suggested name. The user may change it.
                 saveFileDialog1.FileName = "sayim.csv";
                 DialogResult res = saveFileDialog1.ShowDialog();
