@@ -606,6 +606,7 @@ order by fiyatcinsi", con))
                             fiyatlar.Add(new Fiyat
                             {
                                 Aciklama = MySql.ReadString(dr, "aciklama"),
+                                AlisSatis = alissatis,
                                 Birim = MySql.ReadString(dr, "birim"),
                                 DovizKodu = MySql.ReadString(dr, "dovizkodu"),
                                 FiyatCinsi = MySql.ReadString(dr, "fiyatcinsi"),

@@ -38,6 +38,7 @@ namespace TerminalRenkBeden
                         {
                             return new Stok()
                             {
+                                Barkodu = barkod,
                                 Kodu = reader.ReadString("kodu"),
                                 Cinsi = reader.ReadString("cinsi"),
                                 Birim = reader.ReadString("birim"),
