@@ -122,6 +122,7 @@ namespace TerminalRenkBeden.Forms
             this.panel1.Location = new System.Drawing.Point(3, 88);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(232, 149);
+            this.panel1.TabIndex = 1;
             // 
             // btnGridGorunum
             // 
