@@ -12,7 +12,8 @@ namespace TerminalRenkBeden
     {
         /// <summary>
         /// Lists contracted goods for one customer that still await delivery. Reads only the id,
-        /// code, name, stock and colour columns, although the query computes far more.
+        /// code, name, stock, colour and remaining quantity columns, although the query computes
+        /// far more; each line carries the customer id the waybill is written for.
         /// </summary>
         public static List<UrunTeslim> TeslimEdilecekUrunler(int musteriId)
         {
@@ -115,7 +116,7 @@ AND stokhareket.`Tip` = 'S'
 
 AND stokhareket.YansitmaHareketi = 'H'
 
-HAVING CASE 'H' WHEN 0 THEN -1 WHEN 1 THEN (`Tamamlandi` = 'H') END
+HAVING CASE 1 WHEN 0 THEN -1 WHEN 1 THEN (`Tamamlandi` = 'H') END
 
 ORDER BY stokhareket.tarih DESC";
 
@@ -148,6 +149,8 @@ ORDER BY stokhareket.tarih DESC";
                                     StokCinsi = dr.ReadString("cinsi"),
                                     StokId = dr.ReadInt("stokid"),
                                     RenkId = dr["renkid"] == DBNull.Value ? null : (int?)dr.ReadInt("renkid"),
+                                    Miktar = dr.ReadDecimal("kalanmiktar"),
+                                    MusteriId = musteriId,
                                 });
                             }
 
@@ -314,7 +317,7 @@ WHERE sevkiyatfisi.tarih >= @baslangic
                                 liste.Add(new UrunTeslim
                                 {
                                     Id = dr.ReadInt("stokhareketid", false, 0),
-                                    RenkId = dr.ReadInt("renkid"),
+                                    RenkId = dr["renkid"] == DBNull.Value ? null : (int?)dr.ReadInt("renkid"),
 
                                     StokId = dr.ReadInt("stokid", false, 0),
                                     Miktar = dr.ReadDecimal("miktar", false, 0),
