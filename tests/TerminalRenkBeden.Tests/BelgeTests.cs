@@ -112,8 +112,10 @@ namespace TerminalRenkBeden.Tests
                 typeof(FrmVeriGonder).GetMethod("btnVeriGonder_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gonder, new object[] { null, EventArgs.Empty });
 
             Assert.Empty(Gonderilmemis());
-            // The stock now has its ERP id locally, and the invoice line carries that id.
+            // The stock now has its ERP id locally, and the invoice line carries that id. The
+            // stock is taken off the ERP again so the sample stock list stays as it was.
             int erpStokId = Convert.ToInt32(Erp("SELECT StokId FROM stokbarkodlari WHERE BarkodKodu = @p0", barkod));
+            Erp("DELETE FROM stokbarkodlari WHERE StokId = @p0; DELETE FROM stokmuhgrup WHERE StokId = @p0; DELETE FROM stokbirimtablosu WHERE StokId = @p0; DELETE FROM stok WHERE Id = @p0", erpStokId);
             Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT YeniMi FROM stoklar WHERE BarkodKodu = '" + barkod + "'")));
             int faturaId = Convert.ToInt32(Erp("SELECT MAX(Id) FROM fatura WHERE FaturaNo = '' AND Tip = 'A' AND CariId = @p0", tedarikci.Id));
             Assert.Equal(erpStokId, Convert.ToInt32(Erp("SELECT StokId FROM stokhareket WHERE FaturaID = @p0", faturaId)));
