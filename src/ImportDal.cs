@@ -425,11 +425,12 @@ where fiyatlar.aktif", conn))
         /// 3000. There is no ORDER BY, so the page boundaries rely on MySQL returning the same
         /// order on each call.
         /// </summary>
-        public static List<Cari> CarileriAl(int offset, int maxRow)
+        public static List<Cari> CarileriAl(int offset, int maxRow, bool overrideFilter)
         {
-            // Same raw-SQL filter as in AlinacakCariSayisi. Unlike the count, this method has no
-            // override, so the filter always applies.
+            // Same raw-SQL filter and override as in AlinacakCariSayisi.
             var filter = Program.Kullanici.CariAramaFilter.Replace("\"", "'");
+            if (overrideFilter)
+                filter = "";
             var lst = new List<Cari>();
             using (var conn = new MySqlConnection(Dal.DrarizaConnString))
             {
@@ -792,7 +793,8 @@ where fiyatlar.aktif " +" LIMIT "+ offset + ","+ maxRow, conn))
                             tmp.Birim = MySql.ReadString(dr, "birim");
                             tmp.Vade = MySql.ReadInt(dr, "vade");
                             tmp.Tutar = MySql.ReadDouble(dr, "fiyat");
-                            tmp.Carpan = MySql.ReadDecimal(dr, "carpan");
+                            // A price without a unit row has no multiplier: it counts as 1, the local column's default.
+                            tmp.Carpan = MySql.ReadDecimal(dr, "carpan", true, 1);
                             // An empty or NULL kdvdahil defaults to "D". Otherwise the raw column
                             // value is used as-is.
                             tmp.KdvDahil = String.IsNullOrEmpty(MySql.ReadString(dr, "kdvdahil"))? "D" : (String) dr["KdvDahil"];
@@ -1218,7 +1220,7 @@ where fiyatlar.aktif " +" LIMIT "+ offset + ","+ maxRow, conn))
                             stk.AlisIadeMuhHesapKodu = MySql.ReadString(dr, "alisiadekodu");
                             stk.SatisMuhHesapKodu = MySql.ReadString(dr, "satiskodu");
                             stk.SatisIadeMuhHesapKodu = MySql.ReadString(dr, "satisiadekodu");
-                            stk.MuhGrupId = MySql.ReadInt(dr, "muhgrupid");
+                            stk.MuhGrupId = MySql.ReadInt(dr, "muhgrupid", true);
                             stk.MuhGrupKodu = MySql.ReadString(dr, "muhgrupkodu");
                             stk.BarkodTipi = MySql.ReadString(dr, "barkodtipi");
                             stk.Barkodu = MySql.ReadString(dr, "barkodkodu");

@@ -86,50 +86,10 @@ namespace TerminalRenkBeden.Forms
                     adapter.Fill(ds);
                     this.gridBakiye.DataSource = ds.Tables[0];
 
-                    DataGridTableStyle style = new DataGridTableStyle();
-                    style.GridColumnStyles.Add(new DataGridTextBoxColumn
-                    {
-                        MappingName = "DEPOKODU",
-                        HeaderText = "DEPOKODU",
-                        Width = 40
-                    });
-
-                    style.GridColumnStyles.Add(new DataGridTextBoxColumn
-                    {
-                        MappingName = "GIREN",
-                        HeaderText = "GIREN",
-                        Width = 30
-                    });
-
-                    style.GridColumnStyles.Add(new DataGridTextBoxColumn
-                    {
-                        MappingName = "CIKAN",
-                        HeaderText = "CIKAN",
-                        Width = 30
-                    });
-
-                    style.GridColumnStyles.Add(new DataGridTextBoxColumn
-                    {
-                        MappingName = "BAKIYE",
-                        HeaderText = "BAKIYE",
-                        Width = 30
-                    });
-
-                    style.GridColumnStyles.Add(new DataGridTextBoxColumn
-                    {
-                        MappingName = "Cinsi",
-                        HeaderText = "Cinsi",
-                        Width = -1
-                    });
-
-                    style.MappingName = "map";
-                    this.gridBakiye.TableStyles.Clear();
-                    this.gridBakiye.TableStyles.Add(style);
-
-                    // Column 4 is Cinsi by the query's column order. Since every row has the same
-                    // Cinsi, row 0 is enough. The box is left empty when the stock has no matching
-                    // movements.
-                    this.textBox1.Text = ((DataTable)gridBakiye.DataSource).Rows.Count > 0 ? gridBakiye[0, 4].ToString() : "";
+                    // The columns are built once in InitializeComponent, so a saved grid layout
+                    // stays applied. Cinsi is read from the table, as the layout may reorder the
+                    // grid's columns; the ERP's Latin-1 letters are mapped back as elsewhere.
+                    this.textBox1.Text = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["Cinsi"].ToString().Utf() : "";
                 }
 
 
@@ -298,7 +258,8 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
                         StokBakiyeGetir();
                         StokFiyatGetir();
 
-                        if (((DataTable)gridFiyat.DataSource).Rows.Count > 0)
+                        // Counted on the view: a user without AlisFiyatiGor may see no row.
+                        if (((DataTable)gridFiyat.DataSource).DefaultView.Count > 0)
                         {
                             gridFiyat_CurrentCellChanged(null, null);
                         }
@@ -421,6 +382,14 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
             this.gridBakiye.Name = "gridBakiye";
             this.gridBakiye.Size = new System.Drawing.Size(232, 84);
             this.gridBakiye.TabIndex = 2;
+            // The three grids' columns; "Table" is the name adapter.Fill gives each result table.
+            DataGridTableStyle styleBakiye = new DataGridTableStyle { MappingName = "Table" };
+            styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "DEPOKODU", HeaderText = "DEPOKODU", Width = 40 });
+            styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "GIREN", HeaderText = "GIREN", Width = 30 });
+            styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "CIKAN", HeaderText = "CIKAN", Width = 30 });
+            styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "BAKIYE", HeaderText = "BAKIYE", Width = 30 });
+            styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Cinsi", HeaderText = "Cinsi", Width = -1 });
+            this.gridBakiye.TableStyles.Add(styleBakiye);
             // 
             // gridFiyat
             // 
@@ -431,6 +400,13 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
             this.gridFiyat.Name = "gridFiyat";
             this.gridFiyat.Size = new System.Drawing.Size(232, 84);
             this.gridFiyat.TabIndex = 3;
+            DataGridTableStyle styleFiyat = new DataGridTableStyle { MappingName = "Table" };
+            styleFiyat.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "fiyataciklama", HeaderText = "Açıklama", Width = 60 });
+            styleFiyat.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "fiyat", HeaderText = "Fiyat", Width = 50 });
+            styleFiyat.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "birim", HeaderText = "Birim", Width = 40 });
+            styleFiyat.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "dovizkodu", HeaderText = "Döviz", Width = 35 });
+            styleFiyat.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "alissatis", HeaderText = "A/S", Width = 25 });
+            this.gridFiyat.TableStyles.Add(styleFiyat);
             this.gridFiyat.CurrentCellChanged += new System.EventHandler(this.gridFiyat_CurrentCellChanged);
             // 
             // textBox1
@@ -506,6 +482,10 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
             this.gridFiyatBirim.Name = "gridFiyatBirim";
             this.gridFiyatBirim.Size = new System.Drawing.Size(232, 84);
             this.gridFiyatBirim.TabIndex = 4;
+            DataGridTableStyle styleFiyatBirim = new DataGridTableStyle { MappingName = "Table" };
+            styleFiyatBirim.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "birim", HeaderText = "Birim", Width = 60 });
+            styleFiyatBirim.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Fiyat", HeaderText = "Fiyat", Width = 60 });
+            this.gridFiyatBirim.TableStyles.Add(styleFiyatBirim);
             // 
             // FrmStokBakiye
             // 

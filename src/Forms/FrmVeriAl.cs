@@ -258,7 +258,7 @@ namespace TerminalRenkBeden.Forms
 
 			for (int i = 0; i < islemBolunmeSonu; i++)
 			{
-				var islenecekCariler = ImportDal.CarileriAl(rowNumberStart, bolunecekSayi);
+				var islenecekCariler = ImportDal.CarileriAl(rowNumberStart, bolunecekSayi, overrideFilter);
 				ImportDal.CarileriAktar(islenecekCariler, rowNumberStart, alinacakCariSayisi);
 				islenecekCariler.Clear();
 
@@ -267,7 +267,7 @@ namespace TerminalRenkBeden.Forms
 
 			if (islemBolunmeSonuKalan > 0)
 			{
-				var islenecekCariler = ImportDal.CarileriAl(islemBolunmeSonu * bolunecekSayi, islemBolunmeSonuKalan);
+				var islenecekCariler = ImportDal.CarileriAl(islemBolunmeSonu * bolunecekSayi, islemBolunmeSonuKalan, overrideFilter);
 				ImportDal.CarileriAktar(islenecekCariler, rowNumberStart, alinacakCariSayisi);
 				islenecekCariler.Clear();
 			}

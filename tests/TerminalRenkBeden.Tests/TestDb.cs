@@ -30,7 +30,7 @@ namespace TerminalRenkBeden.Tests
         {
             Yeni();
             Forms.FrmGiris.KullanicilariIceAktar();
-            Program.Kullanici = LocalDal.KullaniciGirisi("terminal", "1234");
+            Program.Kullanici = LocalDal.KullaniciGirisi("T1", "1234");
             Assert.NotNull(Program.Kullanici);
         }
 
