@@ -390,6 +390,8 @@ namespace TerminalRenkBeden.Forms
 				// Receiving first would delete it.
 				if (ImportDal.YeniStokSayisi() > 0)
 				{
+					// Unticked as well: the click handler runs every ticked step.
+					chckStok.Checked = false;
 					chckStok.Enabled = false;
 
 					MessageBox.Show("Lütfen önce Veri Gönderin , daha sonra veri alın. Aksi takdirde terminalde yeni açılmış stoklar silinecektir.",
