@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using TerminalRenkBeden.Entities;
 using Xunit;
 
 namespace TerminalRenkBeden.Tests
@@ -24,7 +25,7 @@ namespace TerminalRenkBeden.Tests
                 {
                     adim = 1;
                     acik.Controls["txt_Lisans"].Text = "0000-0000-0000-0000-0000-0000-0000-0000";
-                    ((Button)acik.Controls["btn_Onayla"]).PerformClick();
+                    acik.BeginInvoke((MethodInvoker)((Button)acik.Controls["btn_Onayla"]).PerformClick);
                 }
                 else if (adim == 1 && !(acik is Forms.FrmLisans))
                 {
@@ -46,6 +47,29 @@ namespace TerminalRenkBeden.Tests
             Assert.Equal("", Program.LicenseKey);
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Program.LisansAnahtari))
                 Assert.Null(key.GetValue("LicenseKey"));
+        }
+
+        /// <summary>
+        /// "Kullanıcıları Al" on a fresh device fills the user list and the definitions from the
+        /// ERP; the sample user logs in with its password, a wrong password is refused.
+        /// </summary>
+        [Fact]
+        public void KullanicilarAlinirVeSifreyleGirisYapilir()
+        {
+            TestDb.Yeni();
+            Assert.Empty(LocalDal.KullaniciListesi());
+            Assert.Empty(Program.Tanimlar);
+
+            Forms.FrmGiris.KullanicilariIceAktar();
+
+            Assert.Contains("T1", LocalDal.KullaniciListesi());
+            Assert.Equal("18", Program.Tanimlar["Kdv4"]);
+            Assert.Equal("2", Program.Tanimlar["YuvarlamaSayisi"]);
+            Assert.Null(LocalDal.KullaniciGirisi("T1", "yanlis"));
+            Kullanici kullanici = LocalDal.KullaniciGirisi("T1", "1234");
+            Assert.Equal("MERKEZ", kullanici.Sube);
+            Assert.True(kullanici.YeniSatisFat);
+            Assert.Equal(1, kullanici.DefaultCariId);
         }
     }
 }

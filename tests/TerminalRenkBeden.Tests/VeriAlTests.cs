@@ -138,7 +138,9 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 frm.StokFiyatGetir();
 
                 var bakiye = (DataTable)Bul<DataGrid>(frm, "gridBakiye").DataSource;
-                Assert.Equal("ANK01 10, MRK01 32", string.Join(", ", bakiye.Rows.Cast<DataRow>().Select(r => r["DEPOKODU"] + " " + Convert.ToDecimal(r["BAKIYE"]).ToString("0"))));
+                // Other tests move this stock between depots; its total and ANK01's part stay.
+                Assert.Contains("ANK01 10", bakiye.Rows.Cast<DataRow>().Select(r => r["DEPOKODU"] + " " + Convert.ToDecimal(r["BAKIYE"]).ToString("0")));
+                Assert.Equal(42m, bakiye.Rows.Cast<DataRow>().Sum(r => Convert.ToDecimal(r["BAKIYE"])));
                 Assert.Equal("Tişört Basic", Bul<TextBox>(frm, "textBox1").Text);
                 Assert.Equal(3, ((DataTable)Bul<DataGrid>(frm, "gridFiyat").DataSource).DefaultView.Count);
             }
