@@ -170,6 +170,10 @@ namespace TerminalRenkBeden.Forms
 
         private void FrmBase_Load(object sender, EventArgs e)
         {
+            // Mono draws no caption on a button lower than its font needs; the forms' 20 pixel
+            // buttons get a font that fits.
+            foreach (Control button in GetAll(this, typeof(Button)))
+                if (button.Height < 24) button.Font = new System.Drawing.Font(button.Font.FontFamily, 7f);
             GridGorunumAyarlariniYukle();
         }
 	}

@@ -34,22 +34,22 @@ namespace TerminalRenkBeden.Forms
             // removed it is the Depo / Sayım page, which is never removed here.
             this.tabControl1.SelectedIndex = 0;
 
-            // A tab's Visible flag is set true when at least one of its features is switched on by
-            // parameter, and false only when all of them are off.
+            // A tab stays when at least one of its features is switched on by parameter, and is
+            // removed only when all of them are off (TabPage.Visible has no effect on a TabControl).
             if (GetParamBoolean("DepoTransferiVisible") || GetParamBoolean("SayimVisible") || GetParamBoolean("EksikBildirmeVisible") || GetParamBoolean("EtiketYazdirVisible"))
                 tabDepoSayim.Visible = true;
             else
-                tabDepoSayim.Visible = false;
+                tabControl1.TabPages.Remove(tabDepoSayim);
 
             if (GetParamBoolean("UrunTeslimatiVisible") || GetParamBoolean("SatisFisiVisible") || GetParamBoolean("FiyatGorVisible"))
                 tabMagazaYonetimi.Visible = true;
             else
-                tabMagazaYonetimi.Visible = false;
+                tabControl1.TabPages.Remove(tabMagazaYonetimi);
 
             if (GetParamBoolean("FaturaKontrolVisible") || GetParamBoolean("SiparisAcmaVisible") || GetParamBoolean("SiparisKapatmaVisible"))
                 tabSiparis.Visible = true;
             else
-                tabSiparis.Visible = false;
+                tabControl1.TabPages.Remove(tabSiparis);
         }
 
         /// <summary>
