@@ -43,6 +43,8 @@ namespace TerminalRenkBeden
                 {
                     if (giris.ShowDialog() != DialogResult.OK) return;
                 }
+
+                Application.Run(new FrmMain());
             }
             catch (Exception ex)
             {

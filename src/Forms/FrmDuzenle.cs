@@ -461,6 +461,7 @@ namespace TerminalRenkBeden.Forms
                     switch (IslemTipi)
                     {
                         case "Dokuman":
+                        case "SatisFisi":
                             DokumanDal.DokumaniSil((Dokuman)bsDokuman.Current);
                             break;
 
