@@ -51,9 +51,6 @@ namespace TerminalRenkBeden.Forms
             this.gridDuzenle.Size = new System.Drawing.Size(238, 237);
             this.gridDuzenle.TabIndex = 0;
             this.gridDuzenle.TableStyles.Add(this.tsDokuman);
-            this.gridDuzenle.TableStyles.Add(this.tsEksik);
-            this.gridDuzenle.TableStyles.Add(this.tsSatisFisi);
-            this.gridDuzenle.TableStyles.Add(this.tsDepoFisi);
             this.gridDuzenle.DoubleClick += new System.EventHandler(this.gridDuzenle_DoubleClick);
             this.gridDuzenle.CurrentCellChanged += new System.EventHandler(this.gridDuzenle_CurrentCellChanged);
             // 

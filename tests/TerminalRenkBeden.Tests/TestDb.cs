@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Data.SQLite;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using TerminalRenkBeden;
 using Xunit;
 
@@ -42,6 +45,47 @@ namespace TerminalRenkBeden.Tests
                 using (var cmd = new SQLiteCommand(sql, conn))
                     return cmd.ExecuteScalar();
             }
+        }
+
+        /// <summary>
+        /// Calls a form's private event handler, as a click on its control or menu item does.
+        /// </summary>
+        public static void Tikla(Form form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs eylem while answering the modal windows it opens as a user would: a message box
+        /// gets "Yes", any other window is noted by its type name and closed.
+        /// </summary>
+        public static List<string> Diyalogla(Action eylem)
+        {
+            var acilanlar = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form ust = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (ust == null) return;
+                if (ust.GetType().Name == "MessageBoxForm")
+                    ust.DialogResult = DialogResult.Yes;
+                else if (!acilanlar.Contains(ust.GetType().Name + "#" + ust.GetHashCode()))
+                {
+                    acilanlar.Add(ust.GetType().Name + "#" + ust.GetHashCode());
+                    ust.BeginInvoke((MethodInvoker)ust.Close);
+                }
+            };
+            timer.Start();
+            try
+            {
+                eylem();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return acilanlar.Select(m => m.Split('#')[0]).ToList();
         }
     }
 }
