@@ -258,7 +258,7 @@ namespace TerminalRenkBeden.Forms
 
 			for (int i = 0; i < islemBolunmeSonu; i++)
 			{
-				var islenecekCariler = ImportDal.CarileriAl(rowNumberStart, bolunecekSayi);
+				var islenecekCariler = ImportDal.CarileriAl(rowNumberStart, bolunecekSayi, overrideFilter);
 				ImportDal.CarileriAktar(islenecekCariler, rowNumberStart, alinacakCariSayisi);
 				islenecekCariler.Clear();
 
@@ -267,7 +267,7 @@ namespace TerminalRenkBeden.Forms
 
 			if (islemBolunmeSonuKalan > 0)
 			{
-				var islenecekCariler = ImportDal.CarileriAl(islemBolunmeSonu * bolunecekSayi, islemBolunmeSonuKalan);
+				var islenecekCariler = ImportDal.CarileriAl(islemBolunmeSonu * bolunecekSayi, islemBolunmeSonuKalan, overrideFilter);
 				ImportDal.CarileriAktar(islenecekCariler, rowNumberStart, alinacakCariSayisi);
 				islenecekCariler.Clear();
 			}
@@ -390,6 +390,8 @@ namespace TerminalRenkBeden.Forms
 				// Receiving first would delete it.
 				if (ImportDal.YeniStokSayisi() > 0)
 				{
+					// Unticked as well: the click handler runs every ticked step.
+					chckStok.Checked = false;
 					chckStok.Enabled = false;
 
 					MessageBox.Show("Lütfen önce Veri Gönderin , daha sonra veri alın. Aksi takdirde terminalde yeni açılmış stoklar silinecektir.",
