@@ -11,10 +11,10 @@ runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.e
 cmd=(mono "$runner" "$out/TerminalRenkBeden.Tests.dll" -noshadow)
 [ -n "${DISPLAY:-}" ] || cmd=(xvfb-run -a "${cmd[@]}")
 set +e
-"${cmd[@]}" | tee /tmp/terminal-tests.log
+"${cmd[@]}" | tee "$out/tests.log"
 rc=${PIPESTATUS[0]}
 set -e
-line=$(grep -E "=== TEST EXECUTION SUMMARY ===" -A3 /tmp/terminal-tests.log | grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" | tail -1)
+line=$(grep -E "=== TEST EXECUTION SUMMARY ===" -A3 "$out/tests.log" | grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" | tail -1)
 total=$(echo "$line" | sed -E 's/Total: ([0-9]+).*/\1/'); failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
 skipped=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/'); errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
