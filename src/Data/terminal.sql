@@ -127,7 +127,6 @@ CREATE TABLE muhasebegruplari (
     Id        INTEGER,
     Aciklama  VARCHAR (100),
     KdvOrani  DECIMAL,
-    AlisKdv   DECIMAL,
     Kod       VARCHAR (10),
     Alis      VARCHAR (100),
     Satis     VARCHAR (100),

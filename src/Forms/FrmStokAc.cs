@@ -274,7 +274,7 @@ namespace TerminalRenkBeden.Forms
                                 satisIadeHesapKodu = dr["SatisIade"] == DBNull.Value ? "" : (String)dr["SatisIade"];
                                 muhasebeGrupKodu = dr["Kod"] == DBNull.Value ? "" : (String)dr["Kod"];
                                 //same with alis... 
-                                alisKdv = (dr["AlisKdv"] == DBNull.Value) ? 0 : Convert.ToDouble(dr["AlisKdv"]);
+                                alisKdv = satisKdv;
                             }
                             dr.Close();
                         }
