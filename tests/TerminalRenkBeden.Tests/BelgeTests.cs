@@ -35,20 +35,6 @@ namespace TerminalRenkBeden.Tests
                 SELECT DISTINCT Id, 'A1', 'TL', 'A', date('now'), 100, 'H' FROM stoklar");
         }
 
-        private static object Erp(string sql, params object[] degerler)
-        {
-            using (var conn = new MySqlConnection(Dal.DrarizaConnString))
-            {
-                conn.Open();
-                using (var cmd = new MySqlCommand(sql, conn))
-                {
-                    for (int i = 0; i < degerler.Length; i++)
-                        cmd.Parameters.AddWithValue("@p" + i, degerler[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
         private static string Barkod(int stokId)
         {
             return (string)TestDb.Scalar("SELECT BarkodKodu FROM stoklar WHERE Id = " + stokId + " ORDER BY BarkodKodu LIMIT 1");
@@ -105,7 +91,7 @@ namespace TerminalRenkBeden.Tests
                 Kaydet(alis, "AF", tedarikci, Satir(alis, barkod, 'A', false, 2));
             using (var sevk = new FrmFlexi("SI"))
                 Kaydet(sevk, "SI", musteri, Satir(sevk, Barkod(3), 'S', false, 4));
-            int irsaliyeNo = Convert.ToInt32(Erp("SELECT GETRUMUZVARFUNC('IRSALIYE','SonIrsaliyeNo',@p0)", Program.Kullanici.Kodu));
+            int irsaliyeNo = Convert.ToInt32(TestDb.Erp("SELECT GETRUMUZVARFUNC('IRSALIYE','SonIrsaliyeNo',@p0)", Program.Kullanici.Kodu));
 
             // Veri Gönder as the user runs it.
             using (var gonder = new FrmVeriGonder())
@@ -114,14 +100,14 @@ namespace TerminalRenkBeden.Tests
             Assert.Empty(Gonderilmemis());
             // The stock now has its ERP id locally, and the invoice line carries that id. The
             // stock is taken off the ERP again so the sample stock list stays as it was.
-            int erpStokId = Convert.ToInt32(Erp("SELECT StokId FROM stokbarkodlari WHERE BarkodKodu = @p0", barkod));
-            Erp("DELETE FROM stokbarkodlari WHERE StokId = @p0; DELETE FROM stokmuhgrup WHERE StokId = @p0; DELETE FROM stokbirimtablosu WHERE StokId = @p0; DELETE FROM stok WHERE Id = @p0", erpStokId);
+            int erpStokId = Convert.ToInt32(TestDb.Erp("SELECT StokId FROM stokbarkodlari WHERE BarkodKodu = @p0", barkod));
+            TestDb.Erp("DELETE FROM stokbarkodlari WHERE StokId = @p0; DELETE FROM stokmuhgrup WHERE StokId = @p0; DELETE FROM stokbirimtablosu WHERE StokId = @p0; DELETE FROM stok WHERE Id = @p0", erpStokId);
             Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT YeniMi FROM stoklar WHERE BarkodKodu = '" + barkod + "'")));
-            int faturaId = Convert.ToInt32(Erp("SELECT MAX(Id) FROM fatura WHERE FaturaNo = '' AND Tip = 'A' AND CariId = @p0", tedarikci.Id));
-            Assert.Equal(erpStokId, Convert.ToInt32(Erp("SELECT StokId FROM stokhareket WHERE FaturaID = @p0", faturaId)));
-            Assert.Equal(2m, Convert.ToDecimal(Erp("SELECT GirenMiktar FROM stokhareket WHERE FaturaID = @p0", faturaId)));
+            int faturaId = Convert.ToInt32(TestDb.Erp("SELECT MAX(Id) FROM fatura WHERE FaturaNo = '' AND Tip = 'A' AND CariId = @p0", tedarikci.Id));
+            Assert.Equal(erpStokId, Convert.ToInt32(TestDb.Erp("SELECT StokId FROM stokhareket WHERE FaturaID = @p0", faturaId)));
+            Assert.Equal(2m, Convert.ToDecimal(TestDb.Erp("SELECT GirenMiktar FROM stokhareket WHERE FaturaID = @p0", faturaId)));
             // The sales waybill took the user's next number.
-            Assert.Equal(4m, Convert.ToDecimal(Erp(@"SELECT SUM(k.CikanMiktar) FROM irsaliye i JOIN irsaliyekalemleri k ON k.IrsaliyeID = i.Id
+            Assert.Equal(4m, Convert.ToDecimal(TestDb.Erp(@"SELECT SUM(k.CikanMiktar) FROM irsaliye i JOIN irsaliyekalemleri k ON k.IrsaliyeID = i.Id
                 WHERE i.IrsaliyeNo = @p0 AND i.CariId = @p1", (irsaliyeNo + 1).ToString(), musteri.Id)));
         }
 
@@ -141,10 +127,10 @@ namespace TerminalRenkBeden.Tests
             Assert.Empty(Gonderilmemis());
             Assert.Equal(0L, TestDb.Scalar("SELECT COUNT(*) FROM dokumanlar"));
             // No customer: the user's default customer; 3 x 100 without KDV.
-            int id = Convert.ToInt32(Erp("SELECT MAX(id) FROM terminal_satisfisi"));
-            Assert.Equal(Program.Kullanici.DefaultCariId, Convert.ToInt32(Erp("SELECT cariid FROM terminal_satisfisi WHERE id = @p0", id)));
-            Assert.Equal(300m, Convert.ToDecimal(Erp("SELECT geneltoplam FROM terminal_satisfisi WHERE id = @p0", id)));
-            Assert.Equal(3m, Convert.ToDecimal(Erp("SELECT SUM(CikanMiktar) FROM terminal_satisfiskalem WHERE satisfisid = @p0", id)));
+            int id = Convert.ToInt32(TestDb.Erp("SELECT MAX(id) FROM terminal_satisfisi"));
+            Assert.Equal(Program.Kullanici.DefaultCariId, Convert.ToInt32(TestDb.Erp("SELECT cariid FROM terminal_satisfisi WHERE id = @p0", id)));
+            Assert.Equal(300m, Convert.ToDecimal(TestDb.Erp("SELECT geneltoplam FROM terminal_satisfisi WHERE id = @p0", id)));
+            Assert.Equal(3m, Convert.ToDecimal(TestDb.Erp("SELECT SUM(CikanMiktar) FROM terminal_satisfiskalem WHERE satisfisid = @p0", id)));
         }
 
         [Fact]
@@ -189,10 +175,10 @@ namespace TerminalRenkBeden.Tests
         {
             VeriAlinmis();
             Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
-            Func<string> sonFatura = () => (string)Erp("SELECT CONCAT(serino, '/', FaturaNo) FROM fatura ORDER BY Id DESC LIMIT 1");
+            Func<string> sonFatura = () => (string)TestDb.Erp("SELECT CONCAT(serino, '/', FaturaNo) FROM fatura ORDER BY Id DESC LIMIT 1");
             Func<bool, int> sayac = kullanici => Convert.ToInt32(kullanici
-                ? Erp("SELECT GETRUMUZVARFUNC('FATURA','SONFATURANO',@p0)", Program.Kullanici.Kodu)
-                : Erp("SELECT GETSUBEVARFUNC(@p0,'FATURA','SonFaturaNo')", Program.Kullanici.Sube));
+                ? TestDb.Erp("SELECT GETRUMUZVARFUNC('FATURA','SONFATURANO',@p0)", Program.Kullanici.Kodu)
+                : TestDb.Erp("SELECT GETSUBEVARFUNC(@p0,'FATURA','SonFaturaNo')", Program.Kullanici.Sube));
             Assert.True(ExportDal.EvrakNoKullaniciBazindaMi());
 
             using (var form = new FrmFlexi("SF"))
@@ -227,7 +213,7 @@ namespace TerminalRenkBeden.Tests
         {
             VeriAlinmis();
             Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
-            int faturaSayisi = Convert.ToInt32(Erp("SELECT COUNT(*) FROM fatura"));
+            int faturaSayisi = Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM fatura"));
             using (var form = new FrmFlexi("SF"))
                 Kaydet(form, "SF", musteri, Satir(form, Barkod(3), 'S', false, 1));
             var d = Gonderilmemis().Single();
@@ -250,7 +236,7 @@ namespace TerminalRenkBeden.Tests
             d.Kalemler = new List<DokumanRow>();
             Assert.NotNull(ExportDal.FaturaGonder(d, true));
             Assert.Single(Gonderilmemis());
-            Assert.Equal(faturaSayisi, Convert.ToInt32(Erp("SELECT COUNT(*) FROM fatura")));
+            Assert.Equal(faturaSayisi, Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM fatura")));
         }
 
         [Fact]

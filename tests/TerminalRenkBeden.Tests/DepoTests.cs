@@ -32,20 +32,6 @@ namespace TerminalRenkBeden.Tests
             return (string)TestDb.Scalar("SELECT BarkodKodu FROM stoklar WHERE BarkodKodu NOT LIKE '2%' ORDER BY Id, BarkodKodu LIMIT 1 OFFSET " + sira);
         }
 
-        private static object Erp(string sql, params object[] degerler)
-        {
-            using (var conn = new MySqlConnection(Dal.DrarizaConnString))
-            {
-                conn.Open();
-                using (var cmd = new MySqlCommand(sql, conn))
-                {
-                    for (int i = 0; i < degerler.Length; i++)
-                        cmd.Parameters.AddWithValue("@p" + i, degerler[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
         [Fact]
         public void DepoTransferi_KaydedilirVeGonderilir()
         {
@@ -67,9 +53,9 @@ namespace TerminalRenkBeden.Tests
             Assert.Null(ExportDal.DepoFisiGonder(fis));
 
             Assert.Empty(DepoFisiDal.TumGonderilmemisDepoFisleriniGetir());
-            var fisId = Erp("SELECT Id FROM depofis WHERE FisNo = @p0 AND DepoKodu = @p1 AND KarsiDepoKodu = @p2", fisNo, depolar[1], depolar[0]);
+            var fisId = TestDb.Erp("SELECT Id FROM depofis WHERE FisNo = @p0 AND DepoKodu = @p1 AND KarsiDepoKodu = @p2", fisNo, depolar[1], depolar[0]);
             Assert.NotNull(fisId);
-            Assert.Equal(2d, Convert.ToDouble(Erp("SELECT SUM(BGirenMiktar) FROM stokhareket WHERE DepoFisId = @p0 AND Kodu = @p1", fisId, kalem.StokKodu)));
+            Assert.Equal(2d, Convert.ToDouble(TestDb.Erp("SELECT SUM(BGirenMiktar) FROM stokhareket WHERE DepoFisId = @p0 AND Kodu = @p1", fisId, kalem.StokKodu)));
         }
 
         [Fact]
@@ -109,26 +95,26 @@ namespace TerminalRenkBeden.Tests
 
             var eksik = EksikDal.TumGonderilmemisEksikleriGetir().Single();
             eksik.Kalemler = EksikDal.KalemleriGetir(eksik.Id).ToList();
-            var onceki = Convert.ToInt32(Erp("SELECT COALESCE(MAX(Id), 0) FROM eksikler"));
+            var onceki = Convert.ToInt32(TestDb.Erp("SELECT COALESCE(MAX(Id), 0) FROM eksikler"));
             Assert.Null(ExportDal.EksikGonder(eksik));
 
             Assert.Empty(EksikDal.TumGonderilmemisEksikleriGetir());
-            var eksikId = Erp("SELECT Id FROM eksikler WHERE Id > @p0 AND DepoKodu = @p1 AND RumuzKodu = @p2", onceki, depo, Program.Kullanici.Kodu);
-            Assert.Equal(3d, Convert.ToDouble(Erp("SELECT Miktar FROM eksikkalemleri WHERE DokumanId = @p0 AND StokKodu = @p1", eksikId, kalem.StokKodu)));
+            var eksikId = TestDb.Erp("SELECT Id FROM eksikler WHERE Id > @p0 AND DepoKodu = @p1 AND RumuzKodu = @p2", onceki, depo, Program.Kullanici.Kodu);
+            Assert.Equal(3d, Convert.ToDouble(TestDb.Erp("SELECT Miktar FROM eksikkalemleri WHERE DokumanId = @p0 AND StokKodu = @p1", eksikId, kalem.StokKodu)));
         }
 
         [Fact]
         public void EtiketYazdir_KuyrugaYazilir()
         {
             TestDb.GirisYapilmis();
-            var barkod = (string)Erp("SELECT BarkodKodu FROM stokbarkodlari ORDER BY Id LIMIT 1");
+            var barkod = (string)TestDb.Erp("SELECT BarkodKodu FROM stokbarkodlari ORDER BY Id LIMIT 1");
             var stok = DrarizaDal.StokGetirBarkodla(barkod);
             stok.Carpan = 4;
-            var onceki = Convert.ToInt32(Erp("SELECT COUNT(*) FROM terminaletiketyazdirma"));
+            var onceki = Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM terminaletiketyazdirma"));
             DrarizaDal.EtiketYazdir(new[] { stok }.ToList());
 
-            Assert.Equal(onceki + 1, Convert.ToInt32(Erp("SELECT COUNT(*) FROM terminaletiketyazdirma")));
-            Assert.Equal(4, Convert.ToInt32(Erp("SELECT adet FROM terminaletiketyazdirma WHERE stokid = @p0 AND barkod = @p1 AND kullanici = @p2 ORDER BY 1 DESC LIMIT 1", stok.Id, barkod, Program.Kullanici.Kodu)));
+            Assert.Equal(onceki + 1, Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM terminaletiketyazdirma")));
+            Assert.Equal(4, Convert.ToInt32(TestDb.Erp("SELECT adet FROM terminaletiketyazdirma WHERE stokid = @p0 AND barkod = @p1 AND kullanici = @p2 ORDER BY 1 DESC LIMIT 1", stok.Id, barkod, Program.Kullanici.Kodu)));
             Assert.Null(DrarizaDal.StokGetirBarkodla("YOKBARKOD"));
         }
 

@@ -17,16 +17,6 @@ namespace TerminalRenkBeden.Tests
     {
         // ---------- Ürün Teslimatı ----------
 
-        static object Erp(string sql)
-        {
-            using (var conn = new MySqlConnection(Dal.DrarizaConnString))
-            {
-                conn.Open();
-                using (var cmd = new MySqlCommand(sql, conn))
-                    return cmd.ExecuteScalar();
-            }
-        }
-
         static List<UrunTeslim> Sevkiyat()
         {
             return FrmUrunTeslim.SevkiyatListesi(DateTime.Today.AddYears(-5), DateTime.Today.AddYears(5));
@@ -39,18 +29,18 @@ namespace TerminalRenkBeden.Tests
             List<UrunTeslim> liste = Sevkiyat();
             Assert.NotEmpty(liste);
             liste.ForEach(m => m.Adet = m.Miktar);
-            long irsaliyeOnce = Convert.ToInt64(Erp("SELECT COUNT(*) FROM irsaliye"));
+            long irsaliyeOnce = Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM irsaliye"));
 
             List<List<UrunTeslim>> irsaliyeler = FrmUrunTeslim.IrsaliyeGruplari(liste);
             irsaliyeler.ForEach(IrsaliyeDal.UrunTeslimEt);
 
-            Assert.Equal(irsaliyeOnce + irsaliyeler.Count, Convert.ToInt64(Erp("SELECT COUNT(*) FROM irsaliye")));
-            int id = Convert.ToInt32(Erp("SELECT MAX(id) FROM irsaliye"));
+            Assert.Equal(irsaliyeOnce + irsaliyeler.Count, Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM irsaliye")));
+            int id = Convert.ToInt32(TestDb.Erp("SELECT MAX(id) FROM irsaliye"));
             List<UrunTeslim> son = irsaliyeler.Last();
-            Assert.Equal(son[0].MusteriId, Convert.ToInt32(Erp("SELECT musteriid FROM irsaliye WHERE id = " + id)));
-            Assert.Equal(son.Count, Convert.ToInt32(Erp("SELECT COUNT(*) FROM irsaliyekalemleri WHERE irsaliyeid = " + id)));
-            Assert.Equal(son.Sum(m => m.Adet), Convert.ToDecimal(Erp("SELECT SUM(bcikanmiktar) FROM irsaliyekalemleri WHERE irsaliyeid = " + id)));
-            Assert.Equal(0L, Convert.ToInt64(Erp("SELECT COUNT(*) FROM sevkiyatfiskalemleri WHERE durum <> 3 AND id IN (" + string.Join(",", liste.Select(m => m.SevkKalemId)) + ")")));
+            Assert.Equal(son[0].MusteriId, Convert.ToInt32(TestDb.Erp("SELECT musteriid FROM irsaliye WHERE id = " + id)));
+            Assert.Equal(son.Count, Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM irsaliyekalemleri WHERE irsaliyeid = " + id)));
+            Assert.Equal(son.Sum(m => m.Adet), Convert.ToDecimal(TestDb.Erp("SELECT SUM(bcikanmiktar) FROM irsaliyekalemleri WHERE irsaliyeid = " + id)));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM sevkiyatfiskalemleri WHERE durum <> 3 AND id IN (" + string.Join(",", liste.Select(m => m.SevkKalemId)) + ")")));
             // Delivered lines leave the planned list.
             Assert.Empty(Sevkiyat().Where(m => liste.Any(l => l.SevkKalemId == m.SevkKalemId)));
         }
@@ -59,7 +49,7 @@ namespace TerminalRenkBeden.Tests
         public void UrunTeslimati_KrediMusterisindeTamTeslimEdilenSatirListedenCikar()
         {
             TestDb.GirisYapilmis();
-            int musteriId = Convert.ToInt32(Erp("SELECT MIN(musteriid) FROM stokhareket WHERE kaynakmodul = 'SOZLESME'"));
+            int musteriId = Convert.ToInt32(TestDb.Erp("SELECT MIN(musteriid) FROM stokhareket WHERE kaynakmodul = 'SOZLESME'"));
             List<UrunTeslim> liste = DrarizaDal.TeslimEdilecekUrunler(musteriId);
             Assert.NotEmpty(liste);
             Assert.All(liste, m => Assert.True(m.MusteriId == musteriId && m.Miktar > 0));
@@ -76,7 +66,7 @@ namespace TerminalRenkBeden.Tests
         {
             TestDb.GirisYapilmis();
             // Stock 1 has two barcodes and two colours, stock 6 none.
-            Erp(@"INSERT INTO sevkiyatfisi (id, tarih, sevktarihi, subekodu, durum, olusturan) VALUES (901, '2001-01-01', '2001-01-02', 'MERKEZ', 1, 'T1@127.0.0.1');
+            TestDb.Erp(@"INSERT INTO sevkiyatfisi (id, tarih, sevktarihi, subekodu, durum, olusturan) VALUES (901, '2001-01-01', '2001-01-02', 'MERKEZ', 1, 'T1@127.0.0.1');
                   INSERT INTO sevkiyatfiskalemleri (id, fisid, stokid, musteriid, stokhareketid, miktar, durum) VALUES
                   (901, 901, 1, 1, 15, 1, 0), (902, 901, 6, 1, 15, 1, 0)");
 

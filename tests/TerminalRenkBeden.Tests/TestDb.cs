@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using MySql.Data.MySqlClient;
 using TerminalRenkBeden;
 using Xunit;
 
@@ -44,6 +45,23 @@ namespace TerminalRenkBeden.Tests
                 conn.Open();
                 using (var cmd = new SQLiteCommand(sql, conn))
                     return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
+        /// Runs SQL on the ERP stand-in with values @p0, @p1, ... and returns the first value.
+        /// </summary>
+        public static object Erp(string sql, params object[] degerler)
+        {
+            using (var conn = new MySqlConnection(Dal.DrarizaConnString))
+            {
+                conn.Open();
+                using (var cmd = new MySqlCommand(sql, conn))
+                {
+                    for (int i = 0; i < degerler.Length; i++)
+                        cmd.Parameters.AddWithValue("@p" + i, degerler[i]);
+                    return cmd.ExecuteScalar();
+                }
             }
         }
 

@@ -30,15 +30,6 @@ namespace TerminalRenkBeden.Tests
             }
         }
 
-        static void Erp(string sql)
-        {
-            using (var conn = new MySqlConnection(Dal.DrarizaConnString))
-            {
-                conn.Open();
-                using (var cmd = new MySqlCommand(sql, conn)) cmd.ExecuteNonQuery();
-            }
-        }
-
         static long Sayi(string sql) => Convert.ToInt64(TestDb.Scalar(sql));
 
         [Fact]
@@ -77,7 +68,7 @@ namespace TerminalRenkBeden.Tests
             TestDb.GirisYapilmis();
             // After the 9 sample rows, 4985 one-barcode stocks and one with 10 barcodes (rows 4995
             // to 5004), so that stock spans the 5000-row page boundary.
-            Erp(@"INSERT INTO stok (Id, Kodu, Cinsi, Birim, aktif) SELECT 1000 + seq, CONCAT('T', seq), 'Test', 'ADET', 1 FROM seq_1_to_4986;
+            TestDb.Erp(@"INSERT INTO stok (Id, Kodu, Cinsi, Birim, aktif) SELECT 1000 + seq, CONCAT('T', seq), 'Test', 'ADET', 1 FROM seq_1_to_4986;
 INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 1000 + seq, CONCAT('99', seq), 'EAN13' FROM seq_1_to_4985;
 INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT('77', seq), 'EAN13' FROM seq_1_to_10;");
             try
@@ -90,7 +81,7 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
             }
             finally
             {
-                Erp("DELETE FROM stokbarkodlari WHERE StokID >= 1000; DELETE FROM stok WHERE Id >= 1000;");
+                TestDb.Erp("DELETE FROM stokbarkodlari WHERE StokID >= 1000; DELETE FROM stok WHERE Id >= 1000;");
             }
         }
 
