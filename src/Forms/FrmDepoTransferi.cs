@@ -553,7 +553,16 @@ namespace TerminalRenkBeden.Forms
                 if (kalem.Miktar == 1)
                     kalem.Miktar = double.Parse(txtMiktar.Text);
 
-                bsKalemler.Add(kalem);
+                // Unless each scan is to be a new line, the quantity goes onto the line of the same
+                // stock, colour and unit.
+                Kalem ayniKalem = GetParamBoolean("AyniKalemdeYeniSatir") ? null : bsKalemler.Cast<Kalem>().FirstOrDefault(m => m.StokId == kalem.StokId && m.RenkId == kalem.RenkId && m.Birim == kalem.Birim);
+                if (ayniKalem == null)
+                    bsKalemler.Add(kalem);
+                else
+                {
+                    ayniKalem.Miktar += kalem.Miktar;
+                    bsKalemler.ResetBindings(false);
+                }
                 ResetKalemDefaults();
                 this.txtBarkod.Focus();
             }

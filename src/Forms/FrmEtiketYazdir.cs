@@ -211,6 +211,12 @@ namespace TerminalRenkBeden.Forms
         /// </summary>
         private void EkleButon()
         {
+            if (Program.IsDemo && bsEtiket.Count >= 3)
+            {
+                MessageBox.Show("Demo versiyonda sadece 3 kalem eklenebilir.!", "İşlem Başarısız", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                return;
+            }
+
             if (string.IsNullOrEmpty(txtBarkod.Text))
             {
                 ShowMessageBoxForError("Barkod boş bırakılamaz!");

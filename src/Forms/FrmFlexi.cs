@@ -74,6 +74,7 @@ namespace TerminalRenkBeden.Forms
         }
 
         protected override bool BelgeKdvDahil { get { return chkKdvDahil.Checked; } }
+        protected override bool AyniKalemdeYeniSatir { get { return GetParamBoolean("AyniKalemdeYeniSatir"); } }
 
         private void Baslat()
         {
@@ -212,6 +213,7 @@ namespace TerminalRenkBeden.Forms
             d.Tip = _tip;
             d.SatisFisiTip = null;
             d.KdvDahil = chkKdvDahil.Checked;
+            d.EFatura = _tip.EndsWith("F") && d.Cari != null && d.Cari.EfaturaKullanicisi;
             d.EvrakSeriNo = txtEvrakSeriNo.Text.Trim();
             d.EvrakNo = txtEvrakNo.Text.Trim();
             d.VadeGun = vade;
@@ -239,13 +241,16 @@ namespace TerminalRenkBeden.Forms
         }
 
         /// <summary>
-        /// Without an order the document is stored locally (sent later by Veri Gönder); with one it
-        /// is sent at once and the result shown.
+        /// Sales invoices and waybills ask first when the customer is over its risk limit, as the
+        /// slip does. Without an order the document is stored locally (sent later by Veri Gönder);
+        /// with one it is sent at once and the result shown.
         /// </summary>
         protected override void menuKaydet_Click(object sender, EventArgs e)
         {
             try
             {
+                if ((_tip == "SF" || _tip == "SI") && !CariRiskKontrol()) return;
+
                 if (_siparis == null)
                 {
                     if (Save()) Close();
@@ -256,6 +261,14 @@ namespace TerminalRenkBeden.Forms
                 if (hata != null)
                 {
                     ShowMessageBoxForError(hata);
+                    return;
+                }
+
+                // Demo: the order's lines are sent at once, so more than 3 are refused here; the
+                // user may remove lines.
+                if (Program.IsDemo && bsDokumanRow.Count > 3)
+                {
+                    ShowMessageBoxForError("Demo versiyonda sadece 3 kalem eklenebilir.!");
                     return;
                 }
 

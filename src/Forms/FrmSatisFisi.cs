@@ -28,6 +28,7 @@ namespace TerminalRenkBeden.Forms
         protected char AlisSatis = 'S';
         protected string BelgeAdi = "Satış fişi";
         protected virtual bool BelgeKdvDahil { get { return false; } }
+        protected virtual bool AyniKalemdeYeniSatir { get { return true; } }
 
         public FrmSatisFisi()
         {
@@ -364,7 +365,19 @@ namespace TerminalRenkBeden.Forms
                 var doviz = DokumanDovizListesi().FirstOrDefault(m => m.DovizKodu == _currentRow.DovizKodu);
                 _currentRow.Kur = (doviz == null) ? 1 : Convert.ToDouble(doviz.Kur);
 
-                this.bsDokumanRow.Add(_currentRow);
+                // Unless each scan is to be a new line, the quantity goes onto the line of the same
+                // stock, colour and unit.
+                var ayniKalem = AyniKalemdeYeniSatir ? null : bsDokumanRow.Cast<DokumanRow>().FirstOrDefault(m => m.StokId == _currentRow.StokId && m.RenkId == _currentRow.RenkId && m.Birim == _currentRow.Birim);
+                if (ayniKalem == null)
+                    this.bsDokumanRow.Add(_currentRow);
+                else
+                {
+                    ayniKalem.Miktar += _currentRow.Miktar;
+                    ayniKalem.SeriNoListe.AddRange(_currentRow.SeriNoListe);
+                    ayniKalem.Tutar = ayniKalem.Fiyat * ayniKalem.Miktar;
+                    FiyatHesapla(ayniKalem, BelgeKdvDahil);
+                    bsDokumanRow.ResetBindings(false);
+                }
                 ResetKalemDefaults();
                 btnEkle.Enabled = false;
                 // Moves focus off the quantity box before returning to the barcode box, so the
@@ -803,7 +816,7 @@ namespace TerminalRenkBeden.Forms
         /// Returns false only when the limit is exceeded and the user declines. With no customer
         /// selected there is no check.
         /// </summary>
-        private bool CariRiskKontrol()
+        protected bool CariRiskKontrol()
         {
             if (SecilenCari != null && !DrarizaDal.CariRiskLimitKontrol(SecilenCari))
             {

@@ -34,6 +34,7 @@ namespace TerminalRenkBeden.Forms
         /// The count file's writer; FrmSayimSec closes it after this form returns.
         /// </summary>
         private readonly StreamWriter _sw;
+        private int _dosyadakiSatir;
 
         /// <summary>
         /// Required designer variable.
@@ -217,6 +218,9 @@ namespace TerminalRenkBeden.Forms
         {
             this.InitializeComponent();
             _sw = sw;
+            // A continued count already has lines; the demo limit counts them too.
+            using (var sr = new StreamReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                while (sr.ReadLine() != null) _dosyadakiSatir++;
             this.Text = "Sayım - " + Path.GetFileName(fileName);
             txtMiktar.Enabled = Program.Kullanici.SayimdaElleAdet;
         }
@@ -229,6 +233,12 @@ namespace TerminalRenkBeden.Forms
         {
             string barkod = txtBarkod.Text.Trim();
             if (barkod.Length == 0) return;
+
+            if (Program.IsDemo && _dosyadakiSatir + bsSayim.Count >= 3)
+            {
+                MessageBox.Show("Demo versiyonda sadece 3 kalem eklenebilir.!", "İşlem Başarısız", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                return;
+            }
 
             try
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using TerminalRenkBeden.Entities;
 using TerminalRenkBeden.Forms;
@@ -31,45 +32,57 @@ namespace TerminalRenkBeden.Tests
             ImportDal.StoklariSilmedenAktar(stoklar, 0, stoklar.Count);
             // Sales price 120 with KDV, purchase price 100 without, in TL.
             TestDb.Scalar(@"INSERT INTO fiyatlar (StokId, FiyatCinsi, DovizKodu, AlisSatis, Tarih, Fiyat, KdvDahil)
-                SELECT DISTINCT Id, 'P1', 'TL', 'S', date('now'), 120, 'D' FROM stoklar UNION ALL
+                SELECT DISTINCT Id, 'PERAKENDE', 'TL', 'S', date('now'), 120, 'D' FROM stoklar UNION ALL
                 SELECT DISTINCT Id, 'A1', 'TL', 'A', date('now'), 100, 'H' FROM stoklar");
         }
 
         private static string Barkod(int stokId)
         {
-            return (string)TestDb.Scalar("SELECT BarkodKodu FROM stoklar WHERE Id = " + stokId + " ORDER BY BarkodKodu LIMIT 1");
+            return (string)TestDb.Scalar("SELECT BarkodKodu FROM stoklar WHERE Id = @p0 ORDER BY BarkodKodu LIMIT 1", stokId);
         }
 
         /// <summary>
-        /// A line as the form builds it from a scanned barcode, with the quantity typed and the
-        /// rate of its currency (Ekle).
+        /// Enters a line on the Kalemler tab as the user does: the barcode with Enter, the
+        /// quantity, Ekle.
         /// </summary>
-        private static DokumanRow Satir(FrmSatisFisi form, string barkod, char alisSatis, bool kdvDahil, double miktar)
+        private static void Okut(FrmSatisFisi form, string barkod, double miktar)
         {
-            var row = DokumanDal.BarkoddanSatirOlustur(barkod, alisSatis, "", 0, kdvDahil);
-            var doviz = LocalDal.DovizListesi().FirstOrDefault(m => m.DovizKodu == row.DovizKodu);
-            row.Kur = doviz == null ? 1 : Convert.ToDouble(doviz.Kur);
-            row.DepoKodu = Program.Kullanici.Depo;
-            row.Miktar = miktar;
-            row.Tutar = row.Fiyat * miktar;
-            form.FiyatHesapla(row, kdvDahil);
-            return row;
-        }
-
-        /// <summary>
-        /// The document Kaydet stores: header, lines and totals from the form.
-        /// </summary>
-        private static Dokuman Kaydet(FrmSatisFisi form, string tip, Cari cari, params DokumanRow[] kalemler)
-        {
-            var d = new Dokuman
+            TestDb.Bul<TabControl>(form, "tabFlexi").SelectedIndex = 1;
+            TestDb.Bul<TextBox>(form, "txtBarkod").Text = barkod;
+            TestDb.Diyalogla(() =>
             {
-                Tip = tip, Cari = cari, Tarih = DateTime.Now, VadeTarihi = DateTime.Today,
-                DovizKodu = Program.Tanimlar["DovizKodu"], Kur = 1, SatisFisiTip = tip == "SATISFISI" ? "SATIS" : null,
-                SubeKodu = Program.Kullanici.Sube, DepoKodu = Program.Kullanici.Depo, Kalemler = kalemler.ToList()
-            };
-            form.DokumanTutarHesapla(d);
-            DokumanDal.DokumaniKaydet(d);
-            return d;
+                TestDb.Tikla(form, "txtBarkod_KeyPress", new KeyPressEventArgs('\r'));
+                TestDb.Bul<TextBox>(form, "txtMiktar").Text = miktar.ToString();
+                TestDb.Tikla(form, "BtnEkle_Click");
+            });
+        }
+
+        /// <summary>
+        /// The form opened from the main window, with the customer picked as FrmCariSec hands it
+        /// back (none for the slip's default customer).
+        /// </summary>
+        private static T Ac<T>(T form, Cari cari) where T : FrmSatisFisi
+        {
+            form.Show();
+            typeof(FrmSatisFisi).GetProperty("SecilenCari", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, cari);
+            return form;
+        }
+
+        private static BindingSource Satirlar(FrmSatisFisi form)
+        {
+            return (BindingSource)typeof(FrmSatisFisi).GetField("bsDokumanRow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>
+        /// One line scanned on the form, then Kaydet, its questions answered with cevap.
+        /// </summary>
+        private static void Kaydet(FrmSatisFisi form, Cari cari, string barkod, double miktar, DialogResult cevap = DialogResult.Yes)
+        {
+            using (Ac(form, cari))
+            {
+                Okut(form, barkod, miktar);
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "menuKaydet_Click"), cevap);
+            }
         }
 
         private static List<Dokuman> Gonderilmemis()
@@ -85,25 +98,25 @@ namespace TerminalRenkBeden.Tests
             using (var stokAc = new FrmStokAc())
                 Assert.NotNull(stokAc.YeniStokAc(new Stok { Kodu = "Y" + barkod, Cinsi = "Cihazda Açılan", Barkodu = barkod, BarkodTipi = "EAN13", Birim = "ADET", Carpan = 1, MuhGrupId = 1 }));
 
+            // The supplier is an e-invoice user, the customer is not.
             Cari tedarikci = DrarizaDal.CariAra("320.01.001", true).Single();
             Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
-            using (var alis = new FrmFlexi("AF"))
-                Kaydet(alis, "AF", tedarikci, Satir(alis, barkod, 'A', false, 2));
-            using (var sevk = new FrmFlexi("SI"))
-                Kaydet(sevk, "SI", musteri, Satir(sevk, Barkod(3), 'S', false, 4));
+            Kaydet(new FrmFlexi("AF"), tedarikci, barkod, 2);
+            Kaydet(new FrmFlexi("SI"), musteri, Barkod(3), 4);
             int irsaliyeNo = Convert.ToInt32(TestDb.Erp("SELECT GETRUMUZVARFUNC('IRSALIYE','SonIrsaliyeNo',@p0)", Program.Kullanici.Kodu));
 
             // Veri Gönder as the user runs it.
             using (var gonder = new FrmVeriGonder())
-                typeof(FrmVeriGonder).GetMethod("btnVeriGonder_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gonder, new object[] { null, EventArgs.Empty });
+                TestDb.Tikla(gonder, "btnVeriGonder_Click");
 
             Assert.Empty(Gonderilmemis());
             // The stock now has its ERP id locally, and the invoice line carries that id. The
             // stock is taken off the ERP again so the sample stock list stays as it was.
             int erpStokId = Convert.ToInt32(TestDb.Erp("SELECT StokId FROM stokbarkodlari WHERE BarkodKodu = @p0", barkod));
             TestDb.Erp("DELETE FROM stokbarkodlari WHERE StokId = @p0; DELETE FROM stokmuhgrup WHERE StokId = @p0; DELETE FROM stokbirimtablosu WHERE StokId = @p0; DELETE FROM stok WHERE Id = @p0", erpStokId);
-            Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT YeniMi FROM stoklar WHERE BarkodKodu = '" + barkod + "'")));
+            Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT YeniMi FROM stoklar WHERE BarkodKodu = @p0", barkod)));
             int faturaId = Convert.ToInt32(TestDb.Erp("SELECT MAX(Id) FROM fatura WHERE FaturaNo = '' AND Tip = 'A' AND CariId = @p0", tedarikci.Id));
+            Assert.Equal(1, Convert.ToInt32(TestDb.Erp("SELECT efatura FROM fatura WHERE Id = @p0", faturaId)));
             Assert.Equal(erpStokId, Convert.ToInt32(TestDb.Erp("SELECT StokId FROM stokhareket WHERE FaturaID = @p0", faturaId)));
             Assert.Equal(2m, Convert.ToDecimal(TestDb.Erp("SELECT GirenMiktar FROM stokhareket WHERE FaturaID = @p0", faturaId)));
             // The sales waybill took the user's next number.
@@ -115,14 +128,8 @@ namespace TerminalRenkBeden.Tests
         public void SatisFisi_KaydedilipHemenGonderilir()
         {
             VeriAlinmis();
-            using (var fis = new FrmSatisFisi())
-                Kaydet(fis, "SATISFISI", null, Satir(fis, Barkod(3), 'S', false, 3));
-
-            // "Send now" of Kaydet: the slip just saved is the last unsent one.
-            var dokuman = DokumanDal.TumGonderilmemisDokumanlariGetir(DokumanTipiListeleme.SadeceSatisFisi).Last();
-            dokuman.Kalemler = DokumanDal.KalemleriGetir(dokuman.Id).ToList();
-            Assert.Null(ExportDal.SatisFisiGonder(dokuman));
-            DeleteDal.ClearDokumanlar();
+            // Kaydet, then "Yes" to sending it now.
+            Kaydet(new FrmSatisFisi(), null, Barkod(3), 3);
 
             Assert.Empty(Gonderilmemis());
             Assert.Equal(0L, TestDb.Scalar("SELECT COUNT(*) FROM dokumanlar"));
@@ -134,12 +141,56 @@ namespace TerminalRenkBeden.Tests
         }
 
         [Fact]
-        public void CariRisk_LimitiAsanMusteriSorulur()
+        public void CariRisk_SatisBelgelerindeLimitiAsanMusteriSorulur()
         {
-            TestDb.GirisYapilmis();
-            // Limit 10000 with 8000 owed passes; limit 500 with 750 owed does not.
-            Assert.True(DrarizaDal.CariRiskLimitKontrol(DrarizaDal.CariAra("120.01.002", true).Single()));
-            Assert.False(DrarizaDal.CariRiskLimitKontrol(DrarizaDal.CariAra("320.01.002", true).Single()));
+            VeriAlinmis();
+            // Limit 500 with 750 owed is over the limit; limit 10000 with 8000 owed is not.
+            Cari asan = DrarizaDal.CariAra("320.01.002", true).Single();
+            Cari gecen = DrarizaDal.CariAra("120.01.002", true).Single();
+
+            // "No" to the question: sales to the customer over its limit are not saved.
+            Kaydet(new FrmFlexi("SF"), asan, Barkod(3), 1, DialogResult.No);
+            Kaydet(new FrmFlexi("SI"), asan, Barkod(3), 1, DialogResult.No);
+            Kaydet(new FrmSatisFisi(), asan, Barkod(3), 1, DialogResult.No);
+            Assert.Empty(Gonderilmemis());
+
+            // No question for a customer within its limit, for purchases and for returns.
+            Kaydet(new FrmFlexi("SF"), gecen, Barkod(3), 1, DialogResult.No);
+            Kaydet(new FrmFlexi("AF"), asan, Barkod(3), 1, DialogResult.No);
+            Kaydet(new FrmFlexi("SII"), asan, Barkod(3), 1, DialogResult.No);
+            Assert.Equal(new[] { "SF", "AF", "SII" }, Gonderilmemis().Select(m => m.Tip));
+        }
+
+        /// <summary>
+        /// With "Aynı Kalemde Yeni Satır Oluştur" off (as shipped) a scan of a stock, colour and
+        /// unit already on a line adds to that line; with it on every scan is a new line.
+        /// </summary>
+        [Fact]
+        public void AyniKalem_ParametreKapaliykenMiktarSatiraEklenir()
+        {
+            VeriAlinmis();
+            Parameter ayniKalem = Program.Parameters.Single(m => m.Name == "AyniKalemdeYeniSatir");
+            try
+            {
+                using (var form = Ac(new FrmFlexi("SI"), null))
+                {
+                    // Stock 1 in two colours.
+                    Okut(form, "8690000000011", 1);
+                    Okut(form, "8690000000011", 2);
+                    Okut(form, "8690000000028", 1);
+                    var satirlar = Satirlar(form).Cast<DokumanRow>().ToList();
+                    Assert.Equal(new[] { "8690000000011:3", "8690000000028:1" }, satirlar.Select(m => m.Barkod + ":" + m.Miktar));
+                    Assert.Equal(3 * satirlar[1].GenelToplam, satirlar[0].GenelToplam, 2);
+
+                    ayniKalem.Value = "True";
+                    Okut(form, "8690000000028", 1);
+                    Assert.Equal(3, Satirlar(form).Count);
+                }
+            }
+            finally
+            {
+                ayniKalem.Value = "False";
+            }
         }
 
         [Fact]
@@ -147,7 +198,7 @@ namespace TerminalRenkBeden.Tests
         {
             VeriAlinmis();
             string barkod = Barkod(1);
-            double satisKdv = Convert.ToDouble(TestDb.Scalar("SELECT SatisKdv FROM stoklar WHERE Id = 1"));
+            double satisKdv = Convert.ToDouble(TestDb.Scalar("SELECT SatisKdv FROM stoklar WHERE Id = @p0", 1));
 
             // A price with KDV goes without it into a KDV-excluded document, and stays as it is
             // in a KDV-included one; a price without KDV gets it added.
@@ -181,31 +232,32 @@ namespace TerminalRenkBeden.Tests
                 : TestDb.Erp("SELECT GETSUBEVARFUNC(@p0,'FATURA','SonFaturaNo')", Program.Kullanici.Sube));
             Assert.True(ExportDal.EvrakNoKullaniciBazindaMi());
 
-            using (var form = new FrmFlexi("SF"))
+            foreach (bool kullaniciBazinda in new[] { true, false })
             {
-                foreach (bool kullaniciBazinda in new[] { true, false })
-                {
-                    int once = sayac(kullaniciBazinda), digerOnce = sayac(!kullaniciBazinda);
-                    var d = Kaydet(form, "SF", musteri, Satir(form, Barkod(3), 'S', false, 1));
-                    d = Gonderilmemis().Single();
-                    d.Kalemler = DokumanDal.KalemleriGetir(d.Id).ToList();
-                    Assert.Null(ExportDal.FaturaGonder(d, kullaniciBazinda));
-                    Assert.Equal((kullaniciBazinda ? "T1F" : "MF") + "/" + (once + 1), sonFatura());
-                    Assert.Equal(once + 1, sayac(kullaniciBazinda));
-                    Assert.Equal(digerOnce, sayac(!kullaniciBazinda));
-                }
-
-                // A number typed on the document is kept and no counter moves.
-                int kullaniciSayaci = sayac(true);
-                var elle = Kaydet(form, "SF", musteri, Satir(form, Barkod(3), 'S', false, 1));
-                elle = Gonderilmemis().Single();
-                elle.EvrakSeriNo = "EL";
-                elle.EvrakNo = "77";
-                elle.Kalemler = DokumanDal.KalemleriGetir(elle.Id).ToList();
-                Assert.Null(ExportDal.FaturaGonder(elle, true));
-                Assert.Equal("EL/77", sonFatura());
-                Assert.Equal(kullaniciSayaci, sayac(true));
+                int once = sayac(kullaniciBazinda), digerOnce = sayac(!kullaniciBazinda);
+                Kaydet(new FrmFlexi("SF"), musteri, Barkod(3), 1);
+                var d = Gonderilmemis().Single();
+                d.Kalemler = DokumanDal.KalemleriGetir(d.Id).ToList();
+                Assert.Null(ExportDal.FaturaGonder(d, kullaniciBazinda));
+                Assert.Equal((kullaniciBazinda ? "T1F" : "MF") + "/" + (once + 1), sonFatura());
+                Assert.Equal(once + 1, sayac(kullaniciBazinda));
+                Assert.Equal(digerOnce, sayac(!kullaniciBazinda));
             }
+
+            // A number typed on the document is kept and no counter moves.
+            int kullaniciSayaci = sayac(true);
+            using (var form = Ac(new FrmFlexi("SF"), musteri))
+            {
+                TestDb.Bul<TextBox>(form, "txtEvrakSeriNo").Text = "EL";
+                TestDb.Bul<TextBox>(form, "txtEvrakNo").Text = "77";
+                Okut(form, Barkod(3), 1);
+                TestDb.Tikla(form, "menuKaydet_Click");
+            }
+            var elle = Gonderilmemis().Single();
+            elle.Kalemler = DokumanDal.KalemleriGetir(elle.Id).ToList();
+            Assert.Null(ExportDal.FaturaGonder(elle, true));
+            Assert.Equal("EL/77", sonFatura());
+            Assert.Equal(kullaniciSayaci, sayac(true));
         }
 
         [Fact]
@@ -214,8 +266,7 @@ namespace TerminalRenkBeden.Tests
             VeriAlinmis();
             Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
             int faturaSayisi = Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM fatura"));
-            using (var form = new FrmFlexi("SF"))
-                Kaydet(form, "SF", musteri, Satir(form, Barkod(3), 'S', false, 1));
+            Kaydet(new FrmFlexi("SF"), musteri, Barkod(3), 1);
             var d = Gonderilmemis().Single();
 
             // The ERP cannot be reached.

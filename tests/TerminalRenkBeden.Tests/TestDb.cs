@@ -38,13 +38,20 @@ namespace TerminalRenkBeden.Tests
             Assert.NotNull(Program.Kullanici);
         }
 
-        public static object Scalar(string sql)
+        /// <summary>
+        /// Runs SQL on terminal.db with values @p0, @p1, ... and returns the first value.
+        /// </summary>
+        public static object Scalar(string sql, params object[] degerler)
         {
             using (var conn = new SQLiteConnection(Dal.LocalConnString))
             {
                 conn.Open();
                 using (var cmd = new SQLiteCommand(sql, conn))
+                {
+                    for (int i = 0; i < degerler.Length; i++)
+                        cmd.Parameters.AddWithValue("@p" + i, degerler[i]);
                     return cmd.ExecuteScalar();
+                }
             }
         }
 
@@ -66,19 +73,27 @@ namespace TerminalRenkBeden.Tests
         }
 
         /// <summary>
-        /// Calls a form's private event handler, as a click on its control or menu item does.
+        /// Calls a form's private event handler (its own or its base form's), as a click on its
+        /// control or menu item does, or as a key does with the given event arguments.
         /// </summary>
-        public static void Tikla(Form form, string handler)
+        public static void Tikla(Form form, string handler, EventArgs e = null)
         {
-            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form, new object[] { null, EventArgs.Empty });
+            Type tip = form.GetType();
+            while (tip.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) tip = tip.BaseType;
+            tip.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                .Invoke(form, new object[] { null, e ?? EventArgs.Empty });
+        }
+
+        public static T Bul<T>(Form form, string ad) where T : Control
+        {
+            return (T)form.Controls.Find(ad, true).Single();
         }
 
         /// <summary>
         /// Runs eylem while answering the modal windows it opens as a user would: a message box
-        /// gets "Yes", any other window is noted by its type name and closed.
+        /// gets cevap ("Yes" unless given), any other window is noted by its type name and closed.
         /// </summary>
-        public static List<string> Diyalogla(Action eylem)
+        public static List<string> Diyalogla(Action eylem, DialogResult cevap = DialogResult.Yes)
         {
             var acilanlar = new List<string>();
             var timer = new Timer { Interval = 100 };
@@ -87,7 +102,7 @@ namespace TerminalRenkBeden.Tests
                 Form ust = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (ust == null) return;
                 if (ust.GetType().Name == "MessageBoxForm")
-                    ust.DialogResult = DialogResult.Yes;
+                    ust.DialogResult = cevap;
                 else if (!acilanlar.Contains(ust.GetType().Name + "#" + ust.GetHashCode()))
                 {
                     acilanlar.Add(ust.GetType().Name + "#" + ust.GetHashCode());
