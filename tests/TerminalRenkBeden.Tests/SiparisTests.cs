@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using MySql.Data.MySqlClient;
+using System.Reflection;
+using System.Windows.Forms;
 using TerminalRenkBeden.Entities;
 using TerminalRenkBeden.Forms;
 using Xunit;
@@ -16,20 +18,6 @@ namespace TerminalRenkBeden.Tests
     {
         // ---- Sipariş kapama ----
 
-        private static object Erp(string sql, params object[] ad_deger)
-        {
-            using (var conn = new MySqlConnection(Dal.DrarizaConnString))
-            {
-                conn.Open();
-                using (var cmd = new MySqlCommand(sql, conn))
-                {
-                    for (int i = 0; i < ad_deger.Length; i += 2)
-                        cmd.Parameters.AddWithValue((string)ad_deger[i], ad_deger[i + 1]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
         /// <summary>
         /// An open order of the first customer dated now, one line per quantity of a stock with a
         /// single barcode (sales orders give out, purchase orders take in); returns its number.
@@ -37,91 +25,133 @@ namespace TerminalRenkBeden.Tests
         private static string SiparisAc(string tip, params double[] miktarlar)
         {
             string no = "TEST" + DateTime.Now.Ticks % 1000000000;
-            int id = Convert.ToInt32(Erp(@"INSERT INTO siparis (cariid, hesapkodu, unvan, siparistarihi, siparisno, geneltoplam,
+            int id = Convert.ToInt32(TestDb.Erp(@"INSERT INTO siparis (cariid, hesapkodu, unvan, siparistarihi, siparisno, geneltoplam,
                     subekodu, dovizkodu, kur, kdvdahil, vadegun, recstatus, kapali, tip)
-                SELECT id, hesapkodu, unvan, NOW(), @no, 0, @sube, 'TL', 1, 'H', 0, 'OK', 'H', @tip FROM cari ORDER BY id LIMIT 1;
-                SELECT last_insert_id();", "no", no, "sube", Program.Kullanici.Sube, "tip", tip));
+                SELECT id, hesapkodu, unvan, NOW(), @p0, 0, @p1, 'TL', 1, 'H', 0, 'OK', 'H', @p2 FROM cari ORDER BY id LIMIT 1;
+                SELECT last_insert_id();", no, Program.Kullanici.Sube, tip));
             foreach (double m in miktarlar)
-                Erp(@"INSERT INTO sipariskalemleri (siparisid, stokid, kodu, cinsi, birim, carpan, depokodu, dovizkodu, kur,
+                TestDb.Erp(@"INSERT INTO sipariskalemleri (siparisid, stokid, kodu, cinsi, birim, carpan, depokodu, dovizkodu, kur,
                         dovizfiyat, doviztutar, girenmiktar, cikanmiktar, teslim, kalan)
-                    SELECT @id, id, kodu, cinsi, 'ADET', 1, @depo, 'TL', 1, 10, 10 * @m, @giren, @cikan, 0, @m FROM stok
+                    SELECT @p0, id, kodu, cinsi, 'ADET', 1, @p1, 'TL', 1, 10, 10 * @p2, @p3, @p4, 0, @p2 FROM stok
                     WHERE id = (SELECT stokid FROM stokbarkodlari GROUP BY stokid HAVING COUNT(*) = 1 ORDER BY stokid LIMIT 1)",
-                    "id", id, "depo", Program.Kullanici.Depo, "m", m, "giren", tip == "V" ? m : 0, "cikan", tip == "A" ? m : 0);
+                    id, Program.Kullanici.Depo, m, tip == "V" ? m : 0, tip == "A" ? m : 0);
             return no;
         }
 
         /// <summary>
-        /// The order as FrmSiparisSuz hands it on: from the open-order list, with its open lines.
+        /// As the main window's Sipariş buttons: the order listed and picked in FrmSiparisSuz,
+        /// the closing way picked in FrmSiparisKapamaSec, and FrmFlexi opened with both. Null
+        /// when the order is not among the open ones.
         /// </summary>
-        private static Siparis SiparisGetir(string tip, string no)
+        private static FrmFlexi SiparisSec(string tip, string no, string buton)
         {
-            Siparis s = DrarizaDal.SiparisListesi(DateTime.Today, DateTime.Today, null, tip).SingleOrDefault(m => m.SiparisNo == no);
-            return s == null ? null : DrarizaDal.SiparisKalemleri(s);
+            Siparis siparis;
+            using (var suz = new FrmSiparisSuz(tip))
+            {
+                suz.Show();
+                TestDb.Diyalogla(() => TestDb.Tikla(suz, "btnListele_Click"));
+                var bs = (BindingSource)typeof(FrmSiparisSuz).GetField("bsSiparis", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(suz);
+                bs.Position = bs.Cast<Siparis>().ToList().FindIndex(m => m.SiparisNo == no);
+                if (bs.Position < 0 || ((Siparis)bs.Current).SiparisNo != no) return null;
+                TestDb.Tikla(suz, "menuSec_Click");
+                siparis = suz.SecilenSiparis;
+            }
+
+            using (var sec = new FrmSiparisKapamaSec(siparis.Tip))
+            {
+                TestDb.Tikla(sec, buton);
+                var flexi = new FrmFlexi(sec.SiparisKapamaSekli, siparis);
+                flexi.Show();
+                return flexi;
+            }
         }
 
-        /// <summary>
-        /// Closes the order as FrmFlexi's order mode does: a document of the chosen code filled
-        /// from the order, its lines carrying the order line ids.
-        /// </summary>
-        private static string Kapat(string kod, Siparis s)
+        private static List<string> Kaydet(FrmFlexi flexi)
         {
-            var d = new Dokuman
-            {
-                Tip = kod, Tarih = DateTime.Now, VadeTarihi = DateTime.Now, EvrakSeriNo = "T", EvrakNo = s.SiparisNo,
-                Cari = s.Cari, SubeKodu = s.SubeKodu, DepoKodu = Program.Kullanici.Depo, DovizKodu = s.DovizKodu,
-                Kur = s.Kur, KdvDahil = s.KdvDahil, SiparisId = s.Id, SiparisTip = s.Tip, Kalemler = s.Kalemler
-            };
-            return kod.EndsWith("F") ? ExportDal.SiparisKapatFatura(d, false, s) : ExportDal.SiparisKapatIrsaliye(d, false, s);
+            return TestDb.Diyalogla(() => TestDb.Tikla(flexi, "menuKaydet_Click"));
+        }
+
+        private static BindingSource Satirlar(FrmFlexi flexi)
+        {
+            return (BindingSource)typeof(FrmSatisFisi).GetField("bsDokumanRow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(flexi);
         }
 
         [Theory]
-        [InlineData("A", "SF")]
-        [InlineData("V", "AI")]
-        public void SiparisKapama_FaturaVeyaIrsaliyeyleKapanir(string tip, string kod)
+        [InlineData("A", "btnFatura_Click", "SF")]
+        [InlineData("V", "btnIrsaliye_Click", "AI")]
+        public void SiparisKapama_FaturaVeyaIrsaliyeyleKapanir(string tip, string buton, string kod)
         {
             TestDb.GirisYapilmis();
             string no = SiparisAc(tip, 2, 3);
-            Siparis s = SiparisGetir(tip, no);
-            Assert.Equal(2, s.Kalemler.Count);
+            using (FrmFlexi flexi = SiparisSec(tip, no, buton))
+            {
+                Assert.Equal(Dokuman.TipDonustur(kod, true) + " - Sipariş " + no, flexi.Text);
+                Assert.Equal(2, Satirlar(flexi).Count);
+                Kaydet(flexi);
+            }
 
-            Assert.Null(Kapat(kod, s));
-
-            Assert.Equal(0m, Convert.ToDecimal(Erp("SELECT SUM(kalan) FROM sipariskalemleri WHERE siparisid = @id", "id", s.Id)));
-            Assert.Equal(5m, Convert.ToDecimal(Erp("SELECT SUM(teslim) FROM sipariskalemleri WHERE siparisid = @id", "id", s.Id)));
-            Assert.Equal("E", Erp("SELECT kapali FROM siparis WHERE id = @id", "id", s.Id));
-            Assert.Null(SiparisGetir(tip, no));
+            int id = Convert.ToInt32(TestDb.Erp("SELECT id FROM siparis WHERE siparisno = @p0", no));
+            Assert.Equal(0m, Convert.ToDecimal(TestDb.Erp("SELECT SUM(kalan) FROM sipariskalemleri WHERE siparisid = @p0", id)));
+            Assert.Equal(5m, Convert.ToDecimal(TestDb.Erp("SELECT SUM(teslim) FROM sipariskalemleri WHERE siparisid = @p0", id)));
+            Assert.Equal("E", TestDb.Erp("SELECT kapali FROM siparis WHERE id = @p0", id));
+            Assert.Null(SiparisSec(tip, no, buton));
         }
 
+        /// <summary>
+        /// A line's quantity lowered on the form (Güncelle, new quantity, Kaydet) leaves the rest
+        /// of the order open; a waybill then delivers it.
+        /// </summary>
         [Fact]
         public void SiparisKapama_KismiTeslimSiparisiAcikBirakir()
         {
             TestDb.GirisYapilmis();
             string no = SiparisAc("A", 2, 3);
-            Siparis s = SiparisGetir("A", no);
-            s.Kalemler[1].Miktar = 1;
-            Assert.Null(Kapat("SF", s));
+            using (FrmFlexi flexi = SiparisSec("A", no, "btnFatura_Click"))
+            {
+                TestDb.Bul<TabControl>(flexi, "tabFlexi").SelectedIndex = 1;
+                TestDb.Bul<DataGrid>(flexi, "gridFlexi").CurrentRowIndex = 1;
+                TestDb.Diyalogla(() => TestDb.Tikla(flexi, "BtnGuncelle_Click"));
+                TestDb.Bul<TextBox>(flexi, "txtMiktar").Text = "1";
+                TestDb.Tikla(flexi, "BtnGuncelle_Click");
+                Kaydet(flexi);
+            }
 
             // Only the line with something left stays open, with what is left.
-            s = SiparisGetir("A", no);
-            Assert.Equal(2, s.Kalemler.Single().Miktar);
-            Assert.Equal("H", Erp("SELECT kapali FROM siparis WHERE id = @id", "id", s.Id));
-
-            // A waybill delivers the rest: earlier invoice deliveries still count.
-            Assert.Null(Kapat("SI", s));
-            Assert.Equal(3m, Convert.ToDecimal(Erp("SELECT teslim FROM sipariskalemleri WHERE id = @id", "id", s.Kalemler[0].SiparisKalemId)));
-            Assert.Equal("E", Erp("SELECT kapali FROM siparis WHERE id = @id", "id", s.Id));
+            using (FrmFlexi flexi = SiparisSec("A", no, "btnIrsaliye_Click"))
+            {
+                DokumanRow kalan = Satirlar(flexi).Cast<DokumanRow>().Single();
+                Assert.Equal(2, kalan.Miktar);
+                Kaydet(flexi);
+                // Earlier invoice deliveries still count.
+                Assert.Equal(3m, Convert.ToDecimal(TestDb.Erp("SELECT teslim FROM sipariskalemleri WHERE id = @p0", kalan.SiparisKalemId)));
+            }
+            Assert.Equal("E", TestDb.Erp("SELECT kapali FROM siparis WHERE siparisno = @p0", no));
         }
 
+        /// <summary>
+        /// Demo (unlicensed, as the tests run): an order with 4 open lines is refused and nothing
+        /// is written; with one line removed it closes.
+        /// </summary>
         [Fact]
-        public void SiparisKapama_KalemsizBelgeHicbirSeyYazmaz()
+        public void SiparisKapama_DemodaDorttenFazlaKalemReddedilir()
         {
             TestDb.GirisYapilmis();
-            Siparis s = SiparisGetir("A", SiparisAc("A", 2));
-            s.Kalemler.Clear();
+            Assert.True(Program.IsDemo);
+            string no = SiparisAc("A", 1, 1, 1, 1);
+            long faturaOnce = Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM fatura"));
+            using (FrmFlexi flexi = SiparisSec("A", no, "btnFatura_Click"))
+            {
+                Kaydet(flexi);
+                Assert.Equal(faturaOnce, Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM fatura")));
+                Assert.Equal("H", TestDb.Erp("SELECT kapali FROM siparis WHERE siparisno = @p0", no));
 
-            Assert.Contains("Sipariş kapatılamadı", Kapat("SF", s));
-            Assert.Equal(0L, Convert.ToInt64(Erp("SELECT COUNT(*) FROM fatura WHERE faturano = @no", "no", s.SiparisNo)));
-            Assert.NotNull(SiparisGetir("A", s.SiparisNo));
+                TestDb.Bul<TabControl>(flexi, "tabFlexi").SelectedIndex = 1;
+                TestDb.Diyalogla(() => TestDb.Tikla(flexi, "BtnSil_Click"));
+                Assert.Equal(3, Satirlar(flexi).Count);
+                Kaydet(flexi);
+            }
+            Assert.Equal(faturaOnce + 1, Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM fatura")));
+            Assert.Equal(1m, Convert.ToDecimal(TestDb.Erp("SELECT SUM(kalan) FROM sipariskalemleri k JOIN siparis s ON s.id = k.siparisid WHERE s.siparisno = @p0", no)));
         }
 
         // ---- Fatura Kontrol ----
