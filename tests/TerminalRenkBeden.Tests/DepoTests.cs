@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using TerminalRenkBeden.Entities;
@@ -29,33 +30,65 @@ namespace TerminalRenkBeden.Tests
 
         private static string Barkod(int sira = 0)
         {
-            return (string)TestDb.Scalar("SELECT BarkodKodu FROM stoklar WHERE BarkodKodu NOT LIKE '2%' ORDER BY Id, BarkodKodu LIMIT 1 OFFSET " + sira);
+            return (string)TestDb.Scalar("SELECT BarkodKodu FROM stoklar WHERE BarkodKodu NOT LIKE '2%' ORDER BY Id, BarkodKodu LIMIT 1 OFFSET @p0", sira);
         }
 
+        /// <summary>
+        /// Types the barcode and the quantity into the form's boxes and presses its add button,
+        /// answering any message.
+        /// </summary>
+        private static void Ekle(Form form, string barkod, string miktar, string miktarKutusu = "txtMiktar", string buton = "btnEkle_Click")
+        {
+            TestDb.Bul<TextBox>(form, "txtBarkod").Text = barkod;
+            TestDb.Bul<TextBox>(form, miktarKutusu).Text = miktar;
+            TestDb.Diyalogla(() => TestDb.Tikla(form, buton));
+        }
+
+        private static BindingSource Kalemler(Form form, string alan)
+        {
+            return (BindingSource)form.GetType().GetField(alan, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        private static void VeriGonder()
+        {
+            using (var gonder = new FrmVeriGonder())
+                TestDb.Tikla(gonder, "btnVeriGonder_Click");
+        }
+
+        /// <summary>
+        /// A slip entered on FrmDepoTransferi: a repeated scan adds to its line, the incoming
+        /// depot must differ from the outgoing one, and Veri Gönder sends it.
+        /// </summary>
         [Fact]
         public void DepoTransferi_KaydedilirVeGonderilir()
         {
             VeriAlinmis();
-            var depolar = LocalDal.DepoKoduListesi(null);
             var fisNo = "T" + DateTime.Now.Ticks % 100000000;
-            var kalem = DepoFisiDal.BarkoddanSatirOlustur(Barkod(), 'A');
-            kalem.Miktar = 2;
-            DepoFisiDal.DepoTransferFisiKaydet(new DepoTransferFisi
+            using (var form = new FrmDepoTransferi())
             {
-                FisNo = fisNo, AmbarCikisNo = "A1", Tarih = DateTime.Today, Sube = LocalDal.SubeKoduListesi()[0],
-                CikanDepoKodu = depolar[0], GirenDepoKodu = depolar[1], TeslimAlan = LocalDal.RumuzListesi()[0],
-                Kalemler = new[] { kalem }.ToList()
-            });
+                form.Show();
+                TestDb.Bul<TextBox>(form, "txtFisNo").Text = fisNo;
+                Ekle(form, Barkod(), "1");
+                Ekle(form, Barkod(), "2");
+                Assert.Equal(3d, Kalemler(form, "bsKalemler").Cast<Kalem>().Single().Miktar);
 
-            // As Veri Gönder: unsent slips with their lines.
-            var fis = DepoFisiDal.TumGonderilmemisDepoFisleriniGetir().Single();
-            fis.Kalemler = DepoFisiDal.KalemleriGetir(fis.Id);
-            Assert.Null(ExportDal.DepoFisiGonder(fis));
+                // The outgoing depot is the user's; the incoming one is still the same.
+                var cikan = (string)TestDb.Bul<ComboBox>(form, "cmbCikanDepo").SelectedItem;
+                Assert.Equal(Program.Kullanici.Depo, cikan);
+                TestDb.Bul<ComboBox>(form, "cmbGirenDepo").SelectedItem = cikan;
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "menuKaydet_Click"));
+                Assert.Empty(DepoFisiDal.TumGonderilmemisDepoFisleriniGetir());
+
+                TestDb.Bul<ComboBox>(form, "cmbGirenDepo").SelectedItem = "MRK02";
+                TestDb.Tikla(form, "menuKaydet_Click");
+            }
+            Assert.Single(DepoFisiDal.TumGonderilmemisDepoFisleriniGetir());
+            VeriGonder();
 
             Assert.Empty(DepoFisiDal.TumGonderilmemisDepoFisleriniGetir());
-            var fisId = TestDb.Erp("SELECT Id FROM depofis WHERE FisNo = @p0 AND DepoKodu = @p1 AND KarsiDepoKodu = @p2", fisNo, depolar[1], depolar[0]);
+            var fisId = TestDb.Erp("SELECT Id FROM depofis WHERE FisNo = @p0 AND DepoKodu = @p1 AND KarsiDepoKodu = @p2", fisNo, "MRK02", Program.Kullanici.Depo);
             Assert.NotNull(fisId);
-            Assert.Equal(2d, Convert.ToDouble(TestDb.Erp("SELECT SUM(BGirenMiktar) FROM stokhareket WHERE DepoFisId = @p0 AND Kodu = @p1", fisId, kalem.StokKodu)));
+            Assert.Equal(3d, Convert.ToDouble(TestDb.Erp("SELECT SUM(BGirenMiktar) FROM stokhareket WHERE DepoFisId = @p0", fisId)));
         }
 
         [Fact]
@@ -71,10 +104,11 @@ namespace TerminalRenkBeden.Tests
             using (var frm = new FrmSayim(sw, dosya))
             {
                 var txtBarkod = frm.Controls.Find("txtBarkod", true)[0];
-                foreach (var barkod in new[] { Barkod(0), Barkod(1) })
+                // Demo: with the old line the file holds 3 lines, and the third scan is refused.
+                foreach (var barkod in new[] { Barkod(0), Barkod(1), Barkod(2) })
                 {
                     txtBarkod.Text = barkod;
-                    frm.BarkodOku();
+                    TestDb.Diyalogla(frm.BarkodOku);
                 }
 
                 // Each scan is on disk before the writer is closed.
@@ -88,34 +122,41 @@ namespace TerminalRenkBeden.Tests
         public void EksikBildirme_KaydedilirVeGonderilir()
         {
             VeriAlinmis();
-            var kalem = EksikDal.BarkoddanSatirOlustur(Barkod(), 'A');
-            kalem.Miktar = 3;
-            var depo = LocalDal.DepoKoduListesi(null)[0];
-            EksikDal.EksikBildir(new Eksik { SubeKodu = LocalDal.SubeKoduListesi()[0], DepoKodu = depo, Tarih = DateTime.Today, Kalemler = new[] { kalem }.ToList() });
-
-            var eksik = EksikDal.TumGonderilmemisEksikleriGetir().Single();
-            eksik.Kalemler = EksikDal.KalemleriGetir(eksik.Id).ToList();
             var onceki = Convert.ToInt32(TestDb.Erp("SELECT COALESCE(MAX(Id), 0) FROM eksikler"));
-            Assert.Null(ExportDal.EksikGonder(eksik));
+            using (var form = new FrmEksik())
+            {
+                form.Show();
+                Ekle(form, Barkod(), "3", buton: "BtnEkle_Click");
+                TestDb.Tikla(form, "menuKaydet_Click");
+            }
+            VeriGonder();
 
             Assert.Empty(EksikDal.TumGonderilmemisEksikleriGetir());
-            var eksikId = TestDb.Erp("SELECT Id FROM eksikler WHERE Id > @p0 AND DepoKodu = @p1 AND RumuzKodu = @p2", onceki, depo, Program.Kullanici.Kodu);
-            Assert.Equal(3d, Convert.ToDouble(TestDb.Erp("SELECT Miktar FROM eksikkalemleri WHERE DokumanId = @p0 AND StokKodu = @p1", eksikId, kalem.StokKodu)));
+            var eksikId = TestDb.Erp("SELECT Id FROM eksikler WHERE Id > @p0 AND DepoKodu = @p1 AND RumuzKodu = @p2", onceki, Program.Kullanici.Depo, Program.Kullanici.Kodu);
+            Assert.Equal(3d, Convert.ToDouble(TestDb.Erp("SELECT Miktar FROM eksikkalemleri WHERE DokumanId = @p0", eksikId)));
         }
 
+        /// <summary>
+        /// Labels are added with their counts and queued by Gönder; in demo a fourth line is
+        /// refused.
+        /// </summary>
         [Fact]
         public void EtiketYazdir_KuyrugaYazilir()
         {
             TestDb.GirisYapilmis();
-            var barkod = (string)TestDb.Erp("SELECT BarkodKodu FROM stokbarkodlari ORDER BY Id LIMIT 1");
-            var stok = DrarizaDal.StokGetirBarkodla(barkod);
-            stok.Carpan = 4;
             var onceki = Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM terminaletiketyazdirma"));
-            DrarizaDal.EtiketYazdir(new[] { stok }.ToList());
+            using (var form = new FrmEtiketYazdir())
+            {
+                form.Show();
+                Ekle(form, "YOKBARKOD", "1", "txtAdet");
+                foreach (var barkod in new[] { "8690000000011", "8690000000035", "8690000000059", "8690000000066" })
+                    Ekle(form, barkod, "4", "txtAdet");
+                Assert.Equal(3, Kalemler(form, "bsEtiket").Count);
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "menuGonder_Click"));
+            }
 
-            Assert.Equal(onceki + 1, Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM terminaletiketyazdirma")));
-            Assert.Equal(4, Convert.ToInt32(TestDb.Erp("SELECT adet FROM terminaletiketyazdirma WHERE stokid = @p0 AND barkod = @p1 AND kullanici = @p2 ORDER BY 1 DESC LIMIT 1", stok.Id, barkod, Program.Kullanici.Kodu)));
-            Assert.Null(DrarizaDal.StokGetirBarkodla("YOKBARKOD"));
+            Assert.Equal(onceki + 3, Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM terminaletiketyazdirma")));
+            Assert.Equal(4, Convert.ToInt32(TestDb.Erp("SELECT adet FROM terminaletiketyazdirma WHERE barkod = @p0 AND kullanici = @p1 ORDER BY 1 DESC LIMIT 1", "8690000000035", Program.Kullanici.Kodu)));
         }
 
         /// <summary>
@@ -140,7 +181,8 @@ namespace TerminalRenkBeden.Tests
         }
 
         /// <summary>
-        /// Düzenle: the slip is rewritten with its new header and only the lines left on screen;
+        /// Düzenle: the slip is rewritten with its new header and only the lines left on screen (the
+        /// first one deleted);
         /// the outgoing depot stays the counter depot.
         /// </summary>
         [Fact]
@@ -156,9 +198,13 @@ namespace TerminalRenkBeden.Tests
             });
 
             var fis = DepoFisiDal.TumGonderilmemisDepoFisleriniGetir().Single();
-            fis.GirenDepoKodu = "D3";
-            fis.Kalemler = DepoFisiDal.KalemleriGetir(fis.Id).Where(k => k.StokKodu == "CAY").ToList();
-            DepoFisiDal.DepoTransferFisiGuncelle(fis);
+            using (var form = new FrmDepoTransferi(fis))
+            {
+                form.Show();
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "btnSil_Click"));
+                TestDb.Bul<ComboBox>(form, "cmbGirenDepo").SelectedItem = "D3";
+                TestDb.Tikla(form, "menuKaydet_Click");
+            }
 
             var yeni = DepoFisiDal.TumGonderilmemisDepoFisleriniGetir().Single();
             Assert.Equal(("D1", 1, "D3", 3), (yeni.CikanDepoKodu, yeni.CikanDepoId, yeni.GirenDepoKodu, yeni.GirenDepoId));
