@@ -15,6 +15,10 @@ set +e
 rc=${PIPESTATUS[0]}
 set -e
 line=$(grep -E "=== TEST EXECUTION SUMMARY ===" -A3 "$out/tests.log" | grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" | tail -1)
+if [ -z "$line" ]; then
+  echo "test run failed: the runner ended (exit $rc) without its summary, see $out/tests.log" >&2
+  exit 1
+fi
 total=$(echo "$line" | sed -E 's/Total: ([0-9]+).*/\1/'); failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
 skipped=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/'); errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"

@@ -50,26 +50,36 @@ namespace TerminalRenkBeden.Tests
         }
 
         /// <summary>
-        /// "Kullanıcıları Al" on a fresh device fills the user list and the definitions from the
-        /// ERP; the sample user logs in with its password, a wrong password is refused.
+        /// The login window on a fresh device: "Kullanıcıları Al" fills the user list and the
+        /// definitions from the ERP; Giriş refuses a wrong password and logs the user in with
+        /// the right one.
         /// </summary>
         [Fact]
         public void KullanicilarAlinirVeSifreyleGirisYapilir()
         {
             TestDb.Yeni();
-            Assert.Empty(LocalDal.KullaniciListesi());
+            Program.Kullanici = null;
             Assert.Empty(Program.Tanimlar);
+            using (var giris = new Forms.FrmGiris())
+            {
+                giris.Show();
+                Assert.Empty(TestDb.Bul<ComboBox>(giris, "cmbKullanici").Items);
+                TestDb.Diyalogla(() => TestDb.Tikla(giris, "menuKullanicilariAl_Click"));
+                Assert.Equal("18", Program.Tanimlar["Kdv4"]);
+                Assert.Equal("2", Program.Tanimlar["YuvarlamaSayisi"]);
 
-            Forms.FrmGiris.KullanicilariIceAktar();
+                TestDb.Bul<ComboBox>(giris, "cmbKullanici").SelectedItem = "T1";
+                TestDb.Bul<TextBox>(giris, "txtSifre").Text = "yanlis";
+                TestDb.Diyalogla(() => TestDb.Tikla(giris, "btnGiris_Click"));
+                Assert.Null(Program.Kullanici);
 
-            Assert.Contains("T1", LocalDal.KullaniciListesi());
-            Assert.Equal("18", Program.Tanimlar["Kdv4"]);
-            Assert.Equal("2", Program.Tanimlar["YuvarlamaSayisi"]);
-            Assert.Null(LocalDal.KullaniciGirisi("T1", "yanlis"));
-            Kullanici kullanici = LocalDal.KullaniciGirisi("T1", "1234");
-            Assert.Equal("MERKEZ", kullanici.Sube);
-            Assert.True(kullanici.YeniSatisFat);
-            Assert.Equal(1, kullanici.DefaultCariId);
+                TestDb.Bul<TextBox>(giris, "txtSifre").Text = "1234";
+                TestDb.Tikla(giris, "btnGiris_Click");
+                Assert.Equal(DialogResult.OK, giris.DialogResult);
+            }
+            Assert.Equal("MERKEZ", Program.Kullanici.Sube);
+            Assert.True(Program.Kullanici.YeniSatisFat);
+            Assert.Equal(1, Program.Kullanici.DefaultCariId);
         }
     }
 }
