@@ -31,7 +31,7 @@ CALL getmysqlusername();
 SET @kalanmiktar = CAST(0 AS decimal(18, 6));
 
 SELECT
-  stokhareket.id, stokhareket.stokid,stokhareket.renkid, stokhareket.kodu, stokhareket.cinsi, 
+  stokhareket.id, stokhareket.stokid,stokhareket.renkid, stokhareket.kodu, stokhareket.cinsi, stokhareket.sozlesmeid,
 
   CONCAT(IFNULL(CAST(stokhareket.cinsi AS char(255)), ''), ' ',
   IFNULL((SELECT
@@ -116,7 +116,7 @@ AND stokhareket.`Tip` = 'S'
 
 AND stokhareket.YansitmaHareketi = 'H'
 
-HAVING CASE 1 WHEN 0 THEN -1 WHEN 1 THEN (`Tamamlandi` = 'H') END
+HAVING CASE 1 WHEN 0 THEN -1 WHEN 1 THEN (`KalanMiktar2` > 0) END
 
 ORDER BY stokhareket.tarih DESC";
 
@@ -151,6 +151,7 @@ ORDER BY stokhareket.tarih DESC";
                                     RenkId = dr["renkid"] == DBNull.Value ? null : (int?)dr.ReadInt("renkid"),
                                     Miktar = dr.ReadDecimal("kalanmiktar"),
                                     MusteriId = musteriId,
+                                    SozlesmeId = dr.ReadInt("sozlesmeid"),
                                 });
                             }
 

@@ -176,6 +176,7 @@ namespace TerminalRenkBeden.Forms
             this.gridUrun.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridUrun.Location = new System.Drawing.Point(0, 0);
             this.gridUrun.Name = "gridUrun";
+            this.gridUrun.ReadOnly = true;
             this.gridUrun.Size = new System.Drawing.Size(232, 153);
             this.gridUrun.TabIndex = 4;
             this.gridUrun.TableStyles.Add(this.dataGridTableStyle1);

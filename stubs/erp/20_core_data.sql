@@ -20,9 +20,12 @@ INSERT INTO depolar (Id, DepoKodu, SubeKodu, aktif) VALUES
 -- ---------------------------------------------------------------------------------------------
 -- T1: all document rights, no filters (login T1 / 1234).
 -- T2: sales documents only, stock and customer filters (login T2 / 5678).
+-- TERMINAL: the connection file's database login, an ERP user with a branch as the ERP's own
+-- logins are (GETSUBEKODUFUNC); not a terminal user, so not offered at the login.
 INSERT INTO rumuzlar (Id, Kodu, UserID, SubeKodu, aktif) VALUES
     (1, 'T1', 'T1', 'MERKEZ', 1),
-    (2, 'T2', 'T2', 'ANKARA', 1);
+    (2, 'T2', 'T2', 'ANKARA', 1),
+    (3, 'TERMINAL', 'terminal', 'MERKEZ', 1);
 
 INSERT INTO rumuzayarlari (rumuzkodu, modul, degisken, deger) VALUES
     ('T1', 'ELTERMINALI', 'KULLANICI', 'E'),
