@@ -87,9 +87,10 @@ namespace TerminalRenkBeden.Forms
 								column.HeaderText = kolon.Caption;
 								column.Width = kolon.Width;
 								
-								// A width of -1 hides the column while keeping it in the grid, so
-								// it can be shown again later.
-								if (!kolon.Visible) column.Width = -1;
+								// A width of 0 hides the column while keeping it in the grid, so
+								// it can be shown again later (Mono resets a width of -1 when the
+								// grid binds new data).
+								if (!kolon.Visible) column.Width = 0;
 							}
 						}
 					}

@@ -50,7 +50,7 @@ namespace TerminalRenkBeden.Forms
             {
                 foreach (DataGridColumnStyle col in grid.TableStyles[0].GridColumnStyles)
                 {
-                    kolonlar.Add(new GridKolon { FieldName = col.MappingName, Caption = col.HeaderText, Width = col.Width, Visible = col.Width != -1 });
+                    kolonlar.Add(new GridKolon { FieldName = col.MappingName, Caption = col.HeaderText, Width = col.Width, Visible = col.Width > 0 });
                 }
             }
             bsKolonlar.DataSource = kolonlar;
@@ -82,6 +82,8 @@ namespace TerminalRenkBeden.Forms
         {
             try
             {
+                // Commits the cell being edited (a typed width, an untick) before the list is read.
+                gridKolonlar.EndEdit(dataGridTableStyle1.GridColumnStyles[gridKolonlar.CurrentCell.ColumnNumber], gridKolonlar.CurrentCell.RowNumber, false);
                 bsKolonlar.EndEdit();
                 Program.GridGorunumAyar.RemoveAll(m => m.FormName == _form.Name && m.GridName == _grid.Name);
                 Program.GridGorunumAyar.Add(new GridGorunum

@@ -50,6 +50,17 @@ namespace TerminalRenkBeden.Forms
                 tabSiparis.Visible = true;
             else
                 tabControl1.TabPages.Remove(tabSiparis);
+
+            // Within a tab that stays, each feature's button shows only when its parameter is on.
+            btnDepoTransfer.Visible = GetParamBoolean("DepoTransferiVisible");
+            btnSayim.Visible = GetParamBoolean("SayimVisible");
+            btnEksikBildirme.Visible = GetParamBoolean("EksikBildirmeVisible");
+            btnEtiketYazdir.Visible = GetParamBoolean("EtiketYazdirVisible");
+            btnUrunTeslimati.Visible = GetParamBoolean("UrunTeslimatiVisible");
+            btn_SatisFisi.Visible = GetParamBoolean("SatisFisiVisible");
+            btnFiyatGor.Visible = GetParamBoolean("FiyatGorVisible");
+            btnFaturaKontrol.Visible = GetParamBoolean("FaturaKontrolVisible");
+            btnAlisKapama.Visible = btnSatisKapatma.Visible = GetParamBoolean("SiparisKapatmaVisible");
         }
 
         /// <summary>

@@ -388,7 +388,7 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
             styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "GIREN", HeaderText = "GIREN", Width = 30 });
             styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "CIKAN", HeaderText = "CIKAN", Width = 30 });
             styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "BAKIYE", HeaderText = "BAKIYE", Width = 30 });
-            styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Cinsi", HeaderText = "Cinsi", Width = -1 });
+            styleBakiye.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Cinsi", HeaderText = "Cinsi", Width = 0 });
             this.gridBakiye.TableStyles.Add(styleBakiye);
             // 
             // gridFiyat
