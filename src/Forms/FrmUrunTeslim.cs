@@ -305,7 +305,11 @@ namespace TerminalRenkBeden.Forms
             {
                 Cursor.Current = Cursors.WaitCursor;
                 _yukle = yukle;
+                // The read-only grid is bound afresh: under Mono it fails when its bound list
+                // goes from empty to filled.
+                gridUrun.DataSource = null;
                 bsUrun.DataSource = _yukle();
+                gridUrun.DataSource = bsUrun;
                 if (bosUyar && bsUrun.Count == 0)
                     ShowMessageBoxForError("Teslim edilecek ürün bulunamadı.");
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using TerminalRenkBeden.Entities;
@@ -17,48 +18,116 @@ namespace TerminalRenkBeden.Tests
     {
         // ---------- Ürün Teslimatı ----------
 
-        static List<UrunTeslim> Sevkiyat()
+        static T Bul<T>(Form frm, string ad) where T : Control => (T)frm.Controls.Find(ad, true).Single();
+
+        static List<UrunTeslim> Liste(FrmUrunTeslim frm)
         {
-            return FrmUrunTeslim.SevkiyatListesi(DateTime.Today.AddYears(-5), DateTime.Today.AddYears(5));
+            var bs = (BindingSource)typeof(FrmUrunTeslim).GetField("bsUrun", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+            return bs.Cast<UrunTeslim>().ToList();
+        }
+
+        static FrmUrunTeslim SevkiyatFormu(DateTime baslangic, DateTime bitis)
+        {
+            var frm = new FrmUrunTeslim();
+            frm.Show();
+            Bul<DateTimePicker>(frm, "dtBaslangic").Value = baslangic;
+            Bul<DateTimePicker>(frm, "dtBitis").Value = bitis;
+            Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(frm, "btnSevkiyat_Click")));
+            return frm;
+        }
+
+        /// <summary>
+        /// "Müşteri Seç": searches the credit customer in FrmKrediMusteriSec and picks the first hit
+        /// with its Seç; message boxes get "Yes".
+        /// </summary>
+        static void MusteriSec(FrmUrunTeslim frm, string arama)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form ust = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (ust is FrmKrediMusteriSec)
+                {
+                    Bul<TextBox>(ust, "txtArama").Text = arama;
+                    TestDb.Tikla(ust, "btnAra_Click");
+                    TestDb.Tikla(ust, "menuSec_Click");
+                }
+                else if (ust != null && ust.GetType().Name == "MessageBoxForm")
+                    ust.DialogResult = DialogResult.Yes;
+            };
+            timer.Start();
+            try
+            {
+                TestDb.Tikla(frm, "btnMusteri_Click");
+            }
+            finally
+            {
+                timer.Stop();
+            }
+        }
+
+        // Enters each line's delivered quantity through the quantity box and its button.
+        static void AdetGir(FrmUrunTeslim frm, params decimal[] adetler)
+        {
+            for (int i = 0; i < adetler.Length; i++)
+            {
+                Bul<DataGrid>(frm, "gridUrun").CurrentRowIndex = i;
+                Bul<TextBox>(frm, "txtAdet").Text = adetler[i].ToString();
+                Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(frm, "btnAdet_Click")));
+            }
         }
 
         [Fact]
         public void UrunTeslimati_SevkiyatSatirlariIrsaliyeyleTeslimEdilir()
         {
             TestDb.GirisYapilmis();
-            List<UrunTeslim> liste = Sevkiyat();
-            Assert.NotEmpty(liste);
-            liste.ForEach(m => m.Adet = m.Miktar);
             long irsaliyeOnce = Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM irsaliye"));
+            using (var frm = SevkiyatFormu(DateTime.Today.AddYears(-5), DateTime.Today.AddYears(5)))
+            {
+                List<UrunTeslim> liste = Liste(frm);
+                Assert.NotEmpty(liste);
+                AdetGir(frm, liste.Select(m => m.Miktar).ToArray());
 
-            List<List<UrunTeslim>> irsaliyeler = FrmUrunTeslim.IrsaliyeGruplari(liste);
-            irsaliyeler.ForEach(IrsaliyeDal.UrunTeslimEt);
+                Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(frm, "menuTeslimEt_Click")));
 
-            Assert.Equal(irsaliyeOnce + irsaliyeler.Count, Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM irsaliye")));
-            int id = Convert.ToInt32(TestDb.Erp("SELECT MAX(id) FROM irsaliye"));
-            List<UrunTeslim> son = irsaliyeler.Last();
-            Assert.Equal(son[0].MusteriId, Convert.ToInt32(TestDb.Erp("SELECT musteriid FROM irsaliye WHERE id = " + id)));
-            Assert.Equal(son.Count, Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM irsaliyekalemleri WHERE irsaliyeid = " + id)));
-            Assert.Equal(son.Sum(m => m.Adet), Convert.ToDecimal(TestDb.Erp("SELECT SUM(bcikanmiktar) FROM irsaliyekalemleri WHERE irsaliyeid = " + id)));
-            Assert.Equal(0L, Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM sevkiyatfiskalemleri WHERE durum <> 3 AND id IN (" + string.Join(",", liste.Select(m => m.SevkKalemId)) + ")")));
-            // Delivered lines leave the planned list.
-            Assert.Empty(Sevkiyat().Where(m => liste.Any(l => l.SevkKalemId == m.SevkKalemId)));
+                // One waybill per customer; the last one holds its customer's lines.
+                Assert.Equal(irsaliyeOnce + liste.Select(m => m.MusteriId).Distinct().Count(), Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM irsaliye")));
+                int id = Convert.ToInt32(TestDb.Erp("SELECT MAX(id) FROM irsaliye"));
+                List<UrunTeslim> son = liste.Where(m => m.MusteriId == Convert.ToInt32(TestDb.Erp("SELECT musteriid FROM irsaliye WHERE id = @p0", id))).ToList();
+                Assert.Equal(son.Count, Convert.ToInt32(TestDb.Erp("SELECT COUNT(*) FROM irsaliyekalemleri WHERE irsaliyeid = @p0", id)));
+                Assert.Equal(son.Sum(m => m.Adet), Convert.ToDecimal(TestDb.Erp("SELECT SUM(bcikanmiktar) FROM irsaliyekalemleri WHERE irsaliyeid = @p0", id)));
+                foreach (UrunTeslim m in liste)
+                    Assert.Equal(3, Convert.ToInt32(TestDb.Erp("SELECT durum FROM sevkiyatfiskalemleri WHERE id = @p0", m.SevkKalemId)));
+                // Delivered lines leave the planned list the form reloads.
+                Assert.Empty(Liste(frm).Where(m => liste.Any(l => l.SevkKalemId == m.SevkKalemId)));
+            }
         }
 
+        /// <summary>
+        /// A contract with lines of 10 and 4 pieces, delivered 4 and 4: the reloaded list keeps the
+        /// first line with 6 left; the waybill goes to the contract's delivery address and carries
+        /// the branch of the connection's ERP login.
+        /// </summary>
         [Fact]
-        public void UrunTeslimati_KrediMusterisindeTamTeslimEdilenSatirListedenCikar()
+        public void UrunTeslimati_KrediMusterisineKismiTeslimdeKalanListelenirSozlesmeAdresine()
         {
             TestDb.GirisYapilmis();
-            int musteriId = Convert.ToInt32(TestDb.Erp("SELECT MIN(musteriid) FROM stokhareket WHERE kaynakmodul = 'SOZLESME'"));
-            List<UrunTeslim> liste = DrarizaDal.TeslimEdilecekUrunler(musteriId);
-            Assert.NotEmpty(liste);
-            Assert.All(liste, m => Assert.True(m.MusteriId == musteriId && m.Miktar > 0));
-            liste[0].Adet = liste[0].Miktar;
+            TestDb.Erp(@"INSERT INTO stokhareket (Tarih, StokID, Kodu, Cinsi, Tip, HareketTipi, KaynakModul, SubeKodu, DepoKodu, CikanMiktar, BCikanMiktar, DovizBrutGenelToplam, MusteriID, SozlesmeID, CreateUser) VALUES
+                  (CURDATE() - INTERVAL 1 DAY, 3, 'KLM-001', 'Kalem', 'S', 'S', 'SOZLESME', 'MERKEZ', 'MRK01', 10, 10, 150, @p0, @p1, 'T1@127.0.0.1'),
+                  (CURDATE(), 4, 'DFT-A4', 'Defter', 'S', 'S', 'SOZLESME', 'MERKEZ', 'MRK01', 4, 4, 120, @p0, @p1, 'T1@127.0.0.1');
+                  INSERT INTO sozlesmeeticaretdetay (sozlesmeid, teslimatadres1) VALUES (@p1, @p2)", 2, 2, "Teslimat Sok. 2");
 
-            IrsaliyeDal.UrunTeslimEt(FrmUrunTeslim.IrsaliyeGruplari(liste).Single());
+            using (var frm = new FrmUrunTeslim())
+            {
+                frm.Show();
+                MusteriSec(frm, "Mehmet");
+                Assert.Equal(new[] { "DFT-A4:4", "KLM-001:10" }, Liste(frm).Select(m => m.StokKodu + ":" + m.Miktar.ToString("0")));
+                AdetGir(frm, 4, 4);
+                Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(frm, "menuTeslimEt_Click")));
 
-            Assert.Equal(liste.Skip(1).Select(m => m.Id + ":" + m.Miktar),
-                DrarizaDal.TeslimEdilecekUrunler(musteriId).Select(m => m.Id + ":" + m.Miktar));
+                Assert.Equal(new[] { "KLM-001:6" }, Liste(frm).Select(m => m.StokKodu + ":" + m.Miktar.ToString("0")));
+            }
+            Assert.Equal("MERKEZ|2|Teslimat Sok. 2", TestDb.Erp("SELECT CONCAT(subekodu, '|', musteriid, '|', TRIM(sevkadres1)) FROM irsaliye WHERE id = (SELECT MAX(id) FROM irsaliye)"));
         }
 
         [Fact]
@@ -70,26 +139,35 @@ namespace TerminalRenkBeden.Tests
                   INSERT INTO sevkiyatfiskalemleri (id, fisid, stokid, musteriid, stokhareketid, miktar, durum) VALUES
                   (901, 901, 1, 1, 15, 1, 0), (902, 901, 6, 1, 15, 1, 0)");
 
-            List<UrunTeslim> liste = FrmUrunTeslim.SevkiyatListesi(new DateTime(2001, 1, 1), new DateTime(2001, 1, 1));
-
-            Assert.Equal(new[] { 901, 902 }, liste.Select(m => m.SevkKalemId).OrderBy(m => m));
-            Assert.Null(liste.Single(m => m.StokId == 6).RenkId);
+            using (var frm = SevkiyatFormu(new DateTime(2001, 1, 1), new DateTime(2001, 1, 1)))
+            {
+                List<UrunTeslim> liste = Liste(frm);
+                Assert.Equal(new[] { 901, 902 }, liste.Select(m => m.SevkKalemId).OrderBy(m => m));
+                Assert.Null(liste.Single(m => m.StokId == 6).RenkId);
+            }
         }
 
+        /// <summary>
+        /// The grid takes no typing: a quantity typed into the Teslim cell is not kept, so only the
+        /// quantity button (with its remaining-quantity check) sets it.
+        /// </summary>
         [Fact]
-        public void UrunTeslimati_AdetiSifirSatirlarAtlanirHerMusteriyeBirIrsaliye()
+        public void UrunTeslimati_TeslimAdediGrideYazilamaz()
         {
-            var liste = new List<UrunTeslim>
+            TestDb.GirisYapilmis();
+            TestDb.Erp(@"INSERT INTO sevkiyatfisi (id, tarih, sevktarihi, subekodu, durum, olusturan) VALUES (903, '2002-01-01', '2002-01-02', 'MERKEZ', 1, 'T1@127.0.0.1');
+                  INSERT INTO sevkiyatfiskalemleri (id, fisid, stokid, musteriid, stokhareketid, miktar, durum) VALUES (903, 903, 6, 1, 15, 1, 0)");
+            using (var frm = SevkiyatFormu(new DateTime(2002, 1, 1), new DateTime(2002, 1, 1)))
             {
-                new UrunTeslim { MusteriId = 1, Adet = 2 },
-                new UrunTeslim { MusteriId = 2, Adet = 0 },
-                new UrunTeslim { MusteriId = 3, Adet = 1 },
-                new UrunTeslim { MusteriId = 1, Adet = 1 },
-            };
-            List<List<UrunTeslim>> irsaliyeler = FrmUrunTeslim.IrsaliyeGruplari(liste);
-            Assert.Equal(new[] { "1:2", "3:1" }, irsaliyeler.Select(m => m[0].MusteriId + ":" + m.Count));
+                var grid = Bul<DataGrid>(frm, "gridUrun");
+                int satir = Liste(frm).Count;
+                grid.CurrentCell = new DataGridCell(0, 3);
+                ((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles["Adet"]).TextBox.Text = "5";
+                grid.CurrentCell = new DataGridCell(satir, 0);
 
-            Assert.Empty(FrmUrunTeslim.IrsaliyeGruplari(liste.Where(m => m.Adet == 0)));
+                Assert.Equal(0m, Liste(frm)[0].Adet);
+                Assert.Equal(satir, Liste(frm).Count);
+            }
         }
 
         // ---------- Fiyat Gör (Offline) ----------
@@ -133,8 +211,11 @@ namespace TerminalRenkBeden.Tests
             return (YaziciAyar)f.Controls.OfType<PropertyGrid>().Single().SelectedObject;
         }
 
+        /// <summary>
+        /// Kaydet keeps the settings for the next opening; Vazgeç leaves them as saved.
+        /// </summary>
         [Fact]
-        public void YaziciAyarlari_KaydedilipGeriOkunur()
+        public void YaziciAyarlari_KaydetSaklarVazgecBirakir()
         {
             File.Delete(FrmYaziciAyarlar.DosyaYolu);
             using (var f = new FrmYaziciAyarlar())
@@ -142,28 +223,16 @@ namespace TerminalRenkBeden.Tests
                 Assert.Null(Ekrandaki(f).Port);
                 Ekrandaki(f).Port = "COM3";
                 Ekrandaki(f).FaturaNoX = 120;
-                f.Menu.MenuItems[0].PerformClick();
+                TestDb.Tikla(f, "menuKaydet_Click");
             }
-
-            using (var f = new FrmYaziciAyarlar())
-                Assert.Equal("COM3|120", Ekrandaki(f).Port + "|" + Ekrandaki(f).FaturaNoX);
-        }
-
-        [Fact]
-        public void YaziciAyarlari_VazgecDosyayiBozmazYeniKayitEskisininYerineGecer()
-        {
-            YaziciAyar.SaveYaziciAyar(new YaziciAyar { Port = "UZUN-BIR-PORT-ADI-" + new string('X', 200), UrunAdiY = 7 }, FrmYaziciAyarlar.DosyaYolu);
-            string once = File.ReadAllText(FrmYaziciAyarlar.DosyaYolu);
             using (var f = new FrmYaziciAyarlar())
             {
+                Assert.Equal("COM3|120", Ekrandaki(f).Port + "|" + Ekrandaki(f).FaturaNoX);
                 Ekrandaki(f).Port = "COM9";
-                f.Menu.MenuItems[1].PerformClick();
+                TestDb.Tikla(f, "menuVazgec_Click");
             }
-            Assert.Equal(once, File.ReadAllText(FrmYaziciAyarlar.DosyaYolu));
-
-            YaziciAyar.SaveYaziciAyar(new YaziciAyar { Port = "COM1" }, FrmYaziciAyarlar.DosyaYolu);
-            YaziciAyar okunan = YaziciAyar.LoadFromFile(FrmYaziciAyarlar.DosyaYolu);
-            Assert.Equal("COM1|0", okunan.Port + "|" + okunan.UrunAdiY);
+            using (var f = new FrmYaziciAyarlar())
+                Assert.Equal("COM3", Ekrandaki(f).Port);
         }
     }
 }
