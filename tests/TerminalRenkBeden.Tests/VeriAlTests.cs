@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using TerminalRenkBeden;
 using TerminalRenkBeden.Entities;
 using TerminalRenkBeden.Forms;
+using TerminalRenkBeden.Helpers;
 using Xunit;
 
 namespace TerminalRenkBeden.Tests
@@ -180,6 +183,82 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 Assert.Equal("Tutar", Bul<DataGrid>(frm, "gridFiyat").TableStyles[0].GridColumnStyles[0].HeaderText);
                 Assert.Equal("Tişört Basic", Bul<TextBox>(frm, "textBox1").Text);
                 frm.Close();
+            }
+        }
+
+        // Reads a barcode into Stok Bakiye/Fiyat as the Enter key in its barcode box does.
+        static void BarkodOkut(FrmStokBakiye frm, string barkod)
+        {
+            Bul<TextBox>(frm, "txtBarkod").Text = barkod;
+            Assert.Empty(TestDb.Diyalogla(() => typeof(FrmStokBakiye).GetMethod("txtBarkod_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(frm, new object[] { null, new KeyEventArgs(Keys.Enter) })));
+        }
+
+        /// <summary>
+        /// A column hidden by the saved layout and the form's own hidden Cinsi column stay hidden
+        /// at the next lookup, which binds new data.
+        /// </summary>
+        [Fact]
+        public void StokBakiye_GizliKolonlarYeniAramadaGizliKalir()
+        {
+            TestDb.GirisYapilmis();
+            Program.GridGorunumAyar = new List<GridGorunum>
+            {
+                new GridGorunum { FormName = "FrmStokBakiye", GridName = "gridFiyat", KolonGorunum = new List<GridKolon>
+                {
+                    new GridKolon { FieldName = "fiyataciklama", Caption = "Açıklama", Width = 60, Visible = true },
+                    new GridKolon { FieldName = "fiyat", Caption = "Fiyat", Width = 50, Visible = false },
+                } },
+            };
+            using (var frm = new FrmStokBakiye())
+            {
+                frm.Show();
+                BarkodOkut(frm, "8690000000028");
+                BarkodOkut(frm, "8690000000042");
+
+                Assert.Equal(0, Bul<DataGrid>(frm, "gridFiyat").TableStyles[0].GridColumnStyles["fiyat"].Width);
+                Assert.Equal(0, Bul<DataGrid>(frm, "gridBakiye").TableStyles[0].GridColumnStyles["Cinsi"].Width);
+                frm.Close();
+            }
+        }
+
+        /// <summary>
+        /// The grid layout window's Kaydet takes the width still being typed in its cell: the grid
+        /// gets it at once and it is saved for the next start.
+        /// </summary>
+        [Fact]
+        public void StokBakiye_GridGorunumuKaydetAcikHucreDuzenlemesiniAlir()
+        {
+            TestDb.GirisYapilmis();
+            string dosya = SerializeConfig<List<GridGorunum>>.FullPath(Program.GridGorunumDosyasi);
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var ayar = Application.OpenForms.OfType<FrmGridGorunum>().FirstOrDefault(f => f.Visible);
+                if (ayar == null) return;
+                timer.Stop();
+                var kolonlar = Bul<DataGrid>(ayar, "gridKolonlar");
+                kolonlar.CurrentCell = new DataGridCell(1, 2);
+                ((DataGridTextBoxColumn)kolonlar.TableStyles[0].GridColumnStyles["Width"]).TextBox.Text = "99";
+                TestDb.Tikla(ayar, "menuKaydet_Click");
+            };
+            try
+            {
+                using (var frm = new FrmStokBakiye())
+                {
+                    frm.Show();
+                    timer.Start();
+                    TestDb.Tikla(frm, "btnGridGorunumBakiye_Click");
+                    Assert.Equal(99, Bul<DataGrid>(frm, "gridBakiye").TableStyles[0].GridColumnStyles["GIREN"].Width);
+                    frm.Close();
+                }
+                Program.AyarlariYukle();
+                Assert.Equal("GIREN 99", Program.GridGorunumAyar.Single().KolonGorunum.Select(m => m.FieldName + " " + m.Width).ElementAt(1));
+            }
+            finally
+            {
+                timer.Stop();
+                File.Delete(dosya);
             }
         }
     }
