@@ -51,6 +51,41 @@ namespace TerminalRenkBeden.Tests
         }
 
         /// <summary>
+        /// A feature switched off alone in Parametreler hides its own button on the main window;
+        /// its tab and the other buttons stay.
+        /// </summary>
+        [Fact]
+        public void TekOzellikKapaliysaDugmesiGizlenir()
+        {
+            string dosya = SerializeConfig<string>.FullPath(Program.ParametreDosyasi);
+            string eski = File.ReadAllText(dosya);
+            try
+            {
+                TestDb.GirisYapilmis();
+                using (var parametre = new FrmParametre())
+                {
+                    ((CheckBox)parametre.Controls.Find("chckFaturaKontrolVisible", true)[0]).Checked = false;
+                    TestDb.Tikla(parametre, "btn_Kaydet_Click");
+                }
+                Program.AyarlariYukle();
+
+                using (var main = new FrmMain())
+                {
+                    main.Show();
+                    var sekmeler = (TabControl)main.Controls.Find("tabControl1", true)[0];
+                    sekmeler.SelectedTab = sekmeler.TabPages["tabSiparis"];
+                    Assert.Equal(new[] { "btnAlisKapama", "btnSatisKapatma" },
+                        sekmeler.SelectedTab.Controls.Find("panel6", false)[0].Controls.OfType<Button>().Where(m => m.Visible).Select(m => m.Name).OrderBy(m => m));
+                    main.Close();
+                }
+            }
+            finally
+            {
+                File.WriteAllText(dosya, eski);
+            }
+        }
+
+        /// <summary>
         /// Each of Düzenle's four lists shows the unsent record of its kind, opens it in its own
         /// form and deletes it locally.
         /// </summary>
