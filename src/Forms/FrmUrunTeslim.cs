@@ -176,6 +176,7 @@ namespace TerminalRenkBeden.Forms
             this.gridUrun.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridUrun.Location = new System.Drawing.Point(0, 0);
             this.gridUrun.Name = "gridUrun";
+            this.gridUrun.ReadOnly = true;
             this.gridUrun.Size = new System.Drawing.Size(232, 153);
             this.gridUrun.TabIndex = 4;
             this.gridUrun.TableStyles.Add(this.dataGridTableStyle1);
@@ -304,7 +305,11 @@ namespace TerminalRenkBeden.Forms
             {
                 Cursor.Current = Cursors.WaitCursor;
                 _yukle = yukle;
+                // The read-only grid is bound afresh: under Mono it fails when its bound list
+                // goes from empty to filled.
+                gridUrun.DataSource = null;
                 bsUrun.DataSource = _yukle();
+                gridUrun.DataSource = bsUrun;
                 if (bosUyar && bsUrun.Count == 0)
                     ShowMessageBoxForError("Teslim edilecek ürün bulunamadı.");
             }
