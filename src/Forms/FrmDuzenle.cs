@@ -375,7 +375,7 @@ namespace TerminalRenkBeden.Forms
                 {
                     MappingName = "Tip",
                     HeaderText = "Tür",
-                    Width = -1
+                    Width = 0
                 });
 
                 ts.GridColumnStyles.Add(new DataGridTextBoxColumn
