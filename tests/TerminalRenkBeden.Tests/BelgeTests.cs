@@ -68,11 +68,6 @@ namespace TerminalRenkBeden.Tests
             return form;
         }
 
-        private static BindingSource Satirlar(FrmSatisFisi form)
-        {
-            return (BindingSource)typeof(FrmSatisFisi).GetField("bsDokumanRow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
         /// <summary>
         /// One line scanned on the form, then Kaydet, its questions answered with cevap.
         /// </summary>
@@ -178,13 +173,13 @@ namespace TerminalRenkBeden.Tests
                     Okut(form, "8690000000011", 1);
                     Okut(form, "8690000000011", 2);
                     Okut(form, "8690000000028", 1);
-                    var satirlar = Satirlar(form).Cast<DokumanRow>().ToList();
+                    var satirlar = TestDb.Liste(form, "bsDokumanRow").Cast<DokumanRow>().ToList();
                     Assert.Equal(new[] { "8690000000011:3", "8690000000028:1" }, satirlar.Select(m => m.Barkod + ":" + m.Miktar));
                     Assert.Equal(3 * satirlar[1].GenelToplam, satirlar[0].GenelToplam, 2);
 
                     ayniKalem.Value = "True";
                     Okut(form, "8690000000028", 1);
-                    Assert.Equal(3, Satirlar(form).Count);
+                    Assert.Equal(3, TestDb.Liste(form, "bsDokumanRow").Count);
                 }
             }
             finally

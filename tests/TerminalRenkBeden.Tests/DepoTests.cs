@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using TerminalRenkBeden.Entities;
@@ -44,11 +43,6 @@ namespace TerminalRenkBeden.Tests
             TestDb.Diyalogla(() => TestDb.Tikla(form, buton));
         }
 
-        private static BindingSource Kalemler(Form form, string alan)
-        {
-            return (BindingSource)form.GetType().GetField(alan, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
         private static void VeriGonder()
         {
             using (var gonder = new FrmVeriGonder())
@@ -70,7 +64,7 @@ namespace TerminalRenkBeden.Tests
                 TestDb.Bul<TextBox>(form, "txtFisNo").Text = fisNo;
                 Ekle(form, Barkod(), "1");
                 Ekle(form, Barkod(), "2");
-                Assert.Equal(3d, Kalemler(form, "bsKalemler").Cast<Kalem>().Single().Miktar);
+                Assert.Equal(3d, TestDb.Liste(form, "bsKalemler").Cast<Kalem>().Single().Miktar);
 
                 // The outgoing depot is the user's; the incoming one is still the same.
                 var cikan = (string)TestDb.Bul<ComboBox>(form, "cmbCikanDepo").SelectedItem;
@@ -151,7 +145,7 @@ namespace TerminalRenkBeden.Tests
                 Ekle(form, "YOKBARKOD", "1", "txtAdet");
                 foreach (var barkod in new[] { "8690000000011", "8690000000035", "8690000000059", "8690000000066" })
                     Ekle(form, barkod, "4", "txtAdet");
-                Assert.Equal(3, Kalemler(form, "bsEtiket").Count);
+                Assert.Equal(3, TestDb.Liste(form, "bsEtiket").Count);
                 TestDb.Diyalogla(() => TestDb.Tikla(form, "menuGonder_Click"));
             }
 

@@ -106,7 +106,7 @@ namespace TerminalRenkBeden.Tests
                 using (var duzenle = new FrmDuzenle(tur.Key))
                 {
                     duzenle.Show();
-                    var bs = (BindingSource)duzenle.GetType().GetField("bsDokuman", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(duzenle);
+                    var bs = TestDb.Liste(duzenle, "bsDokuman");
                     Assert.Equal(1, bs.Count);
 
                     Assert.Contains(tur.Value, TestDb.Diyalogla(() => TestDb.Tikla(duzenle, "menuDuzenle_Click")));

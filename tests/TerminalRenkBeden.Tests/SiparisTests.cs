@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TerminalRenkBeden.Entities;
 using TerminalRenkBeden.Forms;
@@ -50,7 +49,7 @@ namespace TerminalRenkBeden.Tests
             {
                 suz.Show();
                 TestDb.Diyalogla(() => TestDb.Tikla(suz, "btnListele_Click"));
-                var bs = (BindingSource)typeof(FrmSiparisSuz).GetField("bsSiparis", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(suz);
+                var bs = TestDb.Liste(suz, "bsSiparis");
                 bs.Position = bs.Cast<Siparis>().ToList().FindIndex(m => m.SiparisNo == no);
                 if (bs.Position < 0 || ((Siparis)bs.Current).SiparisNo != no) return null;
                 TestDb.Tikla(suz, "menuSec_Click");
@@ -71,11 +70,6 @@ namespace TerminalRenkBeden.Tests
             return TestDb.Diyalogla(() => TestDb.Tikla(flexi, "menuKaydet_Click"));
         }
 
-        private static BindingSource Satirlar(FrmFlexi flexi)
-        {
-            return (BindingSource)typeof(FrmSatisFisi).GetField("bsDokumanRow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(flexi);
-        }
-
         [Theory]
         [InlineData("A", "btnFatura_Click", "SF")]
         [InlineData("V", "btnIrsaliye_Click", "AI")]
@@ -86,7 +80,7 @@ namespace TerminalRenkBeden.Tests
             using (FrmFlexi flexi = SiparisSec(tip, no, buton))
             {
                 Assert.Equal(Dokuman.TipDonustur(kod, true) + " - Sipariş " + no, flexi.Text);
-                Assert.Equal(2, Satirlar(flexi).Count);
+                Assert.Equal(2, TestDb.Liste(flexi, "bsDokumanRow").Count);
                 Kaydet(flexi);
             }
 
@@ -119,7 +113,7 @@ namespace TerminalRenkBeden.Tests
             // Only the line with something left stays open, with what is left.
             using (FrmFlexi flexi = SiparisSec("A", no, "btnIrsaliye_Click"))
             {
-                DokumanRow kalan = Satirlar(flexi).Cast<DokumanRow>().Single();
+                DokumanRow kalan = TestDb.Liste(flexi, "bsDokumanRow").Cast<DokumanRow>().Single();
                 Assert.Equal(2, kalan.Miktar);
                 Kaydet(flexi);
                 // Earlier invoice deliveries still count.
@@ -147,7 +141,7 @@ namespace TerminalRenkBeden.Tests
 
                 TestDb.Bul<TabControl>(flexi, "tabFlexi").SelectedIndex = 1;
                 TestDb.Diyalogla(() => TestDb.Tikla(flexi, "BtnSil_Click"));
-                Assert.Equal(3, Satirlar(flexi).Count);
+                Assert.Equal(3, TestDb.Liste(flexi, "bsDokumanRow").Count);
                 Kaydet(flexi);
             }
             Assert.Equal(faturaOnce + 1, Convert.ToInt64(TestDb.Erp("SELECT COUNT(*) FROM fatura")));

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using TerminalRenkBeden.Entities;
@@ -18,20 +17,18 @@ namespace TerminalRenkBeden.Tests
     {
         // ---------- Ürün Teslimatı ----------
 
-        static T Bul<T>(Form frm, string ad) where T : Control => (T)frm.Controls.Find(ad, true).Single();
 
         static List<UrunTeslim> Liste(FrmUrunTeslim frm)
         {
-            var bs = (BindingSource)typeof(FrmUrunTeslim).GetField("bsUrun", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
-            return bs.Cast<UrunTeslim>().ToList();
+            return TestDb.Liste(frm, "bsUrun").Cast<UrunTeslim>().ToList();
         }
 
         static FrmUrunTeslim SevkiyatFormu(DateTime baslangic, DateTime bitis)
         {
             var frm = new FrmUrunTeslim();
             frm.Show();
-            Bul<DateTimePicker>(frm, "dtBaslangic").Value = baslangic;
-            Bul<DateTimePicker>(frm, "dtBitis").Value = bitis;
+            TestDb.Bul<DateTimePicker>(frm, "dtBaslangic").Value = baslangic;
+            TestDb.Bul<DateTimePicker>(frm, "dtBitis").Value = bitis;
             Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(frm, "btnSevkiyat_Click")));
             return frm;
         }
@@ -48,7 +45,7 @@ namespace TerminalRenkBeden.Tests
                 Form ust = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (ust is FrmKrediMusteriSec)
                 {
-                    Bul<TextBox>(ust, "txtArama").Text = arama;
+                    TestDb.Bul<TextBox>(ust, "txtArama").Text = arama;
                     TestDb.Tikla(ust, "btnAra_Click");
                     TestDb.Tikla(ust, "menuSec_Click");
                 }
@@ -71,8 +68,8 @@ namespace TerminalRenkBeden.Tests
         {
             for (int i = 0; i < adetler.Length; i++)
             {
-                Bul<DataGrid>(frm, "gridUrun").CurrentRowIndex = i;
-                Bul<TextBox>(frm, "txtAdet").Text = adetler[i].ToString();
+                TestDb.Bul<DataGrid>(frm, "gridUrun").CurrentRowIndex = i;
+                TestDb.Bul<TextBox>(frm, "txtAdet").Text = adetler[i].ToString();
                 Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(frm, "btnAdet_Click")));
             }
         }
@@ -159,7 +156,7 @@ namespace TerminalRenkBeden.Tests
                   INSERT INTO sevkiyatfiskalemleri (id, fisid, stokid, musteriid, stokhareketid, miktar, durum) VALUES (903, 903, 6, 1, 15, 1, 0)");
             using (var frm = SevkiyatFormu(new DateTime(2002, 1, 1), new DateTime(2002, 1, 1)))
             {
-                var grid = Bul<DataGrid>(frm, "gridUrun");
+                var grid = TestDb.Bul<DataGrid>(frm, "gridUrun");
                 int satir = Liste(frm).Count;
                 grid.CurrentCell = new DataGridCell(0, 3);
                 ((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles["Adet"]).TextBox.Text = "5";

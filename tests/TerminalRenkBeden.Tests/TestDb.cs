@@ -90,6 +90,16 @@ namespace TerminalRenkBeden.Tests
         }
 
         /// <summary>
+        /// The binding source behind a form's grid (a private field of the form or its base form).
+        /// </summary>
+        public static BindingSource Liste(Form form, string alan)
+        {
+            Type tip = form.GetType();
+            while (tip.GetField(alan, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) tip = tip.BaseType;
+            return (BindingSource)tip.GetField(alan, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).GetValue(form);
+        }
+
+        /// <summary>
         /// Runs eylem while answering the modal windows it opens as a user would: a message box
         /// gets cevap ("Yes" unless given), any other window is noted by its type name and closed.
         /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using TerminalRenkBeden;
@@ -119,7 +118,6 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
             Assert.Equal(1, ImportDal.YeniStokSayisi());
         }
 
-        static T Bul<T>(Form frm, string ad) where T : Control => (T)frm.Controls.Find(ad, true).Single();
 
         [Fact]
         public void StokBakiye_Barkod_DepoBakiyeleriVeFiyatlar()
@@ -131,12 +129,12 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 frm.StokBakiyeGetir();
                 frm.StokFiyatGetir();
 
-                var bakiye = (DataTable)Bul<DataGrid>(frm, "gridBakiye").DataSource;
+                var bakiye = (DataTable)TestDb.Bul<DataGrid>(frm, "gridBakiye").DataSource;
                 // Other tests move this stock between depots; its total and ANK01's part stay.
                 Assert.Contains("ANK01 10", bakiye.Rows.Cast<DataRow>().Select(r => r["DEPOKODU"] + " " + Convert.ToDecimal(r["BAKIYE"]).ToString("0")));
                 Assert.Equal(42m, bakiye.Rows.Cast<DataRow>().Sum(r => Convert.ToDecimal(r["BAKIYE"])));
-                Assert.Equal("Tişört Basic", Bul<TextBox>(frm, "textBox1").Text);
-                Assert.Equal(3, ((DataTable)Bul<DataGrid>(frm, "gridFiyat").DataSource).DefaultView.Count);
+                Assert.Equal("Tişört Basic", TestDb.Bul<TextBox>(frm, "textBox1").Text);
+                Assert.Equal(3, ((DataTable)TestDb.Bul<DataGrid>(frm, "gridFiyat").DataSource).DefaultView.Count);
             }
         }
 
@@ -150,7 +148,7 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
             {
                 frm.StokId = DrarizaDal.BarkoddanStokIdGetir("8690000000028");
                 frm.StokFiyatGetir();
-                var fiyatlar = ((DataTable)Bul<DataGrid>(frm, "gridFiyat").DataSource).DefaultView;
+                var fiyatlar = ((DataTable)TestDb.Bul<DataGrid>(frm, "gridFiyat").DataSource).DefaultView;
                 Assert.Equal("S,S", string.Join(",", fiyatlar.Cast<DataRowView>().Select(r => r["alissatis"])));
             }
         }
@@ -178,10 +176,10 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 frm.StokBakiyeGetir();
                 frm.StokFiyatGetir();
 
-                var bakiye = Bul<DataGrid>(frm, "gridBakiye");
+                var bakiye = TestDb.Bul<DataGrid>(frm, "gridBakiye");
                 Assert.Equal("Bakiye,Depo", string.Join(",", bakiye.TableStyles[0].GridColumnStyles.Cast<DataGridColumnStyle>().Select(c => c.HeaderText)));
-                Assert.Equal("Tutar", Bul<DataGrid>(frm, "gridFiyat").TableStyles[0].GridColumnStyles[0].HeaderText);
-                Assert.Equal("Tişört Basic", Bul<TextBox>(frm, "textBox1").Text);
+                Assert.Equal("Tutar", TestDb.Bul<DataGrid>(frm, "gridFiyat").TableStyles[0].GridColumnStyles[0].HeaderText);
+                Assert.Equal("Tişört Basic", TestDb.Bul<TextBox>(frm, "textBox1").Text);
                 frm.Close();
             }
         }
@@ -189,9 +187,8 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
         // Reads a barcode into Stok Bakiye/Fiyat as the Enter key in its barcode box does.
         static void BarkodOkut(FrmStokBakiye frm, string barkod)
         {
-            Bul<TextBox>(frm, "txtBarkod").Text = barkod;
-            Assert.Empty(TestDb.Diyalogla(() => typeof(FrmStokBakiye).GetMethod("txtBarkod_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(frm, new object[] { null, new KeyEventArgs(Keys.Enter) })));
+            TestDb.Bul<TextBox>(frm, "txtBarkod").Text = barkod;
+            Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(frm, "txtBarkod_KeyDown", new KeyEventArgs(Keys.Enter))));
         }
 
         /// <summary>
@@ -216,8 +213,8 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 BarkodOkut(frm, "8690000000028");
                 BarkodOkut(frm, "8690000000042");
 
-                Assert.Equal(0, Bul<DataGrid>(frm, "gridFiyat").TableStyles[0].GridColumnStyles["fiyat"].Width);
-                Assert.Equal(0, Bul<DataGrid>(frm, "gridBakiye").TableStyles[0].GridColumnStyles["Cinsi"].Width);
+                Assert.Equal(0, TestDb.Bul<DataGrid>(frm, "gridFiyat").TableStyles[0].GridColumnStyles["fiyat"].Width);
+                Assert.Equal(0, TestDb.Bul<DataGrid>(frm, "gridBakiye").TableStyles[0].GridColumnStyles["Cinsi"].Width);
                 frm.Close();
             }
         }
@@ -237,7 +234,7 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 var ayar = Application.OpenForms.OfType<FrmGridGorunum>().FirstOrDefault(f => f.Visible);
                 if (ayar == null) return;
                 timer.Stop();
-                var kolonlar = Bul<DataGrid>(ayar, "gridKolonlar");
+                var kolonlar = TestDb.Bul<DataGrid>(ayar, "gridKolonlar");
                 kolonlar.CurrentCell = new DataGridCell(1, 2);
                 ((DataGridTextBoxColumn)kolonlar.TableStyles[0].GridColumnStyles["Width"]).TextBox.Text = "99";
                 TestDb.Tikla(ayar, "menuKaydet_Click");
@@ -249,7 +246,7 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                     frm.Show();
                     timer.Start();
                     TestDb.Tikla(frm, "btnGridGorunumBakiye_Click");
-                    Assert.Equal(99, Bul<DataGrid>(frm, "gridBakiye").TableStyles[0].GridColumnStyles["GIREN"].Width);
+                    Assert.Equal(99, TestDb.Bul<DataGrid>(frm, "gridBakiye").TableStyles[0].GridColumnStyles["GIREN"].Width);
                     frm.Close();
                 }
                 Program.AyarlariYukle();
