@@ -39,6 +39,8 @@ namespace TerminalRenkBeden.Forms
             : base(d)
         {
             _tip = d.Tip;
+            // The rebuilt customer has no e-invoice flag; the document keeps the one it was saved with.
+            if (d.Cari != null) d.Cari.EfaturaKullanicisi = d.EFatura;
             Baslat();
             txtEvrakSeriNo.Text = d.EvrakSeriNo;
             txtEvrakNo.Text = d.EvrakNo;

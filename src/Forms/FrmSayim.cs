@@ -218,9 +218,11 @@ namespace TerminalRenkBeden.Forms
         {
             this.InitializeComponent();
             _sw = sw;
-            // A continued count already has lines; the demo limit counts them too.
-            using (var sr = new StreamReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                while (sr.ReadLine() != null) _dosyadakiSatir++;
+            // A continued count already has lines; the demo limit counts them too. A new count's
+            // file is empty and held without sharing, so it is not read.
+            if (sw.BaseStream.Length > 0)
+                using (var sr = new StreamReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    while (sr.ReadLine() != null) _dosyadakiSatir++;
             this.Text = "Sayım - " + Path.GetFileName(fileName);
             txtMiktar.Enabled = Program.Kullanici.SayimdaElleAdet;
         }

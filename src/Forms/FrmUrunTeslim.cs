@@ -283,12 +283,13 @@ namespace TerminalRenkBeden.Forms
         }
 
         /// <summary>
-        /// The lines with a delivered quantity, one list per customer: each list is one waybill,
-        /// since IrsaliyeDal.UrunTeslimEt takes the customer from the list's first line.
+        /// The lines with a delivered quantity, one list per customer and contract: each list is one
+        /// waybill, since IrsaliyeDal.UrunTeslimEt takes the customer and the contract's address
+        /// from the list's first line.
         /// </summary>
         public static List<List<UrunTeslim>> IrsaliyeGruplari(IEnumerable<UrunTeslim> liste)
         {
-            return liste.Where(m => m.Adet > 0).GroupBy(m => m.MusteriId).Select(g => g.ToList()).ToList();
+            return liste.Where(m => m.Adet > 0).GroupBy(m => new { m.MusteriId, m.SozlesmeId }).Select(g => g.ToList()).ToList();
         }
 
         /// <summary>
@@ -403,7 +404,7 @@ namespace TerminalRenkBeden.Forms
                 ShowMessageBoxForError("Demo versiyonda bir irsaliyeye sadece 3 kalem eklenebilir.!");
                 return;
             }
-            if (AskQuestion(irsaliyeler.Count + " müşteri için satış irsaliyesi yazılacak. Devam etmek istiyor musunuz?", "Ürün Teslimatı", MessageBoxDefaultButton.Button1) != DialogResult.Yes)
+            if (AskQuestion(irsaliyeler.Count + " satış irsaliyesi yazılacak. Devam etmek istiyor musunuz?", "Ürün Teslimatı", MessageBoxDefaultButton.Button1) != DialogResult.Yes)
                 return;
 
             int yazilan = 0;

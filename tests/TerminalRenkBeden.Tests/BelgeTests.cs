@@ -98,6 +98,14 @@ namespace TerminalRenkBeden.Tests
             Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
             Kaydet(new FrmFlexi("AF"), tedarikci, barkod, 2);
             Kaydet(new FrmFlexi("SI"), musteri, Barkod(3), 4);
+            // Düzenle ▸ Düzenle ▸ Kaydet with no change keeps the invoice's e-invoice flag.
+            using (var duzenle = new FrmDuzenle("Dokuman"))
+            {
+                duzenle.Show();
+                var liste = TestDb.Liste(duzenle, "bsDokuman");
+                liste.Position = liste.Cast<Dokuman>().ToList().FindIndex(m => m.Cari.Id == tedarikci.Id);
+                TestDb.Diyalogla(() => TestDb.Tikla(duzenle, "menuDuzenle_Click"), DialogResult.Yes, form => TestDb.Tikla(form, "menuKaydet_Click"));
+            }
             int irsaliyeNo = Convert.ToInt32(TestDb.Erp("SELECT GETRUMUZVARFUNC('IRSALIYE','SonIrsaliyeNo',@p0)", Program.Kullanici.Kodu));
 
             // Veri Gönder as the user runs it.
@@ -123,11 +131,13 @@ namespace TerminalRenkBeden.Tests
         public void SatisFisi_KaydedilipHemenGonderilir()
         {
             VeriAlinmis();
-            // Kaydet, then "Yes" to sending it now.
+            // An earlier slip kept for Veri Gönder ("No"); then Kaydet and "Yes" to sending it now
+            // sends only the one just saved.
+            Kaydet(new FrmSatisFisi(), null, Barkod(3), 1, DialogResult.No);
             Kaydet(new FrmSatisFisi(), null, Barkod(3), 3);
 
-            Assert.Empty(Gonderilmemis());
-            Assert.Equal(0L, TestDb.Scalar("SELECT COUNT(*) FROM dokumanlar"));
+            Assert.Equal(1d, DokumanDal.KalemleriGetir(Gonderilmemis().Single().Id).Single().Miktar);
+            Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM dokumanlar"));
             // No customer: the user's default customer; 3 x 100 without KDV.
             int id = Convert.ToInt32(TestDb.Erp("SELECT MAX(id) FROM terminal_satisfisi"));
             Assert.Equal(Program.Kullanici.DefaultCariId, Convert.ToInt32(TestDb.Erp("SELECT cariid FROM terminal_satisfisi WHERE id = @p0", id)));

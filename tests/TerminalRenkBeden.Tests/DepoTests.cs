@@ -85,31 +85,50 @@ namespace TerminalRenkBeden.Tests
             Assert.Equal(3d, Convert.ToDouble(TestDb.Erp("SELECT SUM(BGirenMiktar) FROM stokhareket WHERE DepoFisId = @p0", fisId)));
         }
 
+        /// <summary>
+        /// Sayım as the user opens it: a new count file from "Yeni Sayım", then "Eski Sayıma Devam
+        /// Et" on it. In demo the file's lines count towards the 3 lines, so the continued count
+        /// takes one more.
+        /// </summary>
         [Fact]
-        public void Sayim_OkutulanlarDosyayaHemenYazilir()
+        public void Sayim_OkutulanlarDosyayaYazilir()
         {
             VeriAlinmis();
             Program.Kullanici.SayimdaElleAdet = false;
-            var dosya = Path.Combine(Path.GetTempPath(), "sayim-test.csv");
-            File.WriteAllText(dosya, "eski;2" + Environment.NewLine);
-
-            // Eski sayıma devam: FrmSayimSec opens the file for appending.
-            using (var sw = File.AppendText(dosya))
-            using (var frm = new FrmSayim(sw, dosya))
+            var dosya = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sayim.csv");
+            File.Delete(dosya);
+            var satirlar = new[] { Barkod(0) + ";1", Barkod(1) + ";1", Barkod(2) + ";1" };
+            using (var sec = new FrmSayimSec())
             {
-                var txtBarkod = frm.Controls.Find("txtBarkod", true)[0];
-                // Demo: with the old line the file holds 3 lines, and the third scan is refused.
-                foreach (var barkod in new[] { Barkod(0), Barkod(1), Barkod(2) })
-                {
-                    txtBarkod.Text = barkod;
-                    TestDb.Diyalogla(frm.BarkodOku);
-                }
-
-                // Each scan is on disk before the writer is closed.
-                using (var fs = new FileStream(dosya, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                    Assert.Equal(new[] { "eski;2", Barkod(0) + ";1", Barkod(1) + ";1" },
-                        new StreamReader(fs).ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+                // The name is typed without its extension.
+                Sayim(sec, "btnYeni_Click", "sayim", Barkod(0), Barkod(1));
+                Assert.Equal(satirlar.Take(2), File.ReadAllLines(dosya));
+                Sayim(sec, "btnEski_Click", dosya, Barkod(2), Barkod(3));
+                Assert.Equal(satirlar, File.ReadAllLines(dosya));
             }
+        }
+
+        /// <summary>
+        /// Presses FrmSayimSec's button, types ad into the file window, scans the barcodes in the
+        /// count form and closes it.
+        /// </summary>
+        private static void Sayim(FrmSayimSec sec, string buton, string ad, params string[] barkodlar)
+        {
+            TestDb.Diyalogla(() => TestDb.Tikla(sec, buton), DialogResult.Yes, pencere =>
+            {
+                if (!(pencere is FrmSayim))
+                {
+                    pencere.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = ad;
+                    pencere.AcceptButton.PerformClick();
+                    return;
+                }
+                foreach (var barkod in barkodlar)
+                {
+                    TestDb.Bul<TextBox>(pencere, "txtBarkod").Text = barkod;
+                    TestDb.Diyalogla(((FrmSayim)pencere).BarkodOku);
+                }
+                TestDb.Tikla(pencere, "menuKapat_Click");
+            });
         }
 
         [Fact]

@@ -101,9 +101,9 @@ namespace TerminalRenkBeden.Tests
         }
 
         /// <summary>
-        /// A contract with lines of 10 and 4 pieces, delivered 4 and 4: the reloaded list keeps the
-        /// first line with 6 left; the waybill goes to the contract's delivery address and carries
-        /// the branch of the connection's ERP login.
+        /// Two contracts of one customer, with lines of 10 and 4 pieces, delivered 4 and 4: the
+        /// reloaded list keeps the first line with 6 left; each contract gets its own waybill to its
+        /// own delivery address, with the branch of the connection's ERP login.
         /// </summary>
         [Fact]
         public void UrunTeslimati_KrediMusterisineKismiTeslimdeKalanListelenirSozlesmeAdresine()
@@ -111,20 +111,24 @@ namespace TerminalRenkBeden.Tests
             TestDb.GirisYapilmis();
             TestDb.Erp(@"INSERT INTO stokhareket (Tarih, StokID, Kodu, Cinsi, Tip, HareketTipi, KaynakModul, SubeKodu, DepoKodu, CikanMiktar, BCikanMiktar, DovizBrutGenelToplam, MusteriID, SozlesmeID, CreateUser) VALUES
                   (CURDATE() - INTERVAL 1 DAY, 3, 'KLM-001', 'Kalem', 'S', 'S', 'SOZLESME', 'MERKEZ', 'MRK01', 10, 10, 150, @p0, @p1, 'T1@127.0.0.1'),
-                  (CURDATE(), 4, 'DFT-A4', 'Defter', 'S', 'S', 'SOZLESME', 'MERKEZ', 'MRK01', 4, 4, 120, @p0, @p1, 'T1@127.0.0.1');
-                  INSERT INTO sozlesmeeticaretdetay (sozlesmeid, teslimatadres1) VALUES (@p1, @p2)", 2, 2, "Teslimat Sok. 2");
+                  (CURDATE(), 4, 'DFT-A4', 'Defter', 'S', 'S', 'SOZLESME', 'MERKEZ', 'MRK01', 4, 4, 120, @p0, @p3, 'T1@127.0.0.1');
+                  INSERT INTO sozlesmeeticaretdetay (sozlesmeid, teslimatadres1) VALUES (@p1, @p2), (@p3, @p4)", 2, 2, "Teslimat Sok. 2", 3, "Teslimat Sok. 3");
 
             using (var frm = new FrmUrunTeslim())
             {
                 frm.Show();
                 MusteriSec(frm, "Mehmet");
                 Assert.Equal(new[] { "DFT-A4:4", "KLM-001:10" }, Liste(frm).Select(m => m.StokKodu + ":" + m.Miktar.ToString("0")));
+                // More than the 4 left is refused.
+                AdetGir(frm, 5);
+                Assert.Equal(0m, Liste(frm)[0].Adet);
                 AdetGir(frm, 4, 4);
                 Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(frm, "menuTeslimEt_Click")));
 
                 Assert.Equal(new[] { "KLM-001:6" }, Liste(frm).Select(m => m.StokKodu + ":" + m.Miktar.ToString("0")));
             }
-            Assert.Equal("MERKEZ|2|Teslimat Sok. 2", TestDb.Erp("SELECT CONCAT(subekodu, '|', musteriid, '|', TRIM(sevkadres1)) FROM irsaliye WHERE id = (SELECT MAX(id) FROM irsaliye)"));
+            Assert.Equal("MERKEZ|2|Teslimat Sok. 2, MERKEZ|2|Teslimat Sok. 3", TestDb.Erp(@"SELECT GROUP_CONCAT(CONCAT(i.subekodu, '|', i.musteriid, '|', TRIM(i.sevkadres1)) ORDER BY i.sevkadres1 SEPARATOR ', ')
+                FROM irsaliye i JOIN irsaliyekalemleri k ON k.irsaliyeid = i.id WHERE i.id > (SELECT MAX(id) - 2 FROM irsaliye)"));
         }
 
         [Fact]

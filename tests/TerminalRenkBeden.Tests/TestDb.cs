@@ -101,9 +101,10 @@ namespace TerminalRenkBeden.Tests
 
         /// <summary>
         /// Runs eylem while answering the modal windows it opens as a user would: a message box
-        /// gets cevap ("Yes" unless given), any other window is noted by its type name and closed.
+        /// gets cevap ("Yes" unless given); any other window is noted by its type name and handed
+        /// to pencerede, which ends it, or else closed.
         /// </summary>
-        public static List<string> Diyalogla(Action eylem, DialogResult cevap = DialogResult.Yes)
+        public static List<string> Diyalogla(Action eylem, DialogResult cevap = DialogResult.Yes, Action<Form> pencerede = null)
         {
             var acilanlar = new List<string>();
             var timer = new Timer { Interval = 100 };
@@ -116,7 +117,8 @@ namespace TerminalRenkBeden.Tests
                 else if (!acilanlar.Contains(ust.GetType().Name + "#" + ust.GetHashCode()))
                 {
                     acilanlar.Add(ust.GetType().Name + "#" + ust.GetHashCode());
-                    ust.BeginInvoke((MethodInvoker)ust.Close);
+                    if (pencerede != null) pencerede(ust);
+                    else ust.BeginInvoke((MethodInvoker)ust.Close);
                 }
             };
             timer.Start();
