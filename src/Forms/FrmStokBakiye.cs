@@ -44,6 +44,11 @@ namespace TerminalRenkBeden.Forms
             // Required for Windows Form Designer support
             //
             InitializeComponent();
+            // Under Mono a DataGrid with no data source throws when it loses focus, so each grid
+            // holds an empty table until the first lookup.
+            gridBakiye.DataSource = new DataTable();
+            gridFiyat.DataSource = new DataTable();
+            gridFiyatBirim.DataSource = new DataTable();
         }
 
         public string ConnString

@@ -125,6 +125,11 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
             TestDb.GirisYapilmis();
             using (var frm = new FrmStokBakiye())
             {
+                // Before any lookup: into the empty balance grid, then back to the barcode box.
+                frm.Show();
+                TestDb.Bul<DataGrid>(frm, "gridBakiye").Focus();
+                TestDb.Bul<TextBox>(frm, "txtBarkod").Focus();
+
                 frm.StokId = DrarizaDal.BarkoddanStokIdGetir("8690000000028");
                 frm.StokBakiyeGetir();
                 frm.StokFiyatGetir();
