@@ -49,6 +49,24 @@ namespace TerminalRenkBeden.Forms
 			return bool.Parse(Program.Parameters.FirstOrDefault(m => m.Name == paramName).Value);
 		}
 
+		/// <summary>
+		/// Runs a change of a grid's list with the grid unbound, then binds it afresh: under Mono a
+		/// read-only DataGrid fails when its bound list goes from empty to filled.
+		/// </summary>
+		protected static void YenidenBagla(DataGrid grid, Action degisiklik)
+		{
+			object kaynak = grid.DataSource;
+			grid.DataSource = null;
+			try
+			{
+				degisiklik();
+			}
+			finally
+			{
+				grid.DataSource = kaynak;
+			}
+		}
+
 		public void GridGorunumAyarla(Form form, DataGrid grid)
 		{
 			using (FrmGridGorunum frmGrid = new FrmGridGorunum(form, grid))

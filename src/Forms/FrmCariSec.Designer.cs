@@ -102,6 +102,9 @@ namespace TerminalRenkBeden.Forms
             this.gridArama.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridArama.Location = new System.Drawing.Point(0, 0);
             this.gridArama.Name = "gridArama";
+            this.gridArama.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsCari.AllowNew = false;
             this.gridArama.Size = new System.Drawing.Size(232, 99);
             this.gridArama.TabIndex = 0;
             this.gridArama.TableStyles.Add(this.dataGridTableStyle1);

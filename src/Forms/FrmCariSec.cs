@@ -156,11 +156,11 @@ namespace TerminalRenkBeden.Forms
             {
                 if (AramaTipi == "Local")
                 {
-                    bsCari.DataSource = LocalDal.CariAra(txtArama.Text, false);
+                    YenidenBagla(gridArama, () => bsCari.DataSource = LocalDal.CariAra(txtArama.Text, false));
                 }
                 else if (AramaTipi == "Drariza")
                 {
-                    bsCari.DataSource = DrarizaDal.CariAra(txtArama.Text, false);
+                    YenidenBagla(gridArama, () => bsCari.DataSource = DrarizaDal.CariAra(txtArama.Text, false));
                 }
             }
             catch (Exception ex)

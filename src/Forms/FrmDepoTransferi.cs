@@ -323,6 +323,9 @@ namespace TerminalRenkBeden.Forms
             this.gridKalemler.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridKalemler.Location = new System.Drawing.Point(0, 0);
             this.gridKalemler.Name = "gridKalemler";
+            this.gridKalemler.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsKalemler.AllowNew = false;
             this.gridKalemler.Size = new System.Drawing.Size(232, 89);
             this.gridKalemler.TabIndex = 11;
             this.gridKalemler.TableStyles.Add(this.dataGridTableStyle1);
@@ -557,7 +560,7 @@ namespace TerminalRenkBeden.Forms
                 // stock, colour and unit.
                 Kalem ayniKalem = GetParamBoolean("AyniKalemdeYeniSatir") ? null : bsKalemler.Cast<Kalem>().FirstOrDefault(m => m.StokId == kalem.StokId && m.RenkId == kalem.RenkId && m.Birim == kalem.Birim);
                 if (ayniKalem == null)
-                    bsKalemler.Add(kalem);
+                    YenidenBagla(gridKalemler, () => bsKalemler.Add(kalem));
                 else
                 {
                     ayniKalem.Miktar += kalem.Miktar;

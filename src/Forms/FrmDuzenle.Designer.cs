@@ -48,6 +48,9 @@ namespace TerminalRenkBeden.Forms
             this.gridDuzenle.DataSource = this.bsDokuman;
             this.gridDuzenle.Location = new System.Drawing.Point(0, 0);
             this.gridDuzenle.Name = "gridDuzenle";
+            this.gridDuzenle.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsDokuman.AllowNew = false;
             this.gridDuzenle.Size = new System.Drawing.Size(238, 237);
             this.gridDuzenle.TabIndex = 0;
             this.gridDuzenle.TableStyles.Add(this.tsDokuman);

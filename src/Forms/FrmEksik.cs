@@ -335,6 +335,9 @@ namespace TerminalRenkBeden.Forms
             this.gridEksik.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridEksik.Location = new System.Drawing.Point(0, 0);
             this.gridEksik.Name = "gridEksik";
+            this.gridEksik.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsKalemler.AllowNew = false;
             this.gridEksik.Size = new System.Drawing.Size(232, 108);
             this.gridEksik.TabIndex = 85;
             this.gridEksik.TableStyles.Add(this.dataGridTableStyle1);
@@ -809,7 +812,7 @@ namespace TerminalRenkBeden.Forms
                     if (this._selectedKalem.Miktar == 1)
                         this._selectedKalem.Miktar = double.Parse(txtMiktar.Text);
 
-                    bsKalemler.Add(this._selectedKalem);
+                    YenidenBagla(gridEksik, () => bsKalemler.Add(this._selectedKalem));
                     ResetKalemDefaults();
                     this.txtBarkod.Focus();
                 }

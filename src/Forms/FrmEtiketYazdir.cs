@@ -126,6 +126,9 @@ namespace TerminalRenkBeden.Forms
             this.gridEtiket.DataSource = this.bsEtiket;
             this.gridEtiket.Location = new System.Drawing.Point(3, 50);
             this.gridEtiket.Name = "gridEtiket";
+            this.gridEtiket.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsEtiket.AllowNew = false;
             this.gridEtiket.Size = new System.Drawing.Size(232, 187);
             this.gridEtiket.TabIndex = 4;
             this.gridEtiket.TableStyles.Add(this.dataGridTableStyle1);
@@ -243,7 +246,7 @@ namespace TerminalRenkBeden.Forms
                 }
 
                 stok.Carpan = adet;
-                bsEtiket.Add(stok);
+                YenidenBagla(gridEtiket, () => bsEtiket.Add(stok));
                 txtAdet.Text = "1";
                 txtBarkod.Text = "";
                 txtBarkod.Focus();

@@ -144,6 +144,9 @@ namespace TerminalRenkBeden.Forms
             this.gridFiyat.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridFiyat.Location = new System.Drawing.Point(0, 0);
             this.gridFiyat.Name = "gridFiyat";
+            this.gridFiyat.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsFiyat.AllowNew = false;
             this.gridFiyat.Size = new System.Drawing.Size(232, 149);
             this.gridFiyat.TabIndex = 1;
             this.gridFiyat.TableStyles.Add(this.dataGridTableStyle1);
@@ -250,7 +253,7 @@ namespace TerminalRenkBeden.Forms
                 lblKodu.Text = "Kodu: " + (stok == null ? "" : stok.Kodu);
                 lblCinsi.Text = "Cinsi: " + (stok == null ? "" : stok.Cinsi);
                 lblBirim.Text = "Birim: " + (stok == null ? "" : stok.Birim);
-                bsFiyat.DataSource = stok == null ? new List<Fiyat>() : Fiyatlar(stok.Barkodu);
+                YenidenBagla(gridFiyat, () => bsFiyat.DataSource = stok == null ? new List<Fiyat>() : Fiyatlar(stok.Barkodu));
                 if (stok == null)
                     ShowMessageBoxForError("Bu barkoda ait stok yok!");
                 txtBarkod.Text = "";

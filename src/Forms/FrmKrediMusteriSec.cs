@@ -148,6 +148,9 @@ namespace TerminalRenkBeden.Forms
             this.gridArama.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridArama.Location = new System.Drawing.Point(0, 0);
             this.gridArama.Name = "gridArama";
+            this.gridArama.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsMusteri.AllowNew = false;
             this.gridArama.Size = new System.Drawing.Size(232, 120);
             this.gridArama.TabIndex = 0;
             this.gridArama.TableStyles.Add(this.dataGridTableStyle1);
@@ -370,7 +373,7 @@ namespace TerminalRenkBeden.Forms
                 Cursor.Current = Cursors.WaitCursor;
 
                 // Grid'e bind
-                bsMusteri.DataSource = DrarizaDal.KrediMusterileriAra(txtArama.Text);
+                YenidenBagla(gridArama, () => bsMusteri.DataSource = DrarizaDal.KrediMusterileriAra(txtArama.Text));
             }
             catch (Exception ex)
             {

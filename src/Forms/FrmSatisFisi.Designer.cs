@@ -391,6 +391,9 @@ namespace TerminalRenkBeden.Forms
             this.gridFlexi.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridFlexi.Location = new System.Drawing.Point(0, 0);
             this.gridFlexi.Name = "gridFlexi";
+            this.gridFlexi.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsDokumanRow.AllowNew = false;
             this.gridFlexi.Size = new System.Drawing.Size(223, 154);
             this.gridFlexi.TabIndex = 17;
             this.gridFlexi.TableStyles.Add(this.dataGridTableStyle1);

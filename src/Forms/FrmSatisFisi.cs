@@ -369,7 +369,7 @@ namespace TerminalRenkBeden.Forms
                 // stock, colour and unit.
                 var ayniKalem = AyniKalemdeYeniSatir ? null : bsDokumanRow.Cast<DokumanRow>().FirstOrDefault(m => m.StokId == _currentRow.StokId && m.RenkId == _currentRow.RenkId && m.Birim == _currentRow.Birim);
                 if (ayniKalem == null)
-                    this.bsDokumanRow.Add(_currentRow);
+                    YenidenBagla(gridFlexi, () => this.bsDokumanRow.Add(_currentRow));
                 else
                 {
                     ayniKalem.Miktar += _currentRow.Miktar;

@@ -134,6 +134,9 @@ namespace TerminalRenkBeden.Forms
             this.gridSayim.DataSource = this.bsSayim;
             this.gridSayim.Location = new System.Drawing.Point(3, 61);
             this.gridSayim.Name = "gridSayim";
+            this.gridSayim.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsSayim.AllowNew = false;
             this.gridSayim.Size = new System.Drawing.Size(232, 176);
             this.gridSayim.TabIndex = 3;
             this.gridSayim.TableStyles.Add(this.dataGridTableStyle1);
@@ -265,7 +268,7 @@ namespace TerminalRenkBeden.Forms
                 _sw.Flush();
 
                 lblStok.Text = stok.String1 + " - " + stok.String2;
-                bsSayim.Insert(0, new Kalem { Barkod = barkod, StokKodu = stok.String1, StokCinsi = stok.String2, Miktar = miktar });
+                YenidenBagla(gridSayim, () => bsSayim.Insert(0, new Kalem { Barkod = barkod, StokKodu = stok.String1, StokCinsi = stok.String2, Miktar = miktar }));
                 bsSayim.Position = 0;
                 txtMiktar.Text = "1";
                 txtBarkod.SelectAllText();

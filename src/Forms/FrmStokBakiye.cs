@@ -89,6 +89,8 @@ namespace TerminalRenkBeden.Forms
 
                     DataSet ds = new DataSet();
                     adapter.Fill(ds);
+                    // Read-only grids: no new row, which Mono's DataGrid would try to edit on an empty grid.
+                    ds.Tables[0].DefaultView.AllowNew = false;
                     this.gridBakiye.DataSource = ds.Tables[0];
 
                     // The columns are built once in InitializeComponent, so a saved grid layout
@@ -146,6 +148,7 @@ namespace TerminalRenkBeden.Forms
                     dt.Columns["dovizkodu"].SetOrdinal(3);
                     dt.Columns["alissatis"].SetOrdinal(4);
 
+                    dt.DefaultView.AllowNew = false;
                     this.gridFiyat.DataSource = dt;
 
                 }
@@ -208,6 +211,7 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
                                 row[0] = TerminalRenkBeden.Helpers.MySql.Utf(row[0].ToString());
                             }
 
+                            dt1.DefaultView.AllowNew = false;
                             this.gridFiyatBirim.DataSource = dt1;
 
                         }
@@ -385,6 +389,7 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
             this.gridBakiye.BackgroundColor = System.Drawing.Color.FromArgb(((System.Byte)(128)), ((System.Byte)(128)), ((System.Byte)(128)));
             this.gridBakiye.Location = new System.Drawing.Point(3, 64);
             this.gridBakiye.Name = "gridBakiye";
+            this.gridBakiye.ReadOnly = true;
             this.gridBakiye.Size = new System.Drawing.Size(232, 84);
             this.gridBakiye.TabIndex = 2;
             // The three grids' columns; "Table" is the name adapter.Fill gives each result table.
@@ -403,6 +408,7 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
             this.gridFiyat.BackgroundColor = System.Drawing.Color.FromArgb(((System.Byte)(128)), ((System.Byte)(128)), ((System.Byte)(128)));
             this.gridFiyat.Location = new System.Drawing.Point(3, 148);
             this.gridFiyat.Name = "gridFiyat";
+            this.gridFiyat.ReadOnly = true;
             this.gridFiyat.Size = new System.Drawing.Size(232, 84);
             this.gridFiyat.TabIndex = 3;
             DataGridTableStyle styleFiyat = new DataGridTableStyle { MappingName = "Table" };
@@ -485,6 +491,7 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
             this.gridFiyatBirim.BackgroundColor = System.Drawing.Color.FromArgb(((System.Byte)(128)), ((System.Byte)(128)), ((System.Byte)(128)));
             this.gridFiyatBirim.Location = new System.Drawing.Point(3, 232);
             this.gridFiyatBirim.Name = "gridFiyatBirim";
+            this.gridFiyatBirim.ReadOnly = true;
             this.gridFiyatBirim.Size = new System.Drawing.Size(232, 84);
             this.gridFiyatBirim.TabIndex = 4;
             DataGridTableStyle styleFiyatBirim = new DataGridTableStyle { MappingName = "Table" };

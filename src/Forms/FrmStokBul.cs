@@ -140,9 +140,9 @@ namespace TerminalRenkBeden.Forms {
             try {
                 Cursor.Current = Cursors.WaitCursor;
                 if(this.IsOffline) {
-                    this.bsStok.DataSource = LocalDal.StokAraOffline(this.txtArama.Text);
+                    YenidenBagla(this.gridArama, () => this.bsStok.DataSource = LocalDal.StokAraOffline(this.txtArama.Text));
                 } else {
-                    this.bsStok.DataSource = DrarizaDal.StokAra(this.txtArama.Text, false);
+                    YenidenBagla(this.gridArama, () => this.bsStok.DataSource = DrarizaDal.StokAra(this.txtArama.Text, false));
                 }
                 // Forces the grid to rebuild its rows from the new data source.
                 this.bsStok.ResetBindings(false);
@@ -339,6 +339,9 @@ namespace TerminalRenkBeden.Forms {
             this.gridArama.Dock = DockStyle.Fill;
             this.gridArama.Location = new System.Drawing.Point(0, 0);
             this.gridArama.Name = "gridArama";
+            this.gridArama.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsStok.AllowNew = false;
             this.gridArama.Size = new System.Drawing.Size(214, 129);
             this.gridArama.TabIndex = 0;
             this.gridArama.TableStyles.Add(this.dataGridTableStyle1);

@@ -306,11 +306,7 @@ namespace TerminalRenkBeden.Forms
             {
                 Cursor.Current = Cursors.WaitCursor;
                 _yukle = yukle;
-                // The read-only grid is bound afresh: under Mono it fails when its bound list
-                // goes from empty to filled.
-                gridUrun.DataSource = null;
-                bsUrun.DataSource = _yukle();
-                gridUrun.DataSource = bsUrun;
+                YenidenBagla(gridUrun, () => bsUrun.DataSource = _yukle());
                 if (bosUyar && bsUrun.Count == 0)
                     ShowMessageBoxForError("Teslim edilecek ürün bulunamadı.");
             }

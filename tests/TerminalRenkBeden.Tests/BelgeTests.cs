@@ -133,11 +133,22 @@ namespace TerminalRenkBeden.Tests
             VeriAlinmis();
             // An earlier slip kept for Veri Gönder ("No"); then Kaydet and "Yes" to sending it now
             // sends only the one just saved.
-            Kaydet(new FrmSatisFisi(), null, Barkod(3), 1, DialogResult.No);
+            using (var form = Ac(new FrmSatisFisi(), null))
+            {
+                // A tap on the empty list, then the current row moved past the last line as the
+                // Down key does: no blank line is added or saved.
+                TestDb.Bul<TabControl>(form, "tabFlexi").SelectedIndex = 1;
+                var grid = TestDb.Bul<DataGrid>(form, "gridFlexi");
+                grid.Select();
+                Okut(form, Barkod(3), 1);
+                grid.CurrentCell = new DataGridCell(1, 0);
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "menuKaydet_Click"), DialogResult.No);
+            }
             Kaydet(new FrmSatisFisi(), null, Barkod(3), 3);
 
             Assert.Equal(1d, DokumanDal.KalemleriGetir(Gonderilmemis().Single().Id).Single().Miktar);
             Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM dokumanlar"));
+            Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM dokumankalemleri"));
             // No customer: the user's default customer; 3 x 100 without KDV.
             int id = Convert.ToInt32(TestDb.Erp("SELECT MAX(id) FROM terminal_satisfisi"));
             Assert.Equal(Program.Kullanici.DefaultCariId, Convert.ToInt32(TestDb.Erp("SELECT cariid FROM terminal_satisfisi WHERE id = @p0", id)));

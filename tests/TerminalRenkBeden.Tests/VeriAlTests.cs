@@ -139,7 +139,18 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 Assert.Contains("ANK01 10", bakiye.Rows.Cast<DataRow>().Select(r => r["DEPOKODU"] + " " + Convert.ToDecimal(r["BAKIYE"]).ToString("0")));
                 Assert.Equal(42m, bakiye.Rows.Cast<DataRow>().Sum(r => Convert.ToDecimal(r["BAKIYE"])));
                 Assert.Equal("Tişört Basic", TestDb.Bul<TextBox>(frm, "textBox1").Text);
-                Assert.Equal(3, ((DataTable)TestDb.Bul<DataGrid>(frm, "gridFiyat").DataSource).DefaultView.Count);
+
+                // Moving past the last price, as the Down key does, adds no blank price.
+                var fiyat = TestDb.Bul<DataGrid>(frm, "gridFiyat");
+                fiyat.CurrentCell = new DataGridCell(3, 0);
+                Assert.Equal(3, ((DataTable)fiyat.DataSource).DefaultView.Count);
+
+                // A stock with no price, scanned in the barcode box, leaves the price grid empty;
+                // tapping it then is harmless.
+                TestDb.Bul<TextBox>(frm, "txtBarkod").Select();
+                BarkodOkut(frm, "8690000000097");
+                fiyat.Select();
+                Assert.Equal(0, ((DataTable)fiyat.DataSource).DefaultView.Count);
             }
         }
 
