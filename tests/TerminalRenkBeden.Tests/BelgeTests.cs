@@ -135,18 +135,25 @@ namespace TerminalRenkBeden.Tests
             // sends only the one just saved.
             using (var form = Ac(new FrmSatisFisi(), null))
             {
-                // A tap on the empty list, then the current row moved past the last line as the
-                // Down key does: no blank line is added or saved.
+                // A tap on the empty list, a 9 typed into the line's price, then the current row
+                // moved past the last line as the Down key does: the line is saved as scanned and
+                // no blank line is added.
                 TestDb.Bul<TabControl>(form, "tabFlexi").SelectedIndex = 1;
                 var grid = TestDb.Bul<DataGrid>(form, "gridFlexi");
                 grid.Select();
                 Okut(form, Barkod(3), 1);
+                var kolonlar = grid.TableStyles[0].GridColumnStyles;
+                grid.CurrentCell = new DataGridCell(0, kolonlar.IndexOf(kolonlar["Fiyat"]));
+                var hucre = ((DataGridTextBoxColumn)kolonlar["Fiyat"]).TextBox;
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(hucre, new object[] { Message.Create(hucre.Handle, 0x0102 /* WM_CHAR */, (IntPtr)'9', IntPtr.Zero) });
                 grid.CurrentCell = new DataGridCell(1, 0);
                 TestDb.Diyalogla(() => TestDb.Tikla(form, "menuKaydet_Click"), DialogResult.No);
             }
             Kaydet(new FrmSatisFisi(), null, Barkod(3), 3);
 
-            Assert.Equal(1d, DokumanDal.KalemleriGetir(Gonderilmemis().Single().Id).Single().Miktar);
+            var kalem = DokumanDal.KalemleriGetir(Gonderilmemis().Single().Id).Single();
+            Assert.Equal("1 100", kalem.Miktar + " " + kalem.Fiyat);
             Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM dokumanlar"));
             Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM dokumankalemleri"));
             // No customer: the user's default customer; 3 x 100 without KDV.
