@@ -177,6 +177,8 @@ namespace TerminalRenkBeden.Forms
             this.gridUrun.Location = new System.Drawing.Point(0, 0);
             this.gridUrun.Name = "gridUrun";
             this.gridUrun.ReadOnly = true;
+            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            this.bsUrun.AllowNew = false;
             this.gridUrun.Size = new System.Drawing.Size(232, 153);
             this.gridUrun.TabIndex = 4;
             this.gridUrun.TableStyles.Add(this.dataGridTableStyle1);

@@ -117,6 +117,8 @@ namespace TerminalRenkBeden.Tests
             using (var frm = new FrmUrunTeslim())
             {
                 frm.Show();
+                // A tap on the list while it is still empty.
+                TestDb.Bul<DataGrid>(frm, "gridUrun").Select();
                 MusteriSec(frm, "Mehmet");
                 Assert.Equal(new[] { "DFT-A4:4", "KLM-001:10" }, Liste(frm).Select(m => m.StokKodu + ":" + m.Miktar.ToString("0")));
                 // More than the 4 left is refused.
