@@ -324,7 +324,7 @@ namespace TerminalRenkBeden.Forms
             this.gridKalemler.Location = new System.Drawing.Point(0, 0);
             this.gridKalemler.Name = "gridKalemler";
             this.gridKalemler.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsKalemler.AllowNew = false;
             this.gridKalemler.Size = new System.Drawing.Size(232, 89);
             this.gridKalemler.TabIndex = 11;

@@ -49,7 +49,7 @@ namespace TerminalRenkBeden.Forms
             this.gridDuzenle.Location = new System.Drawing.Point(0, 0);
             this.gridDuzenle.Name = "gridDuzenle";
             this.gridDuzenle.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsDokuman.AllowNew = false;
             this.gridDuzenle.Size = new System.Drawing.Size(238, 237);
             this.gridDuzenle.TabIndex = 0;

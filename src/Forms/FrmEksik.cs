@@ -336,7 +336,7 @@ namespace TerminalRenkBeden.Forms
             this.gridEksik.Location = new System.Drawing.Point(0, 0);
             this.gridEksik.Name = "gridEksik";
             this.gridEksik.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsKalemler.AllowNew = false;
             this.gridEksik.Size = new System.Drawing.Size(232, 108);
             this.gridEksik.TabIndex = 85;

@@ -127,7 +127,7 @@ namespace TerminalRenkBeden.Forms
             this.gridEtiket.Location = new System.Drawing.Point(3, 50);
             this.gridEtiket.Name = "gridEtiket";
             this.gridEtiket.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsEtiket.AllowNew = false;
             this.gridEtiket.Size = new System.Drawing.Size(232, 187);
             this.gridEtiket.TabIndex = 4;

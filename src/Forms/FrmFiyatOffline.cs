@@ -145,7 +145,7 @@ namespace TerminalRenkBeden.Forms
             this.gridFiyat.Location = new System.Drawing.Point(0, 0);
             this.gridFiyat.Name = "gridFiyat";
             this.gridFiyat.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsFiyat.AllowNew = false;
             this.gridFiyat.Size = new System.Drawing.Size(232, 149);
             this.gridFiyat.TabIndex = 1;

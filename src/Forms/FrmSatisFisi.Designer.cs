@@ -392,7 +392,7 @@ namespace TerminalRenkBeden.Forms
             this.gridFlexi.Location = new System.Drawing.Point(0, 0);
             this.gridFlexi.Name = "gridFlexi";
             this.gridFlexi.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsDokumanRow.AllowNew = false;
             this.gridFlexi.Size = new System.Drawing.Size(223, 154);
             this.gridFlexi.TabIndex = 17;

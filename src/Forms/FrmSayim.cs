@@ -135,7 +135,7 @@ namespace TerminalRenkBeden.Forms
             this.gridSayim.Location = new System.Drawing.Point(3, 61);
             this.gridSayim.Name = "gridSayim";
             this.gridSayim.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsSayim.AllowNew = false;
             this.gridSayim.Size = new System.Drawing.Size(232, 176);
             this.gridSayim.TabIndex = 3;

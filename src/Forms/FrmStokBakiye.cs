@@ -89,7 +89,7 @@ namespace TerminalRenkBeden.Forms
 
                     DataSet ds = new DataSet();
                     adapter.Fill(ds);
-                    // Read-only grids: no new row, which Mono's DataGrid would try to edit on an empty grid.
+                    // No new row, as in the other lists: an empty read-only grid would throw on entry.
                     ds.Tables[0].DefaultView.AllowNew = false;
                     this.gridBakiye.DataSource = ds.Tables[0];
 

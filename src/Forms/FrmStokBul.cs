@@ -340,7 +340,7 @@ namespace TerminalRenkBeden.Forms {
             this.gridArama.Location = new System.Drawing.Point(0, 0);
             this.gridArama.Name = "gridArama";
             this.gridArama.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsStok.AllowNew = false;
             this.gridArama.Size = new System.Drawing.Size(214, 129);
             this.gridArama.TabIndex = 0;

@@ -177,7 +177,7 @@ namespace TerminalRenkBeden.Forms
             this.gridUrun.Location = new System.Drawing.Point(0, 0);
             this.gridUrun.Name = "gridUrun";
             this.gridUrun.ReadOnly = true;
-            // Read-only with no new row: Mono's DataGrid throws on entering an empty read-only grid that allows new rows.
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
             this.bsUrun.AllowNew = false;
             this.gridUrun.Size = new System.Drawing.Size(232, 153);
             this.gridUrun.TabIndex = 4;
