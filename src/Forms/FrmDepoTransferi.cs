@@ -621,7 +621,7 @@ namespace TerminalRenkBeden.Forms
             if (i < 0) return;
             Kalem kalem = (Kalem)bsKalemler[i];
             if (AskQuestion("Seçili kalem Sıra : " + (i + 1) + " ( " + kalem.StokCinsi + " ) silinecektir. Devam etmek istiyor musunuz?", "Dikkat!", MessageBoxDefaultButton.Button2) == DialogResult.Yes)
-                bsKalemler.RemoveAt(i);
+                YenidenBagla(gridKalemler, () => bsKalemler.RemoveAt(i));
         }
 
         private void menuGeri_Click(object sender, EventArgs e)

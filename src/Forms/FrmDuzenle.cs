@@ -478,7 +478,8 @@ namespace TerminalRenkBeden.Forms
                     // a failed delete leaves it visible. The grid's row index is used as the list
                     // index, which holds only while the grid shows the list unsorted and in
                     // binding order.
-                    bsDokuman.RemoveAt(gridDuzenle.CurrentRowIndex);
+                    int i = gridDuzenle.CurrentRowIndex;
+                    YenidenBagla(gridDuzenle, () => bsDokuman.RemoveAt(i));
                 }
                 catch (Exception ex)
                 {

@@ -882,7 +882,8 @@ namespace TerminalRenkBeden.Forms
 
                 // The row index is read again after the dialog and is not stored, so the line
                 // removed is whichever row is current when the user answers Yes.
-                if (cevap == DialogResult.Yes) bsKalemler.RemoveAt(gridEksik.CurrentRowIndex);
+                int i = gridEksik.CurrentRowIndex;
+                if (cevap == DialogResult.Yes) YenidenBagla(gridEksik, () => bsKalemler.RemoveAt(i));
             }
             else
             {

@@ -169,6 +169,8 @@ namespace TerminalRenkBeden.Forms
             this.gridKalemler.Location = new System.Drawing.Point(0, 0);
             this.gridKalemler.Name = "gridKalemler";
             this.gridKalemler.ReadOnly = true;
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
+            this.bsKalemler.AllowNew = false;
             this.gridKalemler.Size = new System.Drawing.Size(232, 187);
             this.gridKalemler.TabIndex = 0;
             this.gridKalemler.TableStyles.Add(this.dataGridTableStyle1);

@@ -98,6 +98,8 @@ namespace TerminalRenkBeden.Forms
             this.gridFiyat.Location = new System.Drawing.Point(0, 0);
             this.gridFiyat.Name = "gridFiyat";
             this.gridFiyat.ReadOnly = true;
+            // No new row: an empty read-only grid that allows new rows throws on entry under Mono.
+            this.bsFiyat.AllowNew = false;
             this.gridFiyat.Size = new System.Drawing.Size(238, 240);
             this.gridFiyat.TabIndex = 0;
             this.gridFiyat.TableStyles.Add(this.dataGridTableStyle1);

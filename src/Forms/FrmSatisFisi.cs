@@ -484,8 +484,9 @@ namespace TerminalRenkBeden.Forms
                 {
                     DokumanRow amal = (DokumanRow)bsDokumanRow[gridFlexi.CurrentRowIndex];
                     var response = MessageBox.Show("Seçili kalem Sıra : " + (gridFlexi.CurrentRowIndex + 1) + " ( " + amal.StokCinsi + " ) silinecektir. Devam etmek istiyor musunuz?", "Dikkat!", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                    int i = gridFlexi.CurrentRowIndex;
                     if (response == DialogResult.Yes)
-                        bsDokumanRow.RemoveAt(gridFlexi.CurrentRowIndex);
+                        YenidenBagla(gridFlexi, () => bsDokumanRow.RemoveAt(i));
                 }
                 else
                 {

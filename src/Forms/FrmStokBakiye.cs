@@ -272,6 +272,11 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
                         {
                             gridFiyat_CurrentCellChanged(null, null);
                         }
+                        else
+                        {
+                            // No price: no per-unit prices either, as before the first lookup.
+                            gridFiyatBirim.DataSource = new DataTable();
+                        }
                     }
                     else
                     {

@@ -124,7 +124,7 @@ namespace TerminalRenkBeden.Tests
 
         /// <summary>
         /// Demo (unlicensed, as the tests run): an order with 4 open lines is refused and nothing
-        /// is written; with one line removed it closes.
+        /// is written; with its last line removed (the list then tapped) it closes.
         /// </summary>
         [Fact]
         public void SiparisKapama_DemodaDorttenFazlaKalemReddedilir()
@@ -140,7 +140,11 @@ namespace TerminalRenkBeden.Tests
                 Assert.Equal("H", TestDb.Erp("SELECT kapali FROM siparis WHERE siparisno = @p0", no));
 
                 TestDb.Bul<TabControl>(flexi, "tabFlexi").SelectedIndex = 1;
+                var grid = TestDb.Bul<DataGrid>(flexi, "gridFlexi");
+                grid.CurrentRowIndex = 3;
+                TestDb.Bul<Button>(flexi, "btnSil").Select();
                 TestDb.Diyalogla(() => TestDb.Tikla(flexi, "BtnSil_Click"));
+                grid.Select();
                 Assert.Equal(3, TestDb.Liste(flexi, "bsDokumanRow").Count);
                 Kaydet(flexi);
             }
@@ -174,6 +178,14 @@ namespace TerminalRenkBeden.Tests
                 Assert.Equal(1, kalem.Fazla);
 
                 Assert.Null(f.Okut("8690099", 1));
+            }
+
+            // An empty file opens on an empty list, which takes a tap.
+            using (var f = new FrmFaturaKontrol(Dosya()))
+            {
+                f.Show();
+                TestDb.Bul<DataGrid>(f, "gridKalemler").Select();
+                Assert.Equal(0, TestDb.Liste(f, "bsKalemler").Count);
             }
         }
 

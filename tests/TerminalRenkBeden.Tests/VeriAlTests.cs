@@ -145,12 +145,16 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 fiyat.CurrentCell = new DataGridCell(3, 0);
                 Assert.Equal(3, ((DataTable)fiyat.DataSource).DefaultView.Count);
 
-                // A stock with no price, scanned in the barcode box, leaves the price grid empty;
-                // tapping it then is harmless.
+                // A stock with no price, scanned in the barcode box after one with per-unit prices,
+                // leaves the price grid and the per-unit grid empty; tapping it then is harmless.
                 TestDb.Bul<TextBox>(frm, "txtBarkod").Select();
+                BarkodOkut(frm, "8690000000035");
+                var birim = TestDb.Bul<DataGrid>(frm, "gridFiyatBirim");
+                Assert.NotEqual(0, ((DataTable)birim.DataSource).Rows.Count);
                 BarkodOkut(frm, "8690000000097");
                 fiyat.Select();
                 Assert.Equal(0, ((DataTable)fiyat.DataSource).DefaultView.Count);
+                Assert.Equal(0, ((DataTable)birim.DataSource).Rows.Count);
             }
         }
 
