@@ -274,8 +274,9 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
                         }
                         else
                         {
-                            // No price: no per-unit prices either, as before the first lookup.
-                            gridFiyatBirim.DataSource = new DataTable();
+                            // No price: no per-unit prices either. The empty table takes the style's
+                            // name, "Table": under Mono a table of another name clears its columns.
+                            gridFiyatBirim.DataSource = new DataTable("Table");
                         }
                     }
                     else

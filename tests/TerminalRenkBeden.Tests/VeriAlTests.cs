@@ -146,7 +146,8 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 Assert.Equal(3, ((DataTable)fiyat.DataSource).DefaultView.Count);
 
                 // A stock with no price, scanned in the barcode box after one with per-unit prices,
-                // leaves the price grid and the per-unit grid empty; tapping it then is harmless.
+                // leaves the price grid and the per-unit grid empty, the latter with its columns kept;
+                // tapping it then is harmless.
                 TestDb.Bul<TextBox>(frm, "txtBarkod").Select();
                 BarkodOkut(frm, "8690000000035");
                 var birim = TestDb.Bul<DataGrid>(frm, "gridFiyatBirim");
@@ -155,6 +156,7 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 fiyat.Select();
                 Assert.Equal(0, ((DataTable)fiyat.DataSource).DefaultView.Count);
                 Assert.Equal(0, ((DataTable)birim.DataSource).Rows.Count);
+                Assert.Equal(2, birim.TableStyles[0].GridColumnStyles.Count);
             }
         }
 
