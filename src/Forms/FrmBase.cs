@@ -51,7 +51,8 @@ namespace TerminalRenkBeden.Forms
 
 		/// <summary>
 		/// Runs a change of a grid's list with the grid unbound, then binds it afresh: under Mono a
-		/// read-only DataGrid fails when its bound list goes from empty to filled.
+		/// read-only DataGrid fails when its bound list goes from empty to filled, and keeps its
+		/// current row past the end when the last row is removed.
 		/// </summary>
 		protected static void YenidenBagla(DataGrid grid, Action degisiklik)
 		{
