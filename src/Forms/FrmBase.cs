@@ -57,6 +57,7 @@ namespace TerminalRenkBeden.Forms
 		protected static void YenidenBagla(DataGrid grid, Action degisiklik)
 		{
 			object kaynak = grid.DataSource;
+			SecimiKaldir(grid);
 			grid.DataSource = null;
 			try
 			{
@@ -66,6 +67,17 @@ namespace TerminalRenkBeden.Forms
 			{
 				grid.DataSource = kaynak;
 			}
+		}
+
+		/// <summary>
+		/// Unselects a grid's highlighted rows while its rows still exist. Call it before the grid is
+		/// bound afresh: under Mono binding keeps the highlighted row numbers, and the next tap or
+		/// arrow key then unselects one past the end of a shorter list.
+		/// </summary>
+		protected static void SecimiKaldir(DataGrid grid)
+		{
+			int adet = grid.BindingContext[grid.DataSource, grid.DataMember].Count;
+			for (int r = 0; r < adet; r++) grid.UnSelect(r);
 		}
 
 		public void GridGorunumAyarla(Form form, DataGrid grid)

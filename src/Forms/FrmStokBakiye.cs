@@ -91,6 +91,7 @@ namespace TerminalRenkBeden.Forms
                     adapter.Fill(ds);
                     // No new row, as in the other lists: an empty read-only grid would throw on entry.
                     ds.Tables[0].DefaultView.AllowNew = false;
+                    SecimiKaldir(this.gridBakiye);
                     this.gridBakiye.DataSource = ds.Tables[0];
 
                     // The columns are built once in InitializeComponent, so a saved grid layout
@@ -149,6 +150,7 @@ namespace TerminalRenkBeden.Forms
                     dt.Columns["alissatis"].SetOrdinal(4);
 
                     dt.DefaultView.AllowNew = false;
+                    SecimiKaldir(this.gridFiyat);
                     this.gridFiyat.DataSource = dt;
 
                 }
@@ -212,6 +214,7 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
                             }
 
                             dt1.DefaultView.AllowNew = false;
+                            SecimiKaldir(this.gridFiyatBirim);
                             this.gridFiyatBirim.DataSource = dt1;
 
                         }
@@ -276,6 +279,7 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
                         {
                             // No price: no per-unit prices either. The empty table takes the style's
                             // name, "Table": under Mono a table of another name clears its columns.
+                            SecimiKaldir(gridFiyatBirim);
                             gridFiyatBirim.DataSource = new DataTable("Table");
                         }
                     }

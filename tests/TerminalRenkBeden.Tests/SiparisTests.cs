@@ -124,7 +124,7 @@ namespace TerminalRenkBeden.Tests
 
         /// <summary>
         /// Demo (unlicensed, as the tests run): an order with 4 open lines is refused and nothing
-        /// is written; with its last line removed (the list then tapped) it closes.
+        /// is written; with its highlighted last line removed (the list then tapped and moved in) it closes.
         /// </summary>
         [Fact]
         public void SiparisKapama_DemodaDorttenFazlaKalemReddedilir()
@@ -145,6 +145,7 @@ namespace TerminalRenkBeden.Tests
                 TestDb.Bul<Button>(flexi, "btnSil").Select();
                 TestDb.Diyalogla(() => TestDb.Tikla(flexi, "BtnSil_Click"));
                 grid.Select();
+                TestDb.TusaBas(grid, Keys.Down);
                 Assert.Equal(3, TestDb.Liste(flexi, "bsDokumanRow").Count);
                 Kaydet(flexi);
             }

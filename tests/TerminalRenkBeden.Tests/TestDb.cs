@@ -84,6 +84,15 @@ namespace TerminalRenkBeden.Tests
                 .Invoke(form, new object[] { null, e ?? EventArgs.Empty });
         }
 
+        /// <summary>
+        /// Sends a control a key press (WM_KEYDOWN) through its own key handling, as the keypad does.
+        /// </summary>
+        public static void TusaBas(Control kontrol, Keys tus)
+        {
+            Message m = Message.Create(kontrol.Handle, 0x100, (IntPtr)tus, IntPtr.Zero);
+            kontrol.PreProcessMessage(ref m);
+        }
+
         public static T Bul<T>(Form form, string ad) where T : Control
         {
             return (T)form.Controls.Find(ad, true).Single();

@@ -147,12 +147,16 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
 
                 // A stock with no price, scanned in the barcode box after one with per-unit prices,
                 // leaves the price grid and the per-unit grid empty, the latter with its columns kept;
-                // tapping it then is harmless.
+                // tapping it then is harmless. Each grid's last row, highlighted as a tap on its
+                // header does, is let go: the Down key then works in each.
                 TestDb.Bul<TextBox>(frm, "txtBarkod").Select();
                 BarkodOkut(frm, "8690000000035");
                 var birim = TestDb.Bul<DataGrid>(frm, "gridFiyatBirim");
                 Assert.NotEqual(0, ((DataTable)birim.DataSource).Rows.Count);
+                var gridler = new[] { TestDb.Bul<DataGrid>(frm, "gridBakiye"), fiyat, birim };
+                foreach (var grid in gridler) grid.Select(((DataTable)grid.DataSource).DefaultView.Count - 1);
                 BarkodOkut(frm, "8690000000097");
+                foreach (var grid in gridler) TestDb.TusaBas(grid, Keys.Down);
                 fiyat.Select();
                 Assert.Equal(0, ((DataTable)fiyat.DataSource).DefaultView.Count);
                 Assert.Equal(0, ((DataTable)birim.DataSource).Rows.Count);
