@@ -81,7 +81,7 @@ namespace TerminalRenkBeden
                 string port = nodeList.Item(3).Attributes["value"].Value;
                 string db = nodeList.Item(4).Attributes["value"].Value;
 
-                if (string.IsNullOrEmpty(server) || string.IsNullOrEmpty(pass) || string.IsNullOrEmpty(db) || string.IsNullOrEmpty(pass))
+                if (string.IsNullOrEmpty(server) || string.IsNullOrEmpty(uid) || string.IsNullOrEmpty(db) || string.IsNullOrEmpty(pass))
                 {
                     throw new Exception("Bağlantı ayarlarınız eksik. Lütfen yönetim panelinden ayarlarınızı kontrol edin.");
                 }

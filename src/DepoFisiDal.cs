@@ -71,6 +71,7 @@ namespace TerminalRenkBeden
                                 RenkId = dr["renkid"] != DBNull.Value ? dr.ReadInt("renkid", false, 0) : (int?)null
                             };
                         }
+                        dr.Close();
                     }
                 }
                 finally
@@ -117,9 +118,9 @@ namespace TerminalRenkBeden
                 }
                 catch (Exception ex)
                 {
-                    // If Open or BeginTransaction throws, transaction is still null here, so this
-                    // call throws NullReferenceException and hides the original error.
-                    transaction.Rollback();
+                    // transaction stays null when Open or BeginTransaction fails.
+                    if (transaction != null)
+                        transaction.Rollback();
                     throw new Exception("Hata Kodu - 009 : Depo Fişi Silinemedi!", ex);
                 }
                 finally
@@ -239,7 +240,8 @@ namespace TerminalRenkBeden
                 }
                 catch (Exception ex)
                 {
-                    transaction.Rollback();
+                    if (transaction != null)
+                        transaction.Rollback();
                     throw new Exception("Hata Kodu - 010 : Depo Fişi Güncellenemedi!", ex);
                 }
                 finally
@@ -344,9 +346,8 @@ namespace TerminalRenkBeden
                 }
                 catch (Exception ove)
                 {
-                    // As in the other writers, a failure before the transaction starts leaves
-                    // transaction null, and this Rollback throws.
-                    transaction.Rollback();
+                    if (transaction != null)
+                        transaction.Rollback();
                     throw new Exception("Hata Kodu - 012 : Depo Transfer Fişi Kaydedilemedi!", ove);
                 }
                 finally
@@ -403,6 +404,7 @@ namespace TerminalRenkBeden
 
                             kalemList.Add(kalem);
                         }
+                        dr.Close();
                     }
                     return kalemList;
                 }
@@ -462,6 +464,7 @@ namespace TerminalRenkBeden
 
                             fisler.Add(df);
                         }
+                        dr.Close();
                     }
                     return fisler;
                 }

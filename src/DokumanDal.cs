@@ -94,6 +94,7 @@ namespace TerminalRenkBeden
                         }
                         dokumanRow.Miktar = miktar;
                     }
+                    dr.Close();
                 }
                 // The price lookup and conversion run only when a stock row was found; otherwise
                 // null is returned with no price query.
@@ -119,6 +120,7 @@ namespace TerminalRenkBeden
                                 ? Program.Tanimlar["DovizKodu"]
                                 : MySql.ReadString(dr, "dovizkodu");
                         }
+                        dr.Close();
                     }
                     // Conversion runs only when the price and the document differ in VAT
                     // inclusion; when both agree the price is used unchanged.
@@ -152,9 +154,8 @@ namespace TerminalRenkBeden
         /// </summary>
         public static void DokumaniGuncelle(Dokuman d)
         {
-            // Declared outside try so the catch block can roll back. If Open or BeginTransaction
-            // throws, trans is still null and the Rollback call throws in place of the first
-            // error.
+            // Declared outside try so the catch block can roll back; it stays null if Open or
+            // BeginTransaction fails.
             SQLiteTransaction trans = null;
             using (var con = new SQLiteConnection(Dal.LocalConnString))
             {
@@ -248,8 +249,14 @@ namespace TerminalRenkBeden
 
                         cmd.ExecuteNonQuery();
                     }
-                    // Old lines are deleted and reinserted instead of updated one by one. Serial
-                    // number rows linked to the old line ids are not deleted here.
+                    // Old lines are deleted and reinserted instead of updated one by one, after the
+                    // serial number rows linked to the old line ids.
+                    using (var cmd = new SQLiteCommand("DELETE FROM dokumankalemserino WHERE dokumankalemid IN (SELECT Id FROM dokumanKalemleri WHERE DokumanId = @id)", con))
+                    {
+                        cmd.Transaction = trans;
+                        MySql.AddParameter(cmd, "id", d.Id);
+                        cmd.ExecuteNonQuery();
+                    }
                     using (var cmd = new SQLiteCommand("DELETE FROM dokumanKalemleri WHERE DokumanId = @id", con))
                     {
                         cmd.Transaction = trans;
@@ -325,7 +332,8 @@ namespace TerminalRenkBeden
                 }
                 catch (Exception)
                 {
-                    trans.Rollback();
+                    if (trans != null)
+                        trans.Rollback();
                     throw;
                 }
                 finally
@@ -486,7 +494,8 @@ namespace TerminalRenkBeden
                 }
                 catch (Exception)
                 {
-                    trans.Rollback();
+                    if (trans != null)
+                        trans.Rollback();
                     throw;
 
                 }
@@ -561,7 +570,8 @@ namespace TerminalRenkBeden
                 }
                 catch (Exception ex)
                 {
-                    trans.Rollback();
+                    if (trans != null)
+                        trans.Rollback();
                     throw new Exception("Hata Kodu - 021 : Doküman Silinemedi!", ex);
                 }
                 finally
@@ -692,6 +702,7 @@ order by fiyatcinsi", con))
                         }
                         dokumanRow.Miktar = miktar;
                     }
+                    dr.Close();
                 }
                 if (dokumanRow != null)
                 {
@@ -711,6 +722,7 @@ order by fiyatcinsi", con))
                                 : MySql.ReadString(dr, "dovizkodu");
                             
                         }
+                        dr.Close();
                     }
                     // Converts the price only when the price and the document differ in VAT
                     // inclusion; the rounding rule is the same as for barcode lines.
@@ -797,6 +809,7 @@ SELECT dokumankalemleri.*,
 
                             kalemler.Add(row);
                         }
+                        dr.Close();
                     }
 
                     // Serial numbers are loaded only after the line reader has finished, and only
@@ -814,6 +827,7 @@ SELECT dokumankalemleri.*,
                             {
                                 kalem.SeriNoListe.Add(MySql.ReadString(dr, "serino"));
                             }
+                            dr.Close();
                         }
                     }
                     return kalemler;
@@ -910,6 +924,7 @@ SELECT dokumankalemleri.*,
                             doc.SatisFisiTip = MySql.ReadString(dr, "satisfisitip");
                             dokumanlar.Add(doc);
                         }
+                        dr.Close();
                     }
 
                     return dokumanlar;

@@ -177,8 +177,8 @@ ORDER BY stokhareket.tarih DESC";
         public static List<UrunTeslim> UrunTeslimatListesi(DateTime baslangic, DateTime bitis)
         {
             List<UrunTeslim> liste = new List<UrunTeslim>();
-            // Each row is one shipment line, repeated once for every barcode and colour the stock
-            // has, because stokbarkodlari and stokrenkler are joined only on stock id.
+            // Each row is one shipment line with the colour of its sales movement and that
+            // colour's barcode, repeated once for every such barcode.
             string sql = @"
 SET @DBSF = `CHECKUSERCAN` (
     'SEVKIYAT PLANLAMA',
@@ -230,16 +230,16 @@ FROM
         ON sevkiyatfiskalemleri.fisid = sevkiyatfisi.id
     JOIN stok
         ON stok.id = sevkiyatfiskalemleri.stokid
-    LEFT JOIN `stokbarkodlari`
-        ON `stokbarkodlari`.`StokID` = stok.`Id`
-    LEFT JOIN `stokrenkler`
-        ON stokrenkler.`stokid` = stok.id
-    LEFT JOIN kredimusterileri
-        ON kredimusterileri.id = sevkiyatfiskalemleri.musteriid
     LEFT JOIN stokhareket
         ON stokhareket.id = sevkiyatfiskalemleri.stokhareketid
+    LEFT JOIN `stokbarkodlari`
+        ON `stokbarkodlari`.`StokID` = stok.`Id` AND `stokbarkodlari`.`RenkID` <=> stokhareket.RenkID
+    LEFT JOIN `stokrenkler`
+        ON stokrenkler.`stokid` = stok.id AND stokrenkler.id = stokhareket.RenkID
+    LEFT JOIN kredimusterileri
+        ON kredimusterileri.id = sevkiyatfiskalemleri.musteriid
 WHERE sevkiyatfisi.tarih >= @baslangic
-    AND sevkiyatfisi.tarih <= @bitis
+    AND sevkiyatfisi.tarih < @bitis
     AND IF (
         @DBSF = 0,
         UPPER (sevkiyatfisi.SUBEKODU) = @SUBE,

@@ -61,6 +61,7 @@ namespace TerminalRenkBeden
                             item.Carpan = MySql.ReadDouble(dr, "carpan", true, 0d);
                             item.Miktar = miktar;
                         }
+                        dr.Close();
                     }
                 }
                 finally
@@ -314,6 +315,7 @@ namespace TerminalRenkBeden
                             item.Barkod = MySql.ReadString(dr, "barkod", false);
                             list.Add(item);
                         }
+                        dr.Close();
                     }
                     return list;
                 }
@@ -361,6 +363,7 @@ namespace TerminalRenkBeden
                             item.Tarih = MySql.ReadDateTime(dr, "tarih").Value;
                             list.Add(item);
                         }
+                        dr.Close();
                     }
                     return list;
                 }

@@ -97,7 +97,7 @@ namespace TerminalRenkBeden
                     }
 
                     // The local sent flag is set before the server commit. If Commit throws, the
-                    // catch block sets it back to 0.
+                    // catch block sets it back to 0 before it rolls back.
                     LocalDal.GonderildiIsaretle(fis, 1);
                     mt.Commit();
                     return null;
@@ -106,10 +106,10 @@ namespace TerminalRenkBeden
                 {
                     try
                     {
-                        // If Open failed, mt is still null here and Rollback throws. The outer
-                        // error text is then returned from the inner catch instead.
-                        mt.Rollback();
+                        // The flag is reset first: Rollback throws when Open failed (mt is
+                        // null) or the connection dropped, and the inner catch returns the text.
                         LocalDal.GonderildiIsaretle(fis, 0);
+                        mt.Rollback();
                         return "\n-Depo Fişi Aktarılamadı. \n Id : " + fis.Id + ".\n Nedeni :" + e.Message;
                     }
                     catch
@@ -182,8 +182,8 @@ namespace TerminalRenkBeden
                     // failed, still yields the error text.
                     try
                     {
-                        mt.Rollback();
                         LocalDal.GonderildiIsaretle(eksik, 0);
+                        mt.Rollback();
                         return "\n-Eksik Aktarılamadı. \n Id : " + eksik.Id + ".\n Nedeni :" + e.Message;
                     }
                     catch
@@ -513,14 +513,14 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                         if (kalem.Miktar == 0)
                             continue;
                         else
-                            FaturaKalemiKaydet(kalem, dokuman, di, tip, mt, conn);
+                            FaturaKalemiKaydet(kalem, dokuman, di, tip, mt, conn, serino + evr);
                     }
                     // The counter is advanced only after all lines succeed and inside the same
                     // transaction, so a failed invoice never consumes a number.
                     if (no)
                         FaturaNoUpdate(kullaniciBazinda, int.Parse(evr), mt, conn);
                     // Set before Commit. The catch block resets it to 0 if anything, including
-                    // Commit, fails.
+                    // Commit or the rollback, fails.
                     LocalDal.GonderildiIsaretle(dokuman, 1);
                     mt.Commit();
                     return null;
@@ -529,8 +529,8 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                 {
                     try
                     {
-                        mt.Rollback();
                         LocalDal.GonderildiIsaretle(dokuman, 0);
+                        mt.Rollback();
                         return "\n-Dokuman Aktarılamadı. \n Id : " + dokuman.Id + ".\n Nedeni :" + e.Message;
                     }
                     catch
@@ -552,7 +552,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
         /// Writes one invoice line as a stokhareket row and, for serial-tracked items, one
         /// stokserihareket row per serial. Returns the new stokhareket id.
         /// </summary>
-        public static int FaturaKalemiKaydet(DokumanRow kalem, Dokuman d, int faturaId, string tip, MySqlTransaction tr, MySqlConnection conn)
+        public static int FaturaKalemiKaydet(DokumanRow kalem, Dokuman d, int faturaId, string tip, MySqlTransaction tr, MySqlConnection conn, string evrakNo)
         {
             int kalemId = 0;
 
@@ -596,9 +596,9 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                 MySql.AddParameter(mc, "Cinsi", kalem.StokCinsi);
                 MySql.AddParameter(mc, "Tarih", Convert.ToDateTime(d.Tarih));
                 MySql.AddParameter(mc, "IslemTipi", "FATURA");
-                // The document number is the series and number joined with no separator, taken
-                // from the document itself rather than from any number assigned in FaturaGonder.
-                MySql.AddParameter(mc, "EvrakNo", d.EvrakSeriNo + d.EvrakNo);
+                // The document number is the series and number joined with no separator, as the
+                // header got them (the document's own, or the number assigned in FaturaGonder).
+                MySql.AddParameter(mc, "EvrakNo", evrakNo);
                 MySql.AddParameter(mc, "Birim", kalem.Birim);
                 MySql.AddParameter(mc, "Carpan", kalem.Carpan);
                 MySql.AddParameter(mc, "Fiyat", kalem.Fiyat);
@@ -915,7 +915,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                         if (kalem.Miktar == 0)
                             continue;
                         else
-                            IrsaliyeKalemiKaydet(kalem, dokuman, di, tip, mt, conn);
+                            IrsaliyeKalemiKaydet(kalem, dokuman, di, tip, mt, conn, serino + evr);
                     }
                     // The counter is advanced after the lines and inside the transaction, so a
                     // failed note never consumes a number.
@@ -929,8 +929,8 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 {
                     try
                     {
-                        mt.Rollback();
                         LocalDal.GonderildiIsaretle(dokuman, 0);
+                        mt.Rollback();
                         return "\n-Dokuman Aktarılamadı. \n Id : " + dokuman.Id + ".\n Nedeni :" + e.Message;
                     }
                     catch
@@ -949,7 +949,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
         /// Writes one dispatch line into irsaliyekalemleri, unlike invoices, which write
         /// stokhareket. Order links are stored as NULL when the ids are not positive.
         /// </summary>
-        public static void IrsaliyeKalemiKaydet(DokumanRow kalem, Dokuman d, int irsaliyeId, string tip, MySqlTransaction tr, MySqlConnection conn)
+        public static void IrsaliyeKalemiKaydet(DokumanRow kalem, Dokuman d, int irsaliyeId, string tip, MySqlTransaction tr, MySqlConnection conn, string evrakNo)
         {
 
             int kalemId = 0;
@@ -992,7 +992,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 MySql.AddParameter(mc, "Cinsi", kalem.StokCinsi);
                 MySql.AddParameter(mc, "Tarih", Convert.ToDateTime(d.Tarih));
                 MySql.AddParameter(mc, "IslemTipi", "IRSALIYE");
-                MySql.AddParameter(mc, "EvrakNo", d.EvrakSeriNo + d.EvrakNo);
+                MySql.AddParameter(mc, "EvrakNo", evrakNo);
                 MySql.AddParameter(mc, "Birim", kalem.Birim);
                 MySql.AddParameter(mc, "Carpan", kalem.Carpan);
                 MySql.AddParameter(mc, "Fiyat", kalem.Fiyat);
@@ -1275,8 +1275,8 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 {
                     try
                     {
-                        mt.Rollback();
                         LocalDal.GonderildiIsaretle(dokuman, 0);
+                        mt.Rollback();
                         return "\n-Satış Fişi Aktarılamadı. \n Id : " + dokuman.Id + ".\n Nedeni :" + e.Message;
                     }
                     catch
@@ -1552,7 +1552,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                                 Id = sqr["Id"] == DBNull.Value ? 0 : Convert.ToInt32(sqr["Id"]),
                                 Iskonto = sqr["Iskonto"] == DBNull.Value ? 0 : Convert.ToDouble(sqr["Iskonto"]),
                                 Kodu = sqr["Kodu"].ToString(),
-                                MuhGrupId = sqr["MuhasebeGrupId"] == DBNull.Value ? 0 : Convert.ToInt32(sqr["MuhasebeGrupId"]),
+                                MuhGrupId = sqr["MuhasebeGrupId"] == DBNull.Value ? (int?)null : Convert.ToInt32(sqr["MuhasebeGrupId"]),
                                 MuhGrupKodu = sqr["MuhasebeGrupKodu"].ToString(),
                                 SatisIadeMuhHesapKodu = sqr["SatisIadeHesapKodu"].ToString(),
                                 SatisKdv = sqr["SatisKdv"] == DBNull.Value ? 0 : Convert.ToDouble(sqr["SatisKdv"]),
@@ -1589,15 +1589,17 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
 
                     #region yeni Stok Oluşturma
 
-                    // Each item also updates the local database, and that local update commits on
-                    // its own. A later server rollback does not undo the local changes already
-                    // made for earlier items.
+                    // Each item's local record is rewritten only after the server commit, so a
+                    // later item's failure leaves every item new on the device.
+                    var olusanlar = new List<KeyValuePair<int, Stok>>();
                     foreach (Stok s in yeniStoklar)
-                        YeniStokOlustur(s, tr, conn);
+                        olusanlar.Add(new KeyValuePair<int, Stok>(s.Id, YeniStokOlustur(s, tr, conn)));
 
                     #endregion
 
                     tr.Commit();
+                    foreach (var o in olusanlar)
+                        YeniStoguLocaldeGuncelle(o.Key, o.Value);
                     return true;
                 }
                 catch
@@ -1617,8 +1619,8 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
 
         /// <summary>
         /// Creates one item on the server, or reuses an existing item that already has the same
-        /// barcode. It then rewrites the local record to the server id and fields and returns the
-        /// resulting item.
+        /// barcode, and returns the resulting item, for the caller to rewrite the local record
+        /// to the server id and fields.
         /// </summary>
         public static Stok YeniStokOlustur(Stok s, MySqlTransaction tr, MySqlConnection conn)
         {
@@ -1754,13 +1756,9 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
 
 
 
-                // The local id must be kept before it is overwritten, because the local update
-                // looks rows up by it.
-                int eskiStokId = s.Id;
+                // The caller keeps the local id for the local update, which looks rows up by it
+                // after the server commit.
                 s.Id = i;
-
-                //Yeni oluşturulan stoğu local db'de de güncelliyoruz
-                YeniStoguLocaldeGuncelle(eskiStokId, s);
                 return s;
 
                 #endregion
@@ -1822,8 +1820,6 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 }
                 #endregion
 
-                //Yeni oluşturulan stoğu local db'de de güncelliyoruz
-                YeniStoguLocaldeGuncelle(s.Id, estok);
                 return estok;
             }
         }
@@ -1987,7 +1983,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke, IF(IFNULL(GETMYSANTOSVARFUNC('E-FA
                                 // The invoice line must be written before the order line is
                                 // recalculated, because the recalculation sums stokhareket rows
                                 // that include this line.
-                                FaturaKalemiKaydet(kalem, dokuman, di, tip, mt, conn);
+                                FaturaKalemiKaydet(kalem, dokuman, di, tip, mt, conn, serino + evr);
                                 SiparisKapatKalemDuzenle(kalem, dokuman, di, tip, mt, conn);
                             }
                         }
@@ -2168,7 +2164,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                             {
                                 // The dispatch line must be inserted first, because the order
                                 // recalculation sums irsaliyekalemleri rows that include it.
-                                IrsaliyeKalemiKaydet(kalem, dokuman, di, tip, mt, conn);
+                                IrsaliyeKalemiKaydet(kalem, dokuman, di, tip, mt, conn, serino + evr);
                                 SiparisKapatKalemDuzenle(kalem, dokuman, di, tip, mt, conn);
                             }
                         }

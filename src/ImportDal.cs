@@ -164,17 +164,14 @@ where fiyatlar.aktif", conn))
                 try
                 {
                     conn.Open();
-                    foreach (var tip in tipler.Values)
+                    foreach (var tip in tipler)
                     {
                         using (var cmd = new SQLiteCommand(@"INSERT INTO barkodtipleri 
                     (Id, Tip) VALUES
                     (@id, @tip)", conn))
                         {
-                            // The id is found by searching for the first key whose value equals
-                            // this type name. Each name therefore has to be unique in the
-                            // dictionary.
-                            cmd.AddParameter("id", tipler.FirstOrDefault(x=> x.Value == tip).Key);
-                            cmd.AddParameter("tip", tip);
+                            cmd.AddParameter("id", tip.Key);
+                            cmd.AddParameter("tip", tip.Value);
                             cmd.ExecuteNonQuery();
                         }
                     }
@@ -422,8 +419,7 @@ where fiyatlar.aktif", conn))
         /// <summary>
         /// Reads one page of active customers. "LIMIT offset,maxRow" skips offset rows and returns
         /// at most maxRow rows. For example, offset 2000 with maxRow 1000 returns rows 2001 to
-        /// 3000. There is no ORDER BY, so the page boundaries rely on MySQL returning the same
-        /// order on each call.
+        /// 3000. Rows are ordered by id, so the pages follow one another.
         /// </summary>
         public static List<Cari> CarileriAl(int offset, int maxRow, bool overrideFilter)
         {
@@ -439,7 +435,7 @@ where fiyatlar.aktif", conn))
                 {
                     conn.Open();
                     using (var cmd = new MySqlCommand(@"SELECT 
-                Id, HesapKodu, Unvan, Muhafiyet, IskontoOrani, StokFiyatKodu, efaturakullanicisi, vergidairesi, vergihesapno,sehir,ilce,adres1 from cari WHERE aktif " + filter + " LIMIT " + offset + "," + maxRow, conn))
+                Id, HesapKodu, Unvan, Muhafiyet, IskontoOrani, StokFiyatKodu, efaturakullanicisi, vergidairesi, vergihesapno,sehir,ilce,adres1 from cari WHERE aktif " + filter + " ORDER BY Id LIMIT " + offset + "," + maxRow, conn))
                     {
                         var dr = cmd.ExecuteReader();
                         var i = 1;
@@ -774,7 +770,7 @@ FROM fiyatlar
        LEFT JOIN stokbirimtablosu ON
   (if(ifnull(fiyatlar.birim, '') = '', 0, ifnull(stokbirimtablosu.birim, '') = ifnull(fiyatlar.birim, ''))
     AND stokbirimtablosu.stokid = fiyatlar.stokID)
-where fiyatlar.aktif " +" LIMIT "+ offset + ","+ maxRow, conn))
+where fiyatlar.aktif " +" ORDER BY fiyatlar.id, stokbarkodlari.BarkodKodu LIMIT "+ offset + ","+ maxRow, conn))
                     {
                         cmd.CommandTimeout = 14400;
                         var dr = cmd.ExecuteReader();
@@ -1201,7 +1197,7 @@ where fiyatlar.aktif " +" LIMIT "+ offset + ","+ maxRow, conn))
                     LEFT JOIN stokbirimtablosu ON 
                         (if(ifnull(stokbarkodlari.birim, '') = '', 0 , ifnull(stokbirimtablosu.birim, '') = ifnull(stokbarkodlari.birim, '')) 
                         AND stokbirimtablosu.stokid = stokbarkodlari.stokID)
-                    WHERE stok.aktif AND ( stok.stoktipi<>2 OR stok.stoktipi IS NULL) " + filter + " ORDER BY stok.id LIMIT " + offset + "," + maxRow, conn))
+                    WHERE stok.aktif AND ( stok.stoktipi<>2 OR stok.stoktipi IS NULL) " + filter + " ORDER BY stok.id, stokbarkodlari.BarkodKodu LIMIT " + offset + "," + maxRow, conn))
                     {
                         System.Diagnostics.Debug.WriteLine(cmd.CommandText);
                         cmd.CommandTimeout = 14400;

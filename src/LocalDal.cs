@@ -33,21 +33,23 @@ namespace TerminalRenkBeden
                         , conn))
                     {
                         cnn.AddParameter("barkod", barkod);
-                        var reader = cnn.ExecuteReader();
-                        if (reader.Read())
+                        using (var reader = cnn.ExecuteReader())
                         {
-                            return new Stok()
+                            if (reader.Read())
                             {
-                                Barkodu = barkod,
-                                Kodu = reader.ReadString("kodu"),
-                                Cinsi = reader.ReadString("cinsi"),
-                                Birim = reader.ReadString("birim"),
-                                Carpan = reader.ReadDouble("carpan", true, 0d),
-                                SeriNoTakibi = reader.ReadBoolean("serinotakibi")
-                            };
+                                return new Stok()
+                                {
+                                    Barkodu = barkod,
+                                    Kodu = reader.ReadString("kodu"),
+                                    Cinsi = reader.ReadString("cinsi"),
+                                    Birim = reader.ReadString("birim"),
+                                    Carpan = reader.ReadDouble("carpan", true, 0d),
+                                    SeriNoTakibi = reader.ReadBoolean("serinotakibi")
+                                };
+                            }
+                            reader.Close();
+                            return null;
                         }
-                        reader.Close();
-                        return null;
                     }
                 }
                 finally
@@ -76,6 +78,7 @@ namespace TerminalRenkBeden
                         {
                             liste.Add(reader.ReadString("tip"));
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -105,6 +108,7 @@ namespace TerminalRenkBeden
                         {
                             liste.Add(reader.ReadString("miktar"));
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -147,6 +151,7 @@ namespace TerminalRenkBeden
                             ctm.EfaturaKullanicisi = reader.ReadBoolean("efaturakullanicisi");
                             sourceList.Add(ctm);
                         }
+                        reader.Close();
                     }
                     return sourceList;
                 }
@@ -179,6 +184,7 @@ namespace TerminalRenkBeden
                             var depo = reader.ReadString("depokodu");
                             liste.Add(depo);
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -219,6 +225,7 @@ namespace TerminalRenkBeden
                         {
                             liste.Add(reader.ReadString("depokodu"));
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -252,6 +259,7 @@ namespace TerminalRenkBeden
                                 Kur = reader.ReadDecimal("kur", true, 0m)
                             });
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -433,6 +441,7 @@ namespace TerminalRenkBeden
                             kullanici.SayimdaElleAdet = reader.ReadBoolean("SayimdaElleAdet");
                             kullanici.DefaultCariId = reader.ReadInt("BosCariId", true);
                         }
+                        reader.Close();
                     }
                     return kullanici;
                 }
@@ -463,6 +472,7 @@ namespace TerminalRenkBeden
                         {
                             liste.Add(reader.ReadString("userid"));
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -493,6 +503,7 @@ namespace TerminalRenkBeden
                         {
                             liste.Add(reader.ReadString("rumuzkodu"));
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -528,6 +539,7 @@ namespace TerminalRenkBeden
                                 Id = reader.ReadInt("id", true)
                             });
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -627,6 +639,7 @@ namespace TerminalRenkBeden
                             stk.Cinsi = reader.ReadString("cinsi");
                             sourceList.Add(stk);
                         }
+                        reader.Close();
                     }
                     return sourceList;
                 }
@@ -661,6 +674,7 @@ namespace TerminalRenkBeden
                         {
                             liste.Add(reader.ReadString("kodu"));
                         }
+                        reader.Close();
                     }
                     return liste;
                 }
@@ -700,6 +714,7 @@ namespace TerminalRenkBeden
                             dct.Add("UrunBazliVade", reader.ReadBoolean("UrunBazliVade").ToString());
                             dct.Add("YuvarlamaSayisi", reader.ReadInt("YuvarlamaSayisi", false, 2).ToString());
                         }
+                        reader.Close();
                     }
                     return dct;
                 }

@@ -135,7 +135,8 @@ namespace TerminalRenkBeden
                 }
                 catch
                 {
-                    transaction.Rollback();
+                    if (transaction != null)
+                        transaction.Rollback();
                     throw;
                 }
                 finally
@@ -244,7 +245,8 @@ namespace TerminalRenkBeden
                 }
                 catch
                 {
-                    transaction.Rollback();
+                    if (transaction != null)
+                        transaction.Rollback();
                     throw;
                 }
                 finally

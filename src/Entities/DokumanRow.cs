@@ -113,8 +113,8 @@ namespace TerminalRenkBeden.Entities
             Vade = row.Vade;
             RenkId = row.RenkId;
             SeriNoTakibi = row.SeriNoTakibi;
-            // This assigns the same list instance, so serials added to either row appear on both.
-            SeriNoListe = row.SeriNoListe;
+            // A list of its own, so serials added to either row stay on that row.
+            SeriNoListe = new List<string>(row.SeriNoListe);
             SiparisKalemId = row.SiparisKalemId;
             TaksitSayisi = row.TaksitSayisi;
         }

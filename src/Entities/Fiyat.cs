@@ -19,6 +19,6 @@ namespace TerminalRenkBeden.Entities
         public string KdvDahil { get; set; }
         public decimal Carpan { get; set; }
 
-        public decimal AdetFiyati { get { return Math.Round(Convert.ToDecimal(Tutar) / Carpan, int.Parse(Program.Tanimlar["YuvarlamaSayisi"])); } }
+        public decimal AdetFiyati { get { return Math.Round(Convert.ToDecimal(Tutar) / (Carpan == 0 ? 1 : Carpan), int.Parse(Program.Tanimlar["YuvarlamaSayisi"])); } }
     }
 }

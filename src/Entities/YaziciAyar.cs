@@ -219,11 +219,13 @@ namespace TerminalRenkBeden.Entities
             {
                 YaziciAyar ayar = null;
                 XmlSerializer serializer = new XmlSerializer(typeof(YaziciAyar));
-                StreamReader sr = new StreamReader(path);
-                // The root element must match the one SaveYaziciAyar writes for YaziciAyar,
-                // otherwise deserialization fails.
-                ayar = (YaziciAyar)(serializer.Deserialize(sr));
-                sr.Close();
+                using (StreamReader sr = new StreamReader(path))
+                {
+                    // The root element must match the one SaveYaziciAyar writes for YaziciAyar,
+                    // otherwise deserialization fails.
+                    ayar = (YaziciAyar)(serializer.Deserialize(sr));
+                    sr.Close();
+                }
                 return ayar;
             }
         }

@@ -295,7 +295,7 @@ namespace TerminalRenkBeden.Forms
         }
 
         /// <summary>
-        /// A shipment line comes once per barcode and colour of its stock, so it is kept once.
+        /// A shipment line comes once per barcode of its colour, so it is kept once.
         /// </summary>
         public static List<UrunTeslim> SevkiyatListesi(DateTime baslangic, DateTime bitis)
         {

@@ -24,10 +24,12 @@ namespace TerminalRenkBeden.Helpers
         public static T ReadFromFile<T>(T value, string path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(T));
-            TextReader reader = new StreamReader(path);
-            T associations = (T)serializer.Deserialize(reader);
-            reader.Close();
-            return associations;
+            using (TextReader reader = new StreamReader(path))
+            {
+                T associations = (T)serializer.Deserialize(reader);
+                reader.Close();
+                return associations;
+            }
         }
     }
 }

@@ -90,8 +90,18 @@ namespace TerminalRenkBeden.Tests
         {
             VeriAlinmis();
             string barkod = "869" + (DateTime.Now.Ticks % 10000000000).ToString("D10");
+            // The first has no accounting group; the second's code is too long for the ERP.
             using (var stokAc = new FrmStokAc())
-                Assert.NotNull(stokAc.YeniStokAc(new Stok { Kodu = "Y" + barkod, Cinsi = "Cihazda Açılan", Barkodu = barkod, BarkodTipi = "EAN13", Birim = "ADET", Carpan = 1, MuhGrupId = 1 }));
+            {
+                Assert.NotNull(stokAc.YeniStokAc(new Stok { Kodu = "Y" + barkod, Cinsi = "Cihazda Açılan", Barkodu = barkod, BarkodTipi = "EAN13", Birim = "ADET", Carpan = 1 }));
+                Assert.NotNull(stokAc.YeniStokAc(new Stok { Kodu = new string('U', 31), Cinsi = "Uzun Kodlu", Barkodu = "9" + barkod, BarkodTipi = "EAN13", Birim = "ADET", Carpan = 1, MuhGrupId = 1 }));
+            }
+            // Veri Gönder fails on the second and leaves both new on the device; without it the
+            // first goes.
+            using (var gonder = new FrmVeriGonder())
+                TestDb.Diyalogla(() => TestDb.Tikla(gonder, "btnVeriGonder_Click"));
+            Assert.Equal(2L, TestDb.Scalar("SELECT COUNT(*) FROM stoklar WHERE YeniMi = 1"));
+            TestDb.Scalar("DELETE FROM stoklar WHERE BarkodKodu = @p0", "9" + barkod);
 
             // The supplier is an e-invoice user, the customer is not.
             Cari tedarikci = DrarizaDal.CariAra("320.01.001", true).Single();
@@ -116,6 +126,7 @@ namespace TerminalRenkBeden.Tests
             // The stock now has its ERP id locally, and the invoice line carries that id. The
             // stock is taken off the ERP again so the sample stock list stays as it was.
             int erpStokId = Convert.ToInt32(TestDb.Erp("SELECT StokId FROM stokbarkodlari WHERE BarkodKodu = @p0", barkod));
+            Assert.Equal(0L, TestDb.Erp("SELECT COUNT(*) FROM stokmuhgrup WHERE StokId = @p0", erpStokId));
             TestDb.Erp("DELETE FROM stokbarkodlari WHERE StokId = @p0; DELETE FROM stokmuhgrup WHERE StokId = @p0; DELETE FROM stokbirimtablosu WHERE StokId = @p0; DELETE FROM stok WHERE Id = @p0", erpStokId);
             Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT YeniMi FROM stoklar WHERE BarkodKodu = @p0", barkod)));
             int faturaId = Convert.ToInt32(TestDb.Erp("SELECT MAX(Id) FROM fatura WHERE FaturaNo = '' AND Tip = 'A' AND CariId = @p0", tedarikci.Id));
@@ -263,6 +274,7 @@ namespace TerminalRenkBeden.Tests
                 d.Kalemler = DokumanDal.KalemleriGetir(d.Id).ToList();
                 Assert.Null(ExportDal.FaturaGonder(d, kullaniciBazinda));
                 Assert.Equal((kullaniciBazinda ? "T1F" : "MF") + "/" + (once + 1), sonFatura());
+                Assert.Equal((kullaniciBazinda ? "T1F" : "MF") + (once + 1), TestDb.Erp("SELECT EvrakNo FROM stokhareket ORDER BY Id DESC LIMIT 1"));
                 Assert.Equal(once + 1, sayac(kullaniciBazinda));
                 Assert.Equal(digerOnce, sayac(!kullaniciBazinda));
             }

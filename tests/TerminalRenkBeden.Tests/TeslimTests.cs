@@ -137,16 +137,17 @@ namespace TerminalRenkBeden.Tests
         public void UrunTeslimati_SevkiyatSatiriBirKezRenksizStokDaListelenir()
         {
             TestDb.GirisYapilmis();
-            // Stock 1 has two barcodes and two colours, stock 6 none.
+            // Stock 1 has two barcodes and two colours, its movement 2 is of the second; stock 6 none.
             TestDb.Erp(@"INSERT INTO sevkiyatfisi (id, tarih, sevktarihi, subekodu, durum, olusturan) VALUES (901, '2001-01-01', '2001-01-02', 'MERKEZ', 1, 'T1@127.0.0.1');
                   INSERT INTO sevkiyatfiskalemleri (id, fisid, stokid, musteriid, stokhareketid, miktar, durum) VALUES
-                  (901, 901, 1, 1, 15, 1, 0), (902, 901, 6, 1, 15, 1, 0)");
+                  (901, 901, 1, 1, 2, 1, 0), (902, 901, 6, 1, 15, 1, 0)");
 
             using (var frm = SevkiyatFormu(new DateTime(2001, 1, 1), new DateTime(2001, 1, 1)))
             {
                 List<UrunTeslim> liste = Liste(frm);
                 Assert.Equal(new[] { 901, 902 }, liste.Select(m => m.SevkKalemId).OrderBy(m => m));
                 Assert.Null(liste.Single(m => m.StokId == 6).RenkId);
+                Assert.Equal("2 8690000000028", liste.Where(m => m.StokId == 1).Select(m => m.RenkId + " " + m.Barkod).Single());
             }
         }
 
