@@ -77,9 +77,8 @@ namespace TerminalRenkBeden.Forms
 
         /// <summary>
         /// Converts every row to the base currency by multiplying by its Kur and sums, so a 10 USD
-        /// row at Kur 30 adds 300 to each header total. The per-rate KDV buckets need each row's
-        /// KdvOrani to equal one of the five configured rates Kdv1..Kdv5 exactly, as the same
-        /// double.
+        /// row at Kur 30 adds 300 to each header total. A row's KDV goes into the bucket of the
+        /// configured rate Kdv1..Kdv5 its KdvOrani equals exactly, as the same double.
         /// </summary>
         public void DokumanTutarHesapla(Dokuman dokuman)
         {
@@ -96,8 +95,10 @@ namespace TerminalRenkBeden.Forms
                 // anything.
                 if (kalem.KdvOrani == 0) continue;
                 // Matching is exact double equality, so a row rate of 18.0 finds a configured "18"
-                // but never 17.99. The bucket index follows the Kdv1..Kdv5 order.
+                // but never 17.99. The bucket index follows the Kdv1..Kdv5 order; a rate that is
+                // none of them goes into no bucket either.
                 int kdvIndex = Array.IndexOf(kdvOranlari, kalem.KdvOrani);
+                if (kdvIndex < 0) continue;
                 kdvToplamlari[kdvIndex] += (kalem.KdvTutar * kalem.Kur);
             }
             dokuman.Kdv1Toplam = kdvToplamlari[0];
@@ -461,7 +462,13 @@ namespace TerminalRenkBeden.Forms
                 else
                 {
                     // The row stays in bsDokumanRow the whole time. Only its fields change, and
-                    // StandardMode resets the bindings so the grid redraws it.
+                    // StandardMode resets the bindings so the grid redraws it. A row moved to
+                    // another currency takes that currency's rate, as a new row does.
+                    if (_currentRow.DovizKodu != (string)cmb_Doviz.SelectedItem)
+                    {
+                        var doviz = DokumanDovizListesi().FirstOrDefault(m => m.DovizKodu == (string)cmb_Doviz.SelectedItem);
+                        _currentRow.Kur = (doviz == null) ? 1 : Convert.ToDouble(doviz.Kur);
+                    }
                     _currentRow.DovizKodu = (string)cmb_Doviz.SelectedItem;
                     SelectedKalemHesapla();
                     _currentRow.DepoKodu = (cmbKalemDepo.SelectedItem == null) ? "" : cmbKalemDepo.SelectedItem.ToString();
@@ -637,9 +644,12 @@ namespace TerminalRenkBeden.Forms
                 var ci = new NumberFormatInfo { NumberDecimalSeparator = "." };
 
                 var request = WebRequest.Create("http://www.tcmb.gov.tr/kurlar/today.xml");
-                var response = request.GetResponse();
-                var reader = new StreamReader(response.GetResponseStream());
-                string xmlStr = reader.ReadToEnd();
+                string xmlStr;
+                using (var response = request.GetResponse())
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                {
+                    xmlStr = reader.ReadToEnd();
+                }
 
                 var xdoc = XDocument.Parse(xmlStr);
                 foreach (var doviz in _dovizler)

@@ -106,9 +106,19 @@ namespace TerminalRenkBeden.Tests
             // The supplier is an e-invoice user, the customer is not.
             Cari tedarikci = DrarizaDal.CariAra("320.01.001", true).Single();
             Cari musteri = DrarizaDal.CariAra("120.01.002", true).Single();
-            Kaydet(new FrmFlexi("AF"), tedarikci, barkod, 2);
+            // The invoice also takes a TV with its serial number.
+            using (var form = Ac(new FrmFlexi("AF"), tedarikci))
+            {
+                Okut(form, barkod, 2);
+                TestDb.Bul<TextBox>(form, "txtBarkod").Text = Barkod(6);
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "txtBarkod_KeyPress", new KeyPressEventArgs('\r')), DialogResult.Yes,
+                    seri => { ((FrmSeriNo)seri).SeriNoEkle("TV1"); TestDb.Tikla(seri, "menuTamam_Click"); });
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "BtnEkle_Click"));
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "menuKaydet_Click"));
+            }
             Kaydet(new FrmFlexi("SI"), musteri, Barkod(3), 4);
-            // Düzenle ▸ Düzenle ▸ Kaydet with no change keeps the invoice's e-invoice flag.
+            // Düzenle ▸ Düzenle ▸ Kaydet with no change keeps the invoice's e-invoice flag and
+            // the TV's one serial number.
             using (var duzenle = new FrmDuzenle("Dokuman"))
             {
                 duzenle.Show();
@@ -116,6 +126,7 @@ namespace TerminalRenkBeden.Tests
                 liste.Position = liste.Cast<Dokuman>().ToList().FindIndex(m => m.Cari.Id == tedarikci.Id);
                 TestDb.Diyalogla(() => TestDb.Tikla(duzenle, "menuDuzenle_Click"), DialogResult.Yes, form => TestDb.Tikla(form, "menuKaydet_Click"));
             }
+            Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM dokumankalemserino"));
             int irsaliyeNo = Convert.ToInt32(TestDb.Erp("SELECT GETRUMUZVARFUNC('IRSALIYE','SonIrsaliyeNo',@p0)", Program.Kullanici.Kodu));
 
             // Veri Gönder as the user runs it.
@@ -172,6 +183,27 @@ namespace TerminalRenkBeden.Tests
             Assert.Equal(Program.Kullanici.DefaultCariId, Convert.ToInt32(TestDb.Erp("SELECT cariid FROM terminal_satisfisi WHERE id = @p0", id)));
             Assert.Equal(300m, Convert.ToDecimal(TestDb.Erp("SELECT geneltoplam FROM terminal_satisfisi WHERE id = @p0", id)));
             Assert.Equal(3m, Convert.ToDecimal(TestDb.Erp("SELECT SUM(CikanMiktar) FROM terminal_satisfiskalem WHERE satisfisid = @p0", id)));
+
+            // A line moved to a USD price with Güncelle takes the USD rate, and a stock at 5% KDV
+            // (none of the five rates) is saved.
+            TestDb.Scalar("UPDATE stoklar SET SatisKdv = 5 WHERE Id = 4");
+            TestDb.Scalar("INSERT INTO fiyatlar (Id, StokId, FiyatCinsi, DovizKodu, AlisSatis, Tarih, Fiyat, KdvDahil) VALUES (99, 3, 'USD', 'USD', 'S', date('now'), 5, 'H')");
+            using (var form = Ac(new FrmSatisFisi(), null))
+            {
+                Okut(form, Barkod(3), 2);
+                TestDb.Tikla(form, "BtnGuncelle_Click");
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "btnFiyatSec_Click"), DialogResult.Yes, f =>
+                {
+                    var fiyatlar = TestDb.Liste(f, "bsFiyat");
+                    fiyatlar.Position = fiyatlar.Cast<Fiyat>().ToList().FindIndex(m => m.DovizKodu == "USD");
+                    TestDb.Tikla(f, "menuSec_Click");
+                });
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "BtnGuncelle_Click"));
+                Okut(form, Barkod(4), 1);
+                TestDb.Diyalogla(() => TestDb.Tikla(form, "menuKaydet_Click"), DialogResult.No);
+            }
+            double usd = Convert.ToDouble(LocalDal.DovizListesi().Single(m => m.DovizKodu == "USD").Kur);
+            Assert.Equal(new[] { "USD:" + usd, "TL:1" }, DokumanDal.KalemleriGetir(Gonderilmemis().Last().Id).Select(m => m.DovizKodu + ":" + m.Kur));
         }
 
         [Fact]
