@@ -174,8 +174,8 @@ namespace TerminalRenkBeden.Forms
 		{
 			ThreadStart myThreadDelegate = new ThreadStart(target);
 			WorkerThread = new Thread(myThreadDelegate);
-			WorkerThread.Start();
 			WorkerThread.IsBackground = true;
+			WorkerThread.Start();
 		}
 		
 		public void UpdateControlText(Control c, string text)

@@ -20,7 +20,7 @@ namespace TerminalRenkBeden.Forms
         /// </summary>
         private string AramaTipi = "Local";
 
-        private bool _capsOn = false;
+        private bool _capsOn = true;
 
         private Cari _secilenCari;
 

@@ -469,8 +469,8 @@ namespace TerminalRenkBeden.Forms
             try
             {
                 _toUpdate = fis;
-                bsKalemler.DataSource = DepoFisiDal.KalemleriGetir(fis.Id);
                 this.IsUpdate = true;
+                bsKalemler.DataSource = DepoFisiDal.KalemleriGetir(fis.Id);
             }
             catch (Exception ex)
             {
@@ -589,7 +589,7 @@ namespace TerminalRenkBeden.Forms
             {
                 if (this.btnEkle.Visible)
                 {
-                    if (gridKalemler.CurrentRowIndex < 0) return;
+                    if (gridKalemler.CurrentRowIndex < 0 || gridKalemler.CurrentRowIndex >= bsKalemler.Count) return;
                     _selectedKalem = (Kalem)bsKalemler[gridKalemler.CurrentRowIndex];
                     txtMiktar.Text = _selectedKalem.Miktar.ToString();
                     UpdateMode(true);
@@ -618,7 +618,7 @@ namespace TerminalRenkBeden.Forms
             }
 
             int i = gridKalemler.CurrentRowIndex;
-            if (i < 0) return;
+            if (i < 0 || i >= bsKalemler.Count) return;
             Kalem kalem = (Kalem)bsKalemler[i];
             if (AskQuestion("Seçili kalem Sıra : " + (i + 1) + " ( " + kalem.StokCinsi + " ) silinecektir. Devam etmek istiyor musunuz?", "Dikkat!", MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 YenidenBagla(gridKalemler, () => bsKalemler.RemoveAt(i));

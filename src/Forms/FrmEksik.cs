@@ -492,10 +492,10 @@ namespace TerminalRenkBeden.Forms
             try
             {
                 _toUpdate = d;
-                // Loads the existing lines of the report being edited. If this throws, the form
-                // still opens, but IsUpdate stays false and it behaves as a new report.
-                bsKalemler.DataSource = EksikDal.KalemleriGetir(_toUpdate.Id);
                 this.IsUpdate = true;
+                // Loads the existing lines of the report being edited. If this throws, the form
+                // still opens as an edit of the same report, with no lines; a save updates it.
+                bsKalemler.DataSource = EksikDal.KalemleriGetir(_toUpdate.Id);
             }
             catch (Exception ex)
             {
@@ -744,15 +744,10 @@ namespace TerminalRenkBeden.Forms
                                           MessageBoxDefaultButton.Button2);
                 }
 
-                if (cevap == DialogResult.Yes)
+                if (cevap != DialogResult.Yes)
                 {
-                    // Calling Close while Closing is already in progress re-enters this handler
-                    // with the flags unchanged, so the prompt can appear a second time.
-                    this.Close();
-                }
-                else
-                {
-                    // Cancelling keeps the form open with its lines intact.
+                    // Cancelling keeps the form open with its lines intact; Yes lets the closing
+                    // already in progress go on.
                     e.Cancel = true;
                 }
             }
@@ -839,6 +834,8 @@ namespace TerminalRenkBeden.Forms
             // UpdateMode or StandardMode breaks this check.
             if (this.btnGuncelle.Text != "Kaydet")
             {
+                // Nothing to edit on an empty list (under Mono its grid's row is 0, not -1).
+                if (bsKalemler.Count == 0) return;
                 if (this.gridEksik.CurrentRowIndex > -1)
                 {
                     // Loads the highlighted grid row into the edit fields; if no row is current,
@@ -853,10 +850,16 @@ namespace TerminalRenkBeden.Forms
             else
             {
                 // Second click of the same button, which UpdateMode relabelled "Kaydet". A
-                // quantity that double.Parse cannot read throws here and is not caught, and if no
-                // line was ever selected or added, _selectedKalem is null.
-                _selectedKalem.Miktar = double.Parse(txtMiktar.Text);
-                StandardMode();
+                // quantity that double.Parse cannot read is reported and the edit stays open.
+                try
+                {
+                    _selectedKalem.Miktar = double.Parse(txtMiktar.Text);
+                    StandardMode();
+                }
+                catch (Exception ex)
+                {
+                    this.HandleException(ex);
+                }
             }
         }
 
@@ -872,7 +875,7 @@ namespace TerminalRenkBeden.Forms
             // quantity.
             if (this.btnSil.Text != "Vazgeç")
             {
-                if (gridEksik.CurrentRowIndex < 0) return;
+                if (gridEksik.CurrentRowIndex < 0 || gridEksik.CurrentRowIndex >= bsKalemler.Count) return;
                 Kalem kalem = (Kalem)bsKalemler[gridEksik.CurrentRowIndex];
                 DialogResult cevap = MessageBox.Show("Seçili kalem Sıra : " + (gridEksik.CurrentRowIndex + 1) + " ( " + kalem.StokCinsi + " ) silinecektir. Devam etmek istiyor musunuz?",
                                                    "Dikkat!",

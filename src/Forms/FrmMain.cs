@@ -326,12 +326,14 @@ namespace TerminalRenkBeden.Forms
             openFileDialog.InitialDirectory = Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
             openFileDialog.FilterIndex = 1;
             DialogResult result = openFileDialog.ShowDialog();
+            string dosya = openFileDialog.FileName;
+            openFileDialog.Dispose();
 
             // Cancel or close returns without opening the check form.
             if (result != DialogResult.OK)
                 return;
 
-            using (var f = new FrmFaturaKontrol(openFileDialog.FileName))
+            using (var f = new FrmFaturaKontrol(dosya))
                 f.ShowDialog();
         }
 

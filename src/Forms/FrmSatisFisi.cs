@@ -772,11 +772,8 @@ namespace TerminalRenkBeden.Forms
             if (!Kaydedildi && !CloseOverride)
             {
                 var q = MessageBox.Show(BelgeAdi + " kaydedilmedi. Çıkmak istediğinize emin misiniz?", "Kaydedilmedi?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
-                if (q == DialogResult.Yes)
-                {
-                    this.Close();
-                }
-                else
+                // Yes lets the closing already in progress go on.
+                if (q != DialogResult.Yes)
                 {
                     e.Cancel = true;
                 }

@@ -60,7 +60,7 @@ namespace TerminalRenkBeden.Forms
         {
             txtBarkod.Text = barkod;
             txtStokKodu.Text = barkod;
-            txtStokCinsi.Focus();
+            ActiveControl = txtStokCinsi;
         }
 
         #region métodos privados...
@@ -220,6 +220,7 @@ namespace TerminalRenkBeden.Forms
                         {
                             // A duplicate barcode leaves before anything is inserted or committed.
                             // The null return is the only duplicate signal the caller checks.
+                            dr.Close();
                             return null;
                         }
                         dr.Close();

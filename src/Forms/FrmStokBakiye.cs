@@ -159,6 +159,9 @@ namespace TerminalRenkBeden.Forms
             }
             catch (Exception ex)
             {
+                // The previous stock's prices go, so no per-unit price is worked out from them.
+                SecimiKaldir(this.gridFiyat);
+                this.gridFiyat.DataSource = new DataTable("Table");
                 HandleException(ex);
             }
             finally
@@ -222,9 +225,9 @@ where stokid = @stokid", Dal.GetMySqlConnStringFromXml()))
                     catch (Exception ex)
                     {
 
-                        // Rethrown with error code 007. When the call comes from
-                        // txtBarkod_KeyDown, that method's catch reports it.
-                        throw new Exception("Hata Kodu - 007 : Barkod Bilgisine Ait Stok Okunamadı! ", ex);
+                        // Reported here with error code 007: as the grid's own event this handler
+                        // has no caller to catch it.
+                        HandleException(new Exception("Hata Kodu - 007 : Barkod Bilgisine Ait Stok Okunamadı! ", ex));
                     }
                     finally
                     {

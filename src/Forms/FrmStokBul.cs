@@ -27,7 +27,7 @@ namespace TerminalRenkBeden.Forms {
         /// lower-case forms. Dictionary order is the on-screen key order.
         /// </summary>
         private readonly Dictionary<string, string> _dictAlfabe = new Dictionary<string, string>();
-        private bool _capsOn = false;
+        private bool _capsOn = true;
         private System.ComponentModel.IContainer components = null;
 
         public FrmStokBul() {

@@ -61,6 +61,9 @@ namespace TerminalRenkBeden.Tests
             using (var form = new FrmDepoTransferi())
             {
                 form.Show();
+                // On the empty list Sil and Güncelle do nothing.
+                foreach (var buton in new[] { "btnSil_Click", "btnGuncelle_Click" })
+                    Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(form, buton)));
                 TestDb.Bul<TextBox>(form, "txtFisNo").Text = fisNo;
                 Ekle(form, Barkod(), "1");
                 Ekle(form, Barkod(), "2");
@@ -139,7 +142,17 @@ namespace TerminalRenkBeden.Tests
             using (var form = new FrmEksik())
             {
                 form.Show();
-                Ekle(form, Barkod(), "3", buton: "BtnEkle_Click");
+                // On the empty list Sil and Güncelle do nothing.
+                foreach (var buton in new[] { "BtnSil_Click", "BtnGuncelle_Click" })
+                    Assert.Empty(TestDb.Diyalogla(() => TestDb.Tikla(form, buton)));
+                Ekle(form, Barkod(), "2", buton: "BtnEkle_Click");
+
+                // An edited quantity that is no number is reported; the edit stays open.
+                TestDb.Tikla(form, "BtnGuncelle_Click");
+                TestDb.Bul<TextBox>(form, "txtMiktar").Text = "üç";
+                Assert.Equal(new[] { "FrmError" }, TestDb.Diyalogla(() => TestDb.Tikla(form, "BtnGuncelle_Click")));
+                TestDb.Bul<TextBox>(form, "txtMiktar").Text = "3";
+                TestDb.Tikla(form, "BtnGuncelle_Click");
                 TestDb.Tikla(form, "menuKaydet_Click");
             }
             VeriGonder();

@@ -161,6 +161,11 @@ INSERT INTO stokbarkodlari (StokID, BarkodKodu, BarkodTipi) SELECT 5986, CONCAT(
                 Assert.Equal(0, ((DataTable)fiyat.DataSource).DefaultView.Count);
                 Assert.Equal(0, ((DataTable)birim.DataSource).Rows.Count);
                 Assert.Equal(2, birim.TableStyles[0].GridColumnStyles.Count);
+
+                // With the ERP gone, moving through the prices by hand reports the error; the form stays up.
+                BarkodOkut(frm, "8690000000035");
+                frm.ConnString = new MySqlConnectionStringBuilder(frm.ConnString) { Port = 1, ConnectionTimeout = 2 }.ToString();
+                Assert.Equal(new[] { "FrmError" }, TestDb.Diyalogla(() => fiyat.CurrentCell = new DataGridCell(1, 0)));
             }
         }
 
