@@ -197,9 +197,7 @@ namespace TerminalRenkBeden
                         // The recording user is always the current logged-in user, not the value
                         // stored on the slip, so an edit overwrites who entered it.
                         cmd.AddParameter("GirenRumuzKodu", Program.Kullanici.Kodu);
-                        // Convert.ToDateTime on the slip date throws if the value cannot be
-                        // parsed, and that rolls back the whole update.
-                        cmd.AddParameter("Tarih", Convert.ToDateTime(item.Tarih));
+                        cmd.AddParameter("Tarih", item.Tarih);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -305,7 +303,7 @@ namespace TerminalRenkBeden
                         cmd.AddParameter("TeslimAlanRumuz", d.TeslimAlan);
                         cmd.AddParameter("AmbarCikisFisNo", d.AmbarCikisNo);
                         cmd.AddParameter("GirenRumuzKodu", Program.Kullanici.Kodu);
-                        cmd.AddParameter("Tarih", Convert.ToDateTime(d.Tarih));
+                        cmd.AddParameter("Tarih", d.Tarih);
 
                         cmd.ExecuteNonQuery();
                     }
@@ -344,11 +342,11 @@ namespace TerminalRenkBeden
                     }
                     transaction.Commit();
                 }
-                catch (Exception ove)
+                catch (Exception ex)
                 {
                     if (transaction != null)
                         transaction.Rollback();
-                    throw new Exception("Hata Kodu - 012 : Depo Transfer Fişi Kaydedilemedi!", ove);
+                    throw new Exception("Hata Kodu - 012 : Depo Transfer Fişi Kaydedilemedi!", ex);
                 }
                 finally
                 {

@@ -201,7 +201,7 @@ namespace TerminalRenkBeden
                         // uncommitted work.
                         cmd.Transaction = trans;
                         MySql.AddParameter(cmd, "id", d.Id);
-                        MySql.AddParameter(cmd, "Tarih", System.Convert.ToDateTime(d.Tarih));
+                        MySql.AddParameter(cmd, "Tarih", d.Tarih);
                         MySql.AddParameter(cmd, "EvrakNo", d.EvrakNo);
                         MySql.AddParameter(cmd, "DepoKodu", d.DepoKodu);
                         MySql.AddParameter(cmd, "SubeKodu", d.SubeKodu);
@@ -376,7 +376,7 @@ namespace TerminalRenkBeden
                     {
                         cmd.Transaction = trans;
                         MySql.AddParameter(cmd, "tip", d.Tip);
-                        MySql.AddParameter(cmd, "tarih", System.Convert.ToDateTime(d.Tarih));
+                        MySql.AddParameter(cmd, "tarih", d.Tarih);
                         MySql.AddParameter(cmd, "evrakno", d.EvrakNo);
                         MySql.AddParameter(cmd, "satisfisitip", d.SatisFisiTip);
                         if (d.Cari != null)

@@ -915,7 +915,7 @@ INSERT INTO terminaletiketyazdirma SET stokid = @stokid, barkod = @barkod, adet 
         {
             using (MySqlConnection conn = new MySqlConnection(Dal.DrarizaConnString))
             {
-                List<DokumanRow> dr = new List<DokumanRow>();
+                List<DokumanRow> kalemler = new List<DokumanRow>();
                 try
                 {
                     conn.Open();
@@ -997,12 +997,12 @@ from sipariskalemleri
                                     row.RenkId = null;
                                 }
 
-                                dr.Add(row);
+                                kalemler.Add(row);
                             }
 
                             // Kalemler is replaced, not appended to. An order with no open lines
                             // gets an empty list.
-                            siparis.Kalemler = dr;
+                            siparis.Kalemler = kalemler;
                             return siparis;
                         }
                         finally

@@ -97,7 +97,7 @@ namespace TerminalRenkBeden
                 VALUES(@depoKodu, @subeKodu, @tarih);", cnn))
                     {
                         cmd.Transaction = dbTran;
-                        MySql.AddParameter(cmd, "tarih", Convert.ToDateTime(e.Tarih));
+                        MySql.AddParameter(cmd, "tarih", e.Tarih);
                         MySql.AddParameter(cmd, "depoKodu", e.DepoKodu);
                         MySql.AddParameter(cmd, "subeKodu", e.SubeKodu);
 
@@ -178,7 +178,7 @@ namespace TerminalRenkBeden
                     {
                         cmd.Transaction = dbTran;
                         MySql.AddParameter(cmd, "id", item.Id);
-                        MySql.AddParameter(cmd, "Tarih", Convert.ToDateTime(item.Tarih));
+                        MySql.AddParameter(cmd, "Tarih", item.Tarih);
                         MySql.AddParameter(cmd, "DepoKodu", item.DepoKodu);
                         MySql.AddParameter(cmd, "SubeKodu", item.SubeKodu);
 

@@ -60,7 +60,7 @@ namespace TerminalRenkBeden
                     {
                         mc.Transaction = mt;
                         MySql.AddParameter(mc, "FisNo", fis.FisNo);
-                        MySql.AddParameter(mc, "Tarih", Convert.ToDateTime(fis.Tarih));
+                        MySql.AddParameter(mc, "Tarih", fis.Tarih);
                         MySql.AddParameter(mc, "DepoId", fis.GirenDepoId);
                         MySql.AddParameter(mc, "DepoKodu", fis.GirenDepoKodu);
                         MySql.AddParameter(mc, "KarsiDepoId", fis.CikanDepoId);
@@ -158,7 +158,7 @@ namespace TerminalRenkBeden
                         mc.Transaction = mt;
                         MySql.AddParameter(mc, "Sube", eksik.SubeKodu);
                         MySql.AddParameter(mc, "Depo", eksik.DepoKodu);
-                        MySql.AddParameter(mc, "Tarih", Convert.ToDateTime(eksik.Tarih));
+                        MySql.AddParameter(mc, "Tarih", eksik.Tarih);
                         // The user code comes from the logged-in user, not from the shortage
                         // record.
                         MySql.AddParameter(mc, "Rumuz", Program.Kullanici.Kodu);
@@ -328,8 +328,8 @@ namespace TerminalRenkBeden
             int di = 0;
             string evr = "";
             string serino = "";
-            string m = "";
-            string s = "";
+            string vergiDairesi = "";
+            string vergiHesapNo = "";
             bool no = false;
 
             // Drops the last character of the document type to get the movement type. For example,
@@ -389,8 +389,8 @@ namespace TerminalRenkBeden
                         MySqlDataReader mr1 = mc1.ExecuteReader();
                         while (mr1.Read())
                         {
-                            m = mr1[0].ToString();
-                            s = mr1[1].ToString();
+                            vergiDairesi = mr1[0].ToString();
+                            vergiHesapNo = mr1[1].ToString();
                         }
                         mr1.Close();
                     }
@@ -431,7 +431,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                         mc.Transaction = mt;
                         MySql.AddParameter(mc, "FaturaNo", evr);
                         MySql.AddParameter(mc, "serino", serino);
-                        MySql.AddParameter(mc, "FaturaTarihi", Convert.ToDateTime(dokuman.Tarih));
+                        MySql.AddParameter(mc, "FaturaTarihi", dokuman.Tarih);
                         MySql.AddParameter(mc, "CariId", dokuman.Cari.Id);
                         MySql.AddParameter(mc, "HesapKodu", dokuman.Cari.HesapKodu);
                         MySql.AddParameter(mc, "Unvan", dokuman.Cari.Unvan);
@@ -478,8 +478,8 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                         MySql.AddParameter(mc, "vadetarihi", dokuman.VadeTarihi);
                         MySql.AddParameter(mc, "vadegun", dokuman.VadeGun);
                         MySql.AddParameter(mc, "efatura", dokuman.EFatura);
-                        MySql.AddParameter(mc, "vergidairesi", m);
-                        MySql.AddParameter(mc, "vergihesapno", s);
+                        MySql.AddParameter(mc, "vergidairesi", vergiDairesi);
+                        MySql.AddParameter(mc, "vergihesapno", vergiHesapNo);
                         // The three integration flags are "E" only when the status is exactly
                         // "OK"; every other status, including empty, gives "H".
                         MySql.AddParameter(mc, "carientegreedildi", ds == "OK" ? "E" : "H");
@@ -594,7 +594,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                 MySql.AddParameter(mc, "StokId", kalem.StokId);
                 MySql.AddParameter(mc, "Kodu", kalem.StokKodu);
                 MySql.AddParameter(mc, "Cinsi", kalem.StokCinsi);
-                MySql.AddParameter(mc, "Tarih", Convert.ToDateTime(d.Tarih));
+                MySql.AddParameter(mc, "Tarih", d.Tarih);
                 MySql.AddParameter(mc, "IslemTipi", "FATURA");
                 // The document number is the series and number joined with no separator, as the
                 // header got them (the document's own, or the number assigned in FaturaGonder).
@@ -624,7 +624,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                 MySql.AddParameter(mc, "DovizKdvTutari", kalem.KdvTutar);
                 MySql.AddParameter(mc, "DovizBrutGenelToplam", kalem.GenelToplam);
                 MySql.AddParameter(mc, "DovizGenelToplam", kalem.GenelToplam);
-                MySql.AddParameter(mc, "TeslimTarihi", Convert.ToDateTime(d.Tarih));
+                MySql.AddParameter(mc, "TeslimTarihi", d.Tarih);
                 MySql.AddParameter(mc, "DepoKodu", d.DepoKodu);
                 MySql.AddParameter(mc, "FaturaID", faturaId);
                 MySql.AddParameter(mc, "KaynakModul", "FATURA");
@@ -755,12 +755,12 @@ adres1, adres2, ilce, sehir, postakodu, ulke, senaryo)
                 MySql.AddParameter(mc, "StokId", kalem.StokId);
                 MySql.AddParameter(mc, "Kodu", kalem.StokKodu);
                 MySql.AddParameter(mc, "Cinsi", kalem.StokCinsi);
-                MySql.AddParameter(mc, "Tarih", Convert.ToDateTime(fis.Tarih));
+                MySql.AddParameter(mc, "Tarih", fis.Tarih);
                 MySql.AddParameter(mc, "IslemTipi", "FIS");
                 MySql.AddParameter(mc, "EvrakNo", fis.FisNo);
                 MySql.AddParameter(mc, "Birim", kalem.Birim);
                 MySql.AddParameter(mc, "Carpan", kalem.Carpan);
-                MySql.AddParameter(mc, "TeslimTarihi", Convert.ToDateTime(fis.Tarih));
+                MySql.AddParameter(mc, "TeslimTarihi", fis.Tarih);
                 MySql.AddParameter(mc, "TeslimEdildi", "E");
                 MySql.AddParameter(mc, "DepoID", fis.GirenDepoId);
                 MySql.AddParameter(mc, "DepoKodu", fis.GirenDepoKodu);
@@ -865,7 +865,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 , conn))
                     {
                         mc.Transaction = mt;
-                        MySql.AddParameter(mc, "IrsaliyeTarihi", Convert.ToDateTime(dokuman.Tarih));
+                        MySql.AddParameter(mc, "IrsaliyeTarihi", dokuman.Tarih);
                         MySql.AddParameter(mc, "CariId", dokuman.Cari.Id);
                         MySql.AddParameter(mc, "HesapKodu", dokuman.Cari.HesapKodu);
                         MySql.AddParameter(mc, "Unvan", dokuman.Cari.Unvan);
@@ -903,7 +903,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                         MySql.AddParameter(mc, "DGenelToplam", dokuman.GenelToplam);
                         MySql.AddParameter(mc, "Tip", tip);
                         MySql.AddParameter(mc, "KaynakModul", "IRSALIYE");
-                        MySql.AddParameter(mc, "sevktarihi", Convert.ToDateTime(dokuman.Tarih));
+                        MySql.AddParameter(mc, "sevktarihi", dokuman.Tarih);
                         MySql.AddParameter(mc, "vadetarihi", dokuman.VadeTarihi);
                         MySql.AddParameter(mc, "vadegun", dokuman.VadeGun);
                         MySql.AddParameter(mc, "IrsaliyeNo", evr);
@@ -990,7 +990,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 MySql.AddParameter(mc, "StokId", kalem.StokId);
                 MySql.AddParameter(mc, "Kodu", kalem.StokKodu);
                 MySql.AddParameter(mc, "Cinsi", kalem.StokCinsi);
-                MySql.AddParameter(mc, "Tarih", Convert.ToDateTime(d.Tarih));
+                MySql.AddParameter(mc, "Tarih", d.Tarih);
                 MySql.AddParameter(mc, "IslemTipi", "IRSALIYE");
                 MySql.AddParameter(mc, "EvrakNo", evrakNo);
                 MySql.AddParameter(mc, "Birim", kalem.Birim);
@@ -1212,7 +1212,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 , conn))
                     {
                         mc.Transaction = mt;
-                        MySql.AddParameter(mc, "tarih", Convert.ToDateTime(dokuman.Tarih));
+                        MySql.AddParameter(mc, "tarih", dokuman.Tarih);
                         // A slip without a customer is booked to the user's default customer, with
                         // the account code and title left NULL.
                         if (dokuman.Cari != null)
@@ -1335,7 +1335,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 MySql.AddParameter(mc, "StokId", kalem.StokId);
                 MySql.AddParameter(mc, "Kodu", kalem.StokKodu);
                 MySql.AddParameter(mc, "Cinsi", kalem.StokCinsi);
-                MySql.AddParameter(mc, "Tarih", Convert.ToDateTime(d.Tarih));
+                MySql.AddParameter(mc, "Tarih", d.Tarih);
                 MySql.AddParameter(mc, "Birim", kalem.Birim);
                 MySql.AddParameter(mc, "Carpan", kalem.Carpan);
                 MySql.AddParameter(mc, "Fiyat", kalem.Fiyat);
@@ -1627,7 +1627,6 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
             int i = 0;
             string birim = "";
             string carpan = "";
-            Stok rs = null;
 
             #region default birim/çarpan okuma
             using (MySqlCommand mc = new MySqlCommand(@"
@@ -1908,7 +1907,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke, IF(IFNULL(GETMYSANTOSVARFUNC('E-FA
                         mc.Transaction = mt;
                         MySql.AddParameter(mc, "FaturaNo", evr);
                         MySql.AddParameter(mc, "serino", serino);
-                        MySql.AddParameter(mc, "FaturaTarihi", Convert.ToDateTime(dokuman.Tarih));
+                        MySql.AddParameter(mc, "FaturaTarihi", dokuman.Tarih);
                         MySql.AddParameter(mc, "CariId", dokuman.Cari.Id);
                         MySql.AddParameter(mc, "HesapKodu", dokuman.Cari.HesapKodu);
                         MySql.AddParameter(mc, "Unvan", dokuman.Cari.Unvan);
@@ -2101,7 +2100,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                 , conn))
                     {
                         mc.Transaction = mt;
-                        MySql.AddParameter(mc, "IrsaliyeTarihi", Convert.ToDateTime(dokuman.Tarih));
+                        MySql.AddParameter(mc, "IrsaliyeTarihi", dokuman.Tarih);
                         MySql.AddParameter(mc, "CariId", dokuman.Cari.Id);
                         MySql.AddParameter(mc, "HesapKodu", dokuman.Cari.HesapKodu);
                         MySql.AddParameter(mc, "vergidairesi", siparis.VergiDairesi);
@@ -2141,7 +2140,7 @@ adres1, adres2, ilce, sehir, postakodu, ulke)
                         MySql.AddParameter(mc, "DGenelToplam", dokuman.GenelToplam);
                         MySql.AddParameter(mc, "Tip", tip);
                         MySql.AddParameter(mc, "KaynakModul", "IRSALIYE");
-                        MySql.AddParameter(mc, "sevktarihi", Convert.ToDateTime(dokuman.Tarih));
+                        MySql.AddParameter(mc, "sevktarihi", dokuman.Tarih);
                         MySql.AddParameter(mc, "vadetarihi", dokuman.VadeTarihi);
                         MySql.AddParameter(mc, "vadegun", dokuman.VadeGun);
                         MySql.AddParameter(mc, "IrsaliyeNo", evr);

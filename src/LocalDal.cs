@@ -27,13 +27,13 @@ namespace TerminalRenkBeden
                 try
                 {
                     conn.Open();
-                    using (var cnn = new SQLiteCommand(
+                    using (var cmn = new SQLiteCommand(
                         "SELECT Kodu, Cinsi, birim, carpan, serinotakibi from stoklar\r\n                " +
                         "WHERE BarkodKodu = @barkod;"
                         , conn))
                     {
-                        cnn.AddParameter("barkod", barkod);
-                        using (var reader = cnn.ExecuteReader())
+                        cmn.AddParameter("barkod", barkod);
+                        using (var reader = cmn.ExecuteReader())
                         {
                             if (reader.Read())
                             {
@@ -181,8 +181,7 @@ namespace TerminalRenkBeden
                         var reader = cmn.ExecuteReader();
                         while (reader.Read())
                         {
-                            var depo = reader.ReadString("depokodu");
-                            liste.Add(depo);
+                            liste.Add(reader.ReadString("depokodu"));
                         }
                         reader.Close();
                     }
@@ -316,35 +315,35 @@ namespace TerminalRenkBeden
                     conn.Open();
                     if (obj is Eksik)
                     {
-                        using (var cnn = new SQLiteCommand("UPDATE eksikler " +
+                        using (var cmn = new SQLiteCommand("UPDATE eksikler " +
                                 "SET Gonderildi = @value " +
                              "WHERE Id = @id", conn))
                         {
-                            cnn.AddParameter("id", ((Eksik)obj).Id);
-                            cnn.AddParameter("value", value);
-                            cnn.ExecuteNonQuery();
+                            cmn.AddParameter("id", ((Eksik)obj).Id);
+                            cmn.AddParameter("value", value);
+                            cmn.ExecuteNonQuery();
                         }
                     }
                     else if (obj is Dokuman)
                     {
-                        using (var cnn = new SQLiteCommand("UPDATE dokumanlar " +
+                        using (var cmn = new SQLiteCommand("UPDATE dokumanlar " +
                                 "SET Gonderildi = @value " +
                              "WHERE Id = @id", conn))
                         {
-                            cnn.AddParameter("id", ((Dokuman)obj).Id);
-                            cnn.AddParameter("value", value);
-                            cnn.ExecuteNonQuery();
+                            cmn.AddParameter("id", ((Dokuman)obj).Id);
+                            cmn.AddParameter("value", value);
+                            cmn.ExecuteNonQuery();
                         }
                     }
                     else if (obj is DepoTransferFisi)
                     {
-                        using (var cnn = new SQLiteCommand("UPDATE depofisleri " +
+                        using (var cmn = new SQLiteCommand("UPDATE depofisleri " +
                                 "SET Gonderildi = @value " +
                              "WHERE Id = @id", conn))
                         {
-                            cnn.AddParameter("id", ((DepoTransferFisi)obj).Id);
-                            cnn.AddParameter("value", value);
-                            cnn.ExecuteNonQuery();
+                            cmn.AddParameter("id", ((DepoTransferFisi)obj).Id);
+                            cmn.AddParameter("value", value);
+                            cmn.ExecuteNonQuery();
                         }
                     }
                 }
@@ -373,7 +372,7 @@ namespace TerminalRenkBeden
                 try
                 {
                     conn.Open();
-                    using (var cnn = new SQLiteCommand("SELECT \r\n" +
+                    using (var cmn = new SQLiteCommand("SELECT \r\n" +
                         "                    RumuzKodu, DepoKodu, KasaKodu, SubeKodu, \r\n" +
                         "                    StokSatisFiyatKodu, TerminalKullanicisi,\r\n" +
                         "                    StokAramaFilter, CariAramaFilter,\r\n" +
@@ -389,9 +388,9 @@ namespace TerminalRenkBeden
                         "                    WHERE UserID = @id \r\n" +
                         "                    AND Sifre = @sifre", conn))
                     {
-                        cnn.AddParameter("id", userID);
-                        cnn.AddParameter("sifre", sifre);
-                        var reader = cnn.ExecuteReader();
+                        cmn.AddParameter("id", userID);
+                        cmn.AddParameter("sifre", sifre);
+                        var reader = cmn.ExecuteReader();
                         while (reader.Read())
                         {
                             reader.ReadString("rumuzkodu");
@@ -569,11 +568,11 @@ namespace TerminalRenkBeden
                         barkod.StartsWith("28", StringComparison.CurrentCulture)
                         || barkod.StartsWith("29", StringComparison.CurrentCulture))
                     {
-                        using (var cnn = new SQLiteCommand("\r\n                select Id, Cinsi,Kodu from stoklar" +
+                        using (var cmn = new SQLiteCommand("\r\n                select Id, Cinsi,Kodu from stoklar" +
                             "\r\n                WHERE BarkodKodu = @barkod", conn))
                         {
-                            cnn.AddParameter("barkod", barkod.Substring(2, 5));
-                            var reader = cnn.ExecuteReader();
+                            cmn.AddParameter("barkod", barkod.Substring(2, 5));
+                            var reader = cmn.ExecuteReader();
                             while (reader.Read())
                             {
                                 stokId = reader.ReadInt("id", true);
@@ -585,11 +584,11 @@ namespace TerminalRenkBeden
                     }
                     else
                     {
-                        using (var cnn = new SQLiteCommand("\r\n                select Id, Cinsi,kodu from stoklar" +
+                        using (var cmn = new SQLiteCommand("\r\n                select Id, Cinsi,kodu from stoklar" +
                             "\r\n                WHERE BarkodKodu = @barkod", conn))
                         {
-                            cnn.AddParameter("barkod", barkod);
-                            var reader = cnn.ExecuteReader();
+                            cmn.AddParameter("barkod", barkod);
+                            var reader = cmn.ExecuteReader();
                             while (reader.Read())
                             {
                                 stokId = reader.ReadInt("id", true);
