@@ -280,26 +280,26 @@ namespace TerminalRenkBeden.Forms
             // userpanel height
             panel1.Height = (count) * 17;
             gridArama.Location = new System.Drawing.Point(gridArama.Location.X, panel1.Location.Y + panel1.Height);
-            int count2 = 0;
-            int count3 = 0;
+            int left = 0;
+            int top = 0;
             foreach (string alph in alphabeticallyList)
             {
-                // Wraps after seven keys: count2 reaches 7 * 33 = 231, and 231 + 33 > 234 starts a
+                // Wraps after seven keys: left reaches 7 * 33 = 231, and 231 + 33 > 234 starts a
                 // new 17-pixel row. This matches the row count above only while the per-row limit
                 // and width agree.
-                if (count2 + lengthPerAlphabeticallyKey > lengthPixel)
+                if (left + lengthPerAlphabeticallyKey > lengthPixel)
                 {
-                    count2 = 0;
-                    count3 += 17;
+                    left = 0;
+                    top += 17;
                 }
                 var btn = new Button();
                 btn.Text = alph;
                 btn.Width = lengthPerAlphabeticallyKey;
                 btn.Height = 17;
-                btn.Location = new System.Drawing.Point(count2, count3);
+                btn.Location = new System.Drawing.Point(left, top);
                 btn.Click += new EventHandler(btnHarf_Click);
                 this.panel1.Controls.Add(btn);
-                count2 += lengthPerAlphabeticallyKey;
+                left += lengthPerAlphabeticallyKey;
             }
         }
 

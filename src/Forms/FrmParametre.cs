@@ -72,7 +72,7 @@ namespace TerminalRenkBeden.Forms
 
         private static void SaveParameters()
         {
-            SerializeConfig<List<Parameter>>.Serialize("params.config", Program.Parameters);
+            SerializeConfig<List<Parameter>>.Serialize(Program.ParametreDosyasi, Program.Parameters);
         }
     }
 }

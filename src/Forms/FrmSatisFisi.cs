@@ -130,9 +130,9 @@ namespace TerminalRenkBeden.Forms
                 // With VAT included, the net is taken out first. Tutar 120 at KDV 20 gives 100,
                 // then 10% discount gives AraTop 90 and KdvTutar 18. In this branch KdvTutar is
                 // not passed through Yuvarla.
-                double tutarKdvli = Yuvarla(dk.Tutar / (1 + kdv / 100));
-                dk.IskontoTutar = Yuvarla(tutarKdvli * dk.IskontoYuzde / 100);
-                dk.AraTop = tutarKdvli - dk.IskontoTutar;
+                double tutarKdvsiz = Yuvarla(dk.Tutar / (1 + kdv / 100));
+                dk.IskontoTutar = Yuvarla(tutarKdvsiz * dk.IskontoYuzde / 100);
+                dk.AraTop = tutarKdvsiz - dk.IskontoTutar;
                 dk.KdvTutar = dk.AraTop * kdv / 100;
                 dk.KdvOrani = kdv;
                 dk.GenelToplam = dk.AraTop + dk.KdvTutar;
@@ -440,13 +440,13 @@ namespace TerminalRenkBeden.Forms
                         if (_currentRow.SeriNoTakibi)
                         {
                             txtMiktar.ReadOnly = true;
-                            using (FrmSeriNo frGridGorunum = new FrmSeriNo(_currentRow.SeriNoListe))
+                            using (FrmSeriNo _FrmSeriNo = new FrmSeriNo(_currentRow.SeriNoListe))
                             {
-                                frGridGorunum.ShowDialog();
-                                if (frGridGorunum.SeriNoList != null)
+                                _FrmSeriNo.ShowDialog();
+                                if (_FrmSeriNo.SeriNoList != null)
                                 {
-                                    _currentRow.Miktar = frGridGorunum.SeriNoList.Count;
-                                    _currentRow.SeriNoListe = frGridGorunum.SeriNoList.ToList();
+                                    _currentRow.Miktar = _FrmSeriNo.SeriNoList.Count;
+                                    _currentRow.SeriNoListe = _FrmSeriNo.SeriNoList.ToList();
                                 }
                             }
                         }
@@ -489,8 +489,8 @@ namespace TerminalRenkBeden.Forms
                 // "Vazgeç" means edit mode, where this button cancels instead of deleting.
                 if (btnSil.Text != "Vazgeç")
                 {
-                    DokumanRow amal = (DokumanRow)bsDokumanRow[gridFlexi.CurrentRowIndex];
-                    var response = MessageBox.Show("Seçili kalem Sıra : " + (gridFlexi.CurrentRowIndex + 1) + " ( " + amal.StokCinsi + " ) silinecektir. Devam etmek istiyor musunuz?", "Dikkat!", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                    DokumanRow kalem = (DokumanRow)bsDokumanRow[gridFlexi.CurrentRowIndex];
+                    var response = MessageBox.Show("Seçili kalem Sıra : " + (gridFlexi.CurrentRowIndex + 1) + " ( " + kalem.StokCinsi + " ) silinecektir. Devam etmek istiyor musunuz?", "Dikkat!", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
                     int i = gridFlexi.CurrentRowIndex;
                     if (response == DialogResult.Yes)
                         YenidenBagla(gridFlexi, () => bsDokumanRow.RemoveAt(i));
@@ -662,8 +662,7 @@ namespace TerminalRenkBeden.Forms
                         var item = xdoc.Descendants("Currency").FirstOrDefault(m => m.Attribute("CurrencyCode").Value == doviz.DovizKodu);
                         if (item != null)
                         {
-                            var str = item.Element("BanknoteSelling").Value;
-                            doviz.Kur = Convert.ToDecimal(str, ci);
+                            doviz.Kur = Convert.ToDecimal(item.Element("BanknoteSelling").Value, ci);
                         }
                     }
                     catch
@@ -737,12 +736,12 @@ namespace TerminalRenkBeden.Forms
             {
                 string val = (string)cmb_DovizToplam.SelectedItem;
 
-                var sabitler = kalemler.GroupBy(m => m.DovizKodu).Select(m => m.Key).ToList();
+                var dovizKodlari = kalemler.GroupBy(m => m.DovizKodu).Select(m => m.Key).ToList();
                 decimal genelAraToplam = 0;
                 decimal genelGenelToplam = 0;
-                for (int i = 0; i < sabitler.Count(); i++)
+                for (int i = 0; i < dovizKodlari.Count(); i++)
                 {
-                    var doviz = sabitler[i];
+                    var doviz = dovizKodlari[i];
                     genelAraToplam += Convert.ToDecimal(kalemler.Where(m => m.DovizKodu == doviz).Sum(m => m.AraTop * m.Kur));
                     genelGenelToplam += Convert.ToDecimal(kalemler.Where(m => m.DovizKodu == doviz).Sum(m => m.GenelToplam * m.Kur));
                 }
@@ -850,8 +849,7 @@ namespace TerminalRenkBeden.Forms
                     return;
                 }
 
-                var result = Save();
-                if (result)
+                if (Save())
                 {
                     var x = MessageBox.Show("Bu satış fişini hemen göndermek ister misiniz?", "Uyarı", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
@@ -862,7 +860,7 @@ namespace TerminalRenkBeden.Forms
                         {
                             // Used only to check that the server answers. Any failure is turned
                             // into a single connection message.
-                            var d = DrarizaDal.ServerTime();
+                            DrarizaDal.ServerTime();
                         }
                         catch
                         {
@@ -929,8 +927,8 @@ namespace TerminalRenkBeden.Forms
             {
                 panel_Toplam.Controls.Clear();
 
-                var sabitler = kalemler.GroupBy(m => m.DovizKodu).Select(m => m.Key).ToList();
-                int aradakiDovizSayisi = sabitler.Count;
+                var dovizKodlari = kalemler.GroupBy(m => m.DovizKodu).Select(m => m.Key).ToList();
+                int aradakiDovizSayisi = dovizKodlari.Count;
                 // Each block is as tall as the number of currencies times 30 px. With two
                 // currencies the blocks start at y=10, 70, 130, 190 and 250.
                 labelIskontoTutarStartPos.Y += aradakiDovizSayisi * aradakiMesafe;
@@ -975,7 +973,7 @@ namespace TerminalRenkBeden.Forms
 
                 for (int i = 0; i < aradakiDovizSayisi; i++)
                 {
-                    string doviz = sabitler[i];
+                    string doviz = dovizKodlari[i];
                     var tutarAll = kalemler.Where(m => m.DovizKodu == doviz).Sum(m => m.Tutar);
                     var iskontoTutar = kalemler.Where(m => m.DovizKodu == doviz).Sum(m => m.IskontoTutar);
                     var araToplam = kalemler.Where(m => m.DovizKodu == doviz).Sum(m => m.AraTop);
@@ -1027,7 +1025,7 @@ namespace TerminalRenkBeden.Forms
 
         private void txtBarkod_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 if (string.IsNullOrEmpty(txtBarkod.Text))
                 {
@@ -1191,9 +1189,9 @@ namespace TerminalRenkBeden.Forms
                 GridGorunumAyarla(this, gridFlexi);
                 GridGorunumAyarlariniYukle();
             }
-            catch (Exception amal)
+            catch (Exception ex)
             {
-                HandleException(amal);
+                HandleException(ex);
             }
         }
     }

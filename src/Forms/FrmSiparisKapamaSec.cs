@@ -49,12 +49,12 @@ namespace TerminalRenkBeden.Forms
 
         }
 
-        string rl;
+        string _siparisKapamaSekli;
         /// <summary>
         /// Stays null when Vazgeç closes the form or when Tip is neither "A" nor "V", so callers
         /// must treat null as no choice.
         /// </summary>
-        public string SiparisKapamaSekli { get { return rl; } set { rl = value; } }
+        public string SiparisKapamaSekli { get { return _siparisKapamaSekli; } set { _siparisKapamaSekli = value; } }
 
         #region Windows Form Designer generated code
         private System.ComponentModel.IContainer components = null;

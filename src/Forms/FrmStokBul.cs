@@ -50,9 +50,9 @@ namespace TerminalRenkBeden.Forms {
             List<string> items = this._dictAlfabe.Keys.ToList();
             // Rows needed for 7 keys per row, rounded up: the 32 letters give 4 full rows plus one
             // partial, so 5 rows and a panel 85 pixels high.
-            int panelYükseklik = (items.Count / 7) + (items.Count % 7 > 0 ? 1 : 0);
+            int satirSayisi = (items.Count / 7) + (items.Count % 7 > 0 ? 1 : 0);
             int blokGenislik = ekranGenislik / 7;
-            this.panel1.Height = panelYükseklik * 17;
+            this.panel1.Height = satirSayisi * 17;
             // The results panel is moved to sit directly under the keyboard, so the keyboard
             // height must be set before this line.
             this.panel2.Location = new System.Drawing.Point(this.panel2.Location.X, this.panel1.Location.Y + this.panel1.Height);
