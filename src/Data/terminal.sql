@@ -1,6 +1,6 @@
 -- terminal.sql: schema of the device's local SQLite database terminal.db.
 -- Run as one script at program start when terminal.db does not exist yet.
--- stoklar, cariler and fiyatlar are written exactly as DeleteDal (Program.cs) recreates them:
+-- stoklar, cariler and fiyatlar are written exactly as DeleteDal recreates them:
 -- their inserts are positional, so the column order must not change.
 
 CREATE TABLE stoklar (
