@@ -412,7 +412,6 @@ JOIN stokbarkodlari ON stokbarkodlari.stokid = stok.id and IF(ISNULL(stokrenkler
 
             using (MySqlConnection conn = new MySqlConnection(Dal.DrarizaConnString))
             {
-                List<Cari> liste = new List<Cari>();
                 try
                 {
                     conn.Open();

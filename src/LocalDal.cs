@@ -393,17 +393,6 @@ namespace TerminalRenkBeden
                         var reader = cmn.ExecuteReader();
                         while (reader.Read())
                         {
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
-                            reader.ReadString("rumuzkodu");
                             kullanici = new Kullanici();
                             kullanici.UserID = userID;
                             kullanici.Kodu = reader.ReadString("rumuzkodu");

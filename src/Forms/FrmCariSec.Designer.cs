@@ -188,7 +188,7 @@ namespace TerminalRenkBeden.Forms
             this.Menu = this.mainMenu1;
             this.Name = "FrmCariSec";
             this.Text = "Cari Arama";
-            this.Load += new System.EventHandler(this.FrmFirmaSec_Load);
+            this.Load += new System.EventHandler(this.FrmCariSec_Load);
             this.panel3.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.bsCari)).EndInit();

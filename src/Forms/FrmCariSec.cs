@@ -210,7 +210,7 @@ namespace TerminalRenkBeden.Forms
             txtArama.SelectionStart = txtArama.Text.Length;
         }
 
-        private void FrmFirmaSec_Load(object sender, EventArgs e)
+        private void FrmCariSec_Load(object sender, EventArgs e)
         {
             AlfabeOlustur();
         }

@@ -171,7 +171,7 @@ namespace TerminalRenkBeden.Forms
             // FrmFlexi
             // 
             this.Name = "FrmFlexi";
-            this.Load += new System.EventHandler(this.FrmFlexi_Yukle);
+            this.Load += new System.EventHandler(this.FrmFlexi_Load);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
@@ -180,7 +180,7 @@ namespace TerminalRenkBeden.Forms
         /// Runs after the sales slip's Load: the type box shows the document's name, and an order
         /// brings its branch.
         /// </summary>
-        private void FrmFlexi_Yukle(object sender, EventArgs e)
+        private void FrmFlexi_Load(object sender, EventArgs e)
         {
             cmb_FisTipi.Items.Clear();
             cmb_FisTipi.Items.Add(BelgeAdi);

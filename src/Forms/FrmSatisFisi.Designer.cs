@@ -906,8 +906,8 @@ namespace TerminalRenkBeden.Forms
             this.Menu = this.mainMenu1;
             this.Name = "FrmSatisFisi";
             this.Text = "Satış Fişi Girişi";
-            this.Load += new System.EventHandler(this.FrmFlexi_Load);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmFlexi_Closing);
+            this.Load += new System.EventHandler(this.FrmSatisFisi_Load);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmSatisFisi_Closing);
             this.tabFlexi.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
             this.panel1.ResumeLayout(false);

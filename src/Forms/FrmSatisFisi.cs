@@ -766,7 +766,7 @@ namespace TerminalRenkBeden.Forms
         /// Asks before closing only if nothing was saved and the close did not come from the menu's
         /// cancel item.
         /// </summary>
-        void FrmFlexi_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        void FrmSatisFisi_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if (!Kaydedildi && !CloseOverride)
             {
@@ -779,7 +779,7 @@ namespace TerminalRenkBeden.Forms
             }
         }
 
-        void FrmFlexi_Load(object sender, EventArgs e)
+        void FrmSatisFisi_Load(object sender, EventArgs e)
         {
             // Each combo gets its own list, so picking a currency in one does not move the other.
             cmb_Doviz.DataSource = LocalDal.DovizListesi().Select(m => m.DovizKodu).ToList();

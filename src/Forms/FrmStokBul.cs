@@ -169,7 +169,7 @@ namespace TerminalRenkBeden.Forms {
             this.txtArama.SelectionStart = this.txtArama.Text.Length;
         }
 
-        private void FrmFirmaSec_Load(object sender, EventArgs e) {
+        private void FrmStokBul_Load(object sender, EventArgs e) {
             this.AddButtons();
         }
 
@@ -400,7 +400,7 @@ namespace TerminalRenkBeden.Forms {
             this.Menu = this.mainMenu1;
             this.Name = "FrmStokBul";
             this.Text = "Stok Arama";
-            this.Load += new EventHandler(this.FrmFirmaSec_Load);
+            this.Load += new EventHandler(this.FrmStokBul_Load);
             this.panel3.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.bsStok)).EndInit();

@@ -9,12 +9,12 @@ namespace TerminalRenkBeden.Helpers
         /// Overwrites any existing file at path. Properties without a public setter are skipped
         /// during serialization.
         /// </summary>
-        public static void SaveAsFile<T>(T file, string path)
+        public static void SaveAsFile<T>(T value, string path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(T));
             using (StreamWriter writer = new StreamWriter(path))
             {
-                serializer.Serialize(writer, file);
+                serializer.Serialize(writer, value);
             }
         }
         /// <summary>
@@ -26,9 +26,7 @@ namespace TerminalRenkBeden.Helpers
             XmlSerializer serializer = new XmlSerializer(typeof(T));
             using (TextReader reader = new StreamReader(path))
             {
-                T associations = (T)serializer.Deserialize(reader);
-                reader.Close();
-                return associations;
+                return (T)serializer.Deserialize(reader);
             }
         }
     }
