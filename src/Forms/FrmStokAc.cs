@@ -228,7 +228,7 @@ namespace TerminalRenkBeden.Forms
                     finally
                     {
                         if (cmd != null)
-                            ((IDisposable)cmd).Dispose();
+                            cmd.Dispose();
                     }
                     //get last id of stoklars
                     cmd = new SQLiteCommand("SELECT MAX(Id) from stoklar",cn);
@@ -247,7 +247,7 @@ namespace TerminalRenkBeden.Forms
                     finally
                     {
                         if (cmd != null)
-                            ((IDisposable)cmd).Dispose();
+                            cmd.Dispose();
                     }
 
                     // With no group selected, the account codes stay null and both KDV rates stay
@@ -282,7 +282,7 @@ namespace TerminalRenkBeden.Forms
                         finally
                         {
                             if (cmd != null)
-                                ((IDisposable)cmd).Dispose();
+                                cmd.Dispose();
                         }
                     }
                     //creating a query... 
@@ -321,7 +321,7 @@ namespace TerminalRenkBeden.Forms
                     finally
                     {
                         if (cmd != null)
-                            ((IDisposable)cmd).Dispose();
+                            cmd.Dispose();
                     }
                     // Commit is reached only after the insert succeeds. On any earlier exit the
                     // transaction is never committed, so SQLite discards it when the connection
