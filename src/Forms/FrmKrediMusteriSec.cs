@@ -317,7 +317,7 @@ namespace TerminalRenkBeden.Forms
             _dictAlfabe.Add("F", "f");
             _dictAlfabe.Add("G", "g");
             _dictAlfabe.Add("H", "h");
-            // Turkish casing is kept explicit: "I" lowers to dotless "ı" and "İ" (line 330) to
+            // Turkish casing is kept explicit: "I" lowers to dotless "ı" and "İ" (further down) to
             // dotted "i", so culture-invariant ToLower can't replace this table.
             _dictAlfabe.Add("I", "ı");
             _dictAlfabe.Add("J", "j");
