@@ -52,7 +52,8 @@ namespace TerminalRenkBeden.Forms
 		/// <summary>
 		/// Runs a change of a grid's list with the grid unbound, then binds it afresh: under Mono a
 		/// read-only DataGrid fails when its bound list goes from empty to filled, and keeps its
-		/// current row past the end when the last row is removed.
+		/// current row past the end when the last row is removed. A fresh binding puts the grid's
+		/// current row back to 0, so it is set to the list's position again.
 		/// </summary>
 		protected static void YenidenBagla(DataGrid grid, Action degisiklik)
 		{
@@ -66,6 +67,8 @@ namespace TerminalRenkBeden.Forms
 			finally
 			{
 				grid.DataSource = kaynak;
+				BindingManagerBase liste = grid.BindingContext[kaynak, grid.DataMember];
+				if (liste.Count > 0) grid.CurrentRowIndex = liste.Position;
 			}
 		}
 

@@ -87,7 +87,7 @@ namespace TerminalRenkBeden.Tests
 
         /// <summary>
         /// Each of Düzenle's four lists shows the unsent record of its kind, opens it in its own
-        /// form and deletes it locally.
+        /// form and deletes it locally; a second delete acts on the row the list marks.
         /// </summary>
         [Fact]
         public void DuzenleHerTuruAcarVeSiler()
@@ -118,6 +118,20 @@ namespace TerminalRenkBeden.Tests
             Assert.Empty(DokumanDal.TumGonderilmemisDokumanlariGetir(DokumanTipiListeleme.Tumu));
             Assert.Empty(EksikDal.TumGonderilmemisEksikleriGetir());
             Assert.Empty(DepoFisiDal.TumGonderilmemisDepoFisleriniGetir());
+
+            // Two deletes in a row, the second with no tap: each takes off the list the record it
+            // deletes on the device.
+            foreach (var depo in new[] { "AAA1", "BBB2", "CCC3" })
+                EksikDal.EksikBildir(new Eksik { SubeKodu = "MERKEZ", DepoKodu = depo, Tarih = DateTime.Today, Kalemler = new List<Kalem> { kalem } });
+            using (var duzenle = new FrmDuzenle("Eksik"))
+            {
+                duzenle.Show();
+                TestDb.Bul<DataGrid>(duzenle, "gridDuzenle").CurrentRowIndex = 2;
+                TestDb.Diyalogla(() => TestDb.Tikla(duzenle, "menuSil_Click"));
+                TestDb.Diyalogla(() => TestDb.Tikla(duzenle, "menuSil_Click"));
+                Assert.Equal(new[] { "AAA1" }, TestDb.Liste(duzenle, "bsDokuman").Cast<Eksik>().Select(m => m.DepoKodu));
+                Assert.Equal(new[] { "AAA1" }, EksikDal.TumGonderilmemisEksikleriGetir().Select(m => m.DepoKodu));
+            }
         }
     }
 }
